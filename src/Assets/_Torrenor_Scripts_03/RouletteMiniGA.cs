@@ -1549,13 +1549,3 @@ public class RouletteMiniGA : MonoBehaviour
     }
     #endregion
 }
-
-[System.Serializable]
-public class LastWinTestScreen
-{
-    public GameObject Green;
-
-    public GameObject White, Red;
-
-    public Text Whitetext, redtext;
-}

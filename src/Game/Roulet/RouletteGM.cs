@@ -106,7 +106,7 @@ namespace RoulletGreen
         Coroutine resetAnimation;
 
         [Header("------------------------Bet Management--------------------------")]
-        public List<UserDataWheelGame> StoreDataQuitTime;
+        public List<RouletteMiniGA.UserDataWheelGame> StoreDataQuitTime;
         public int TotalBetsGets;
         public GameObject[] Numbers, Others, Side, Down, Center, Row, SixLine, Zeros;
         public GameObject CloneCoinPrefeb;

@@ -1,5 +1,3 @@
-using Doozy.Engine.Extensions;
-using LitJson;
 using System.Collections.Generic;
 using TMPro;
 using DG.Tweening;
