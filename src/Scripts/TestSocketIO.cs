@@ -36,8 +36,6 @@ public class TestSocketIO : MonoBehaviour
 
     void Start()
     {
-        if (Instance != this)
-            return;
         socket = GetComponent<SocketIOComponent>();
         socket.url = BaseURL;
         socket.On("open", OnOpen);

@@ -84,6 +84,7 @@ public class Commands
         foreach (var c in g.comps)
             if (c is Text t && t.enabled) yield return (World.PathOf(g), t.text);
             else if (c is InputField f && f.enabled) yield return (World.PathOf(g), f.text);
+            else if (c is TMPro.TMP_Text m && m.enabled) yield return (World.PathOf(g), m.text);
         foreach (var k in g.tr.kids.ToArray())
             foreach (var l in Walk(k.go)) yield return l;
     }

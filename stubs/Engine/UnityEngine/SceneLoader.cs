@@ -273,8 +273,10 @@ namespace StandIn
             if (typeof(UnityEventBase).IsAssignableFrom(t))
             {
                 var e = (UnityEventBase)(cur ?? Activator.CreateInstance(t));
-                foreach (var s in Items(v)) e.calls.Add(CallOf((string)s, self));
-                return e;
+                var bad = new List<string>();
+                foreach (var s in Items(v))
+                    try { e.calls.Add(CallOf((string)s, self)); } catch (Exception x) { bad.Add(x.Message); }
+                return bad.Count == 0 ? e : throw new Exception(string.Join("; ", bad));
             }
             if (t == typeof(GameObject)) return Resolve((string)v, self);
             if (typeof(Component).IsAssignableFrom(t))

@@ -46,7 +46,7 @@ namespace StandIn
             UnityEngine.Input.NextFrame();
             if (pendingScene != null) SwapScene();
             foreach (var c in comps.ToArray())
-                if (c is Behaviour b && !b.started && b.awoken && b.on && !b.dead && b.go.activeInHierarchy) { b.started = true; Send(b, "Start"); }
+                if (c is Behaviour b && !b.started && b.awoken && b.on && !b.dead && b.go.activeInHierarchy && !toDestroy.Contains(b.go) && !toDestroy.Contains(b)) { b.started = true; Send(b, "Start"); }
             Physics2D.Triggers();
             Hook(BeforeUpdate);
             foreach (var c in comps.ToArray())
@@ -99,7 +99,7 @@ namespace StandIn
             foreach (var g in roots.ToArray()) DestroyNow(g);
             roots.Clear(); comps.Clear(); toDestroy.Clear();
             Coroutine.all.Clear(); MonoBehaviour.timers.Clear();
-            UnityEngine.Input.Clear(); Physics2D.Clear(); SceneLoader.Clear();
+            UnityEngine.Input.Clear(); Physics2D.Clear(); SceneLoader.Clear(); UnityEngine.EventSystems.Pointer.over = null;
             now = 0; FrameCount = 0; QuitRequested = false; pendingScene = null; SceneName = "";
             Hook(Resetting);
             Application.Load();
