@@ -87,6 +87,16 @@ public sealed class Harness : IDisposable
     }
 
     public void Run(string command) => commands.Execute(command);
+
+    // From the loader: wait for the lobby scene, log in, wait for the lobby.
+    public void LogIn(string user = "player1", string password = "pass1")
+    {
+        WaitUntil(() => Scene == "Main" && Find("Login/LoginButton") != null, 30);
+        Run("type Login/username " + user);
+        Run("type Login/password " + password);
+        Run("click Login/LoginButton");
+        WaitUntil(() => Find("Lobby").activeInHierarchy && Texts("Lobby/UserName").FirstOrDefault() == user, 30);
+    }
     public void Wait(double seconds) => World.RunFor(seconds, true);
     public bool WaitUntil(Func<bool> condition, double timeoutSeconds = 60) => World.RunFor(timeoutSeconds, true, condition);
     public GameObject Find(string path) => World.Find(path);
