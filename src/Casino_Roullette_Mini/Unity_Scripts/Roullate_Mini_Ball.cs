@@ -177,7 +177,7 @@ public class Roullate_Mini_Ball : MonoBehaviour
                 {
                     case 0: bollSpeed = 12f; break;
                     case 10: bollSpeed = 10.5f; break;
-                    case 20: bollSpeed = 12.5f; break;
+                    case 20: bollSpeed = 17f; break;
                     case 35: bollSpeed = 14f; break;
                 }
                 break;

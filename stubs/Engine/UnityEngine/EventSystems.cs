@@ -30,6 +30,7 @@ namespace UnityEngine.EventSystems
 
         internal static void Enter(GameObject g)
         {
+            Input.mouse = g.tr.position;
             if (over == g) return;
             if (over) Send<IPointerExitHandler>(over, (h, e) => h.OnPointerExit(e));
             over = g;

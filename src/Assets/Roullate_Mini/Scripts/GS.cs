@@ -12,22 +12,21 @@ public class GS : MonoBehaviour
 
     public void iTwin_Open(GameObject obj)
     {
-        obj.SetActive(true);
         obj.transform.localScale = Vector3.one;
     }
 
     public void iTwin_Close(GameObject obj, float time)
     {
-        StartCoroutine(iTwin_Scale(obj, time));
+        StartCoroutine(iTwin_Scale(obj.transform, obj.transform.localScale, time));
     }
 
-    IEnumerator iTwin_Scale(GameObject obj, float time)
+    IEnumerator iTwin_Scale(Transform obj, Vector3 from, float time)
     {
         for (float t = time; t > 0; t -= Time.deltaTime)
         {
-            obj.transform.localScale = Vector3.Lerp(Vector3.zero, Vector3.one, t / time);
+            obj.localScale = Vector3.Lerp(Vector3.zero, from, t / time);
             yield return null;
         }
-        obj.transform.localScale = Vector3.zero;
+        obj.localScale = Vector3.zero;
     }
 }

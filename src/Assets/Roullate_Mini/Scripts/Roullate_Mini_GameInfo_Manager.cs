@@ -134,6 +134,7 @@ public class Roullate_Mini_GameInfo_Manager : MonoBehaviour
         GameObject.Find("DetailsHeader_History").transform.localScale = Vector3.one;
         GameObject.Find("DetailsHeader_Report").transform.localScale = Vector3.zero;
         BUTON_HIDE(false);
+        SEND_INFO("ROULETTE_ZERO_3D_HISTORY", "");
     }
     void SEE_GAME_REPORT()
     {
@@ -143,6 +144,16 @@ public class Roullate_Mini_GameInfo_Manager : MonoBehaviour
         GameObject.Find("DetailsHeader_Report").transform.localScale = Vector3.one;
         GameObject.Find("DetailsHeader_History").transform.localScale = Vector3.zero;
         BUTON_HIDE(true);
+        SEND_INFO("ROULETTE_ZERO_3D_REPORT", "");
+    }
+
+    void SEND_INFO(string en, string id)
+    {
+        JSONObject data = new JSONObject();
+        data.AddField("_id", id);
+        data.AddField("from", TxtFrom_CAL.text);
+        data.AddField("to", Txt_To_CAL.text);
+        TestSocketIO.Instance.SendData(en, data);
     }
 
     public void CLICK_GAME_HISTORY()
@@ -172,31 +183,36 @@ public class Roullate_Mini_GameInfo_Manager : MonoBehaviour
     public void CLICL_VIEW()
     {
         Roullate_Mini_SoundManager.Inst.PlaySFX(0);
+        OPEN_FULL_DETAILS();
     }
 
     public void CLICL_SINGLE_CLAIM()
     {
         Roullate_Mini_SoundManager.Inst.PlaySFX(0);
+        SEND_INFO("ROULETTE_ZERO_3D_CLAIM", SelectedRow_DATA_ID);
     }
 
     public void CLICL_REPRINT()
     {
         Roullate_Mini_SoundManager.Inst.PlaySFX(0);
+        TicketPrinter.Print(OpenedHistory ? RePrintData : RePrint_ReportData);
     }
     public void CLICK_ALL_CLAIM()
     {
         Roullate_Mini_SoundManager.Inst.PlaySFX(0);
+        SEND_INFO("ROULETTE_ZERO_3D_ALL_CLAIM", "");
     }
 
     public void CLICK_REFRESH()
     {
         Roullate_Mini_SoundManager.Inst.PlaySFX(0);
+        SEND_INFO(OpenedHistory ? "ROULETTE_ZERO_3D_HISTORY" : "ROULETTE_ZERO_3D_REPORT", "");
     }
 
     public void CLICK_CENCEL_BET()
     {
         Roullate_Mini_SoundManager.Inst.PlaySFX(0);
-
+        SEND_INFO("ROULETTE_ZERO_3D_CANCEL_BET", SelectedRow_DATA_ID);
     }
 
     public void OPEN_FULL_DETAILS()

@@ -569,6 +569,7 @@ public class Roullate_Mini_Manager : MonoBehaviour
 
         if (!Take)
         {
+            TxtTotalBalance.text = (float.Parse(TxtTotalBalance.text) + int.Parse(TxtPlayChips.text)).ToString();
             TxtPlayChips.text = "0";
 
             for (int i = 0; i < AllBox_LIST.Count; i++)
@@ -617,6 +618,8 @@ public class Roullate_Mini_Manager : MonoBehaviour
     {
         if (Take)
         {
+            Take = false;
+            TxtPlayChips.text = "0";
             CLEAR_FOR_NEW_ROUND();
             TakeAnimator.enabled = false;
             BTN_REPET.interactable = true;
@@ -659,6 +662,7 @@ public class Roullate_Mini_Manager : MonoBehaviour
             chips_details.AddField("card_details", card_details);
             GET_BET.AddField("data", chips_details);
             GET_BET.AddField("AC", CHECK_AC());
+            TestSocketIO.Instance.SendData("ROULETTE_ZERO_3D_PLACE_BET", GET_BET);
             PlayerPrefs.SetString("lastChipsMini_data", GET_INT.ToString());
             PlayerPrefs.SetString("lastBetMini_data", OneDataArry.ToString());
             PlayerPrefs.SetString("lastWiningMini_Number",Win_wheel_Number);
