@@ -106,6 +106,7 @@ public class Roullate_Mini_Manager : MonoBehaviour
 
     void Update()
     {
+        if (Input.GetMouseButtonUp(0)) held = true;
         if (!CLICK_ACTION || Take) return;
         if (Roullate_Mini_GameInfo_Manager.Inst.transform.localScale.x > 0) return;
 
