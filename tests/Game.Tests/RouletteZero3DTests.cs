@@ -71,10 +71,10 @@ public class RouletteZero3DTests : IClassFixture<ServerFixture>
         Assert.Equal(start - red, Balance(h));
 
         h.Run("click Chips/1000");
-        for (int i = 0; i < 6; i++) h.Run("click Board/Dozens/1st12");
-        Assert.Equal("5000", T(h, "Board/Dozens/1st12/Bet/Text"));
-        for (int i = 0; i < 6; i++) h.Run("click Board/Dozens/2nd12");
-        Assert.Equal("4000", T(h, "Board/Dozens/2nd12/Bet/Text"));
+        for (int i = 0; i < 6; i++) h.Run("click Board/Dozens/Dozen1");
+        Assert.Equal("5000", T(h, "Board/Dozens/Dozen1/Bet/Text"));
+        for (int i = 0; i < 6; i++) h.Run("click Board/Dozens/Dozen2");
+        Assert.Equal("4000", T(h, "Board/Dozens/Dozen2/Bet/Text"));
         Assert.Equal(start - red - 9000, Balance(h));
     }
 
@@ -84,7 +84,7 @@ public class RouletteZero3DTests : IClassFixture<ServerFixture>
         using var h = new Harness(server, "Roullate_Mini");
         h.Wait(0.1);
         bool Lit(int n) => h.Find("Hi/" + n).GetComponent<Image>().enabled;
-        h.Run("enter Board/Dozens/2nd12");
+        h.Run("enter Board/Dozens/Dozen2");
         Assert.True(Enumerable.Range(13, 12).All(Lit) && !Lit(12) && !Lit(25));
         Assert.True(h.Find("Board/Dozens").GetComponent<Image>().enabled);
         h.Run("enter Board/Colours/Red");

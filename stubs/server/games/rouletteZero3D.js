@@ -4,7 +4,7 @@ const crypto = require('crypto');
 const N = [...Array(37).keys()].slice(1), RED = [1, 3, 5, 7, 9, 12, 14, 16, 18, 19, 21, 23, 25, 27, 30, 32, 34, 36];
 // the numbers each bet box of the board covers
 const covers = {
-  '1st12': N.filter(n => n <= 12), '2nd12': N.filter(n => n > 12 && n <= 24), '3rd12': N.filter(n => n > 24),
+  Dozen1: N.filter(n => n <= 12), Dozen2: N.filter(n => n > 12 && n <= 24), Dozen3: N.filter(n => n > 24),
   Col1: N.filter(n => n % 3 == 1), Col2: N.filter(n => n % 3 == 2), Col3: N.filter(n => n % 3 == 0),
   '1to18': N.filter(n => n <= 18), '19to36': N.filter(n => n > 18), Even: N.filter(n => n % 2 == 0), Odd: N.filter(n => n % 2),
   Red: RED, Black: N.filter(n => !RED.includes(n)),
