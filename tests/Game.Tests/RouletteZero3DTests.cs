@@ -139,6 +139,7 @@ public class RouletteZero3DTests : IClassFixture<ServerFixture>
         using var h = Start("player2");
         Bet(h, "0", "Colours/Red", "Colours/Black");
         Send(h);
+        Assert.True(int.Parse(T(h, "Timer/Text")) > 25);
         Assert.True(h.WaitUntil(() => Count(h, "START_SPIN <==") > 0, 100));
         string n = Game.Win_wheel_Number;
         int x = int.Parse(Game.X_Value);
