@@ -652,7 +652,6 @@ namespace RoulletGreen
         }
         public IEnumerator coinTakingOnWin()
         {
-            DataManager.Instance.creditPoint -= WinAmount;
             bool isTakeAnimation = true;
             while (isTakeAnimation)
             {

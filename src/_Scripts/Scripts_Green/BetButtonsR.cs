@@ -46,7 +46,7 @@ namespace RoulletGreen
         //******  Bet Button click *******//
         public void BetAddclick()
         {
-            if(RouletteGM.Instance.closeBetTime)
+            if(RouletteGM.Instance.closeBetTime || RouletteGM.Instance.TimerControl)
             {
                 return;
             }
