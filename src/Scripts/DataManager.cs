@@ -67,9 +67,9 @@ public class DataManager : MonoBehaviour
 
     #region RouletteMini Data
 
-    internal string colorGame;
+    internal string colorGame = "cp1";
 
-    internal string color2Game;
+    internal string color2Game = "cp3";
 
     #endregion end
 

@@ -117,6 +117,9 @@ public class GameManager : MonoBehaviour
             case "AndarBahar":
                 GameJoinClick(DataManager.Instance.andarbahar, "AndarBahar");
                 break;
+            case "ColorGame":
+                GameJoinClick(DataManager.Instance.colorGame, "ColorGame");
+                break;
         }
     }
 
