@@ -355,7 +355,7 @@ public class Color_GameManager : MonoBehaviour
                 ButtonNumber[index].AmountText.text = ButtonNumber[index].ButtonBetAmount.ToString();
                 ButtonNumber[index].AmountObject.SetActive(true);
 
-                TotalUpdataCall(Color_BetSystem.Instance.CurrentCointAmount);
+                TotalUpdataCall(zeroAmount);
             }
             float oneAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("1").ToString());
             if (oneAmount != 0)
@@ -365,7 +365,7 @@ public class Color_GameManager : MonoBehaviour
                 ButtonNumber[index].AmountText.text = ButtonNumber[index].ButtonBetAmount.ToString();
                 ButtonNumber[index].AmountObject.SetActive(true);
 
-                TotalUpdataCall(Color_BetSystem.Instance.CurrentCointAmount);
+                TotalUpdataCall(oneAmount);
             }
             float twoAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("2").ToString());
             if (twoAmount != 0)
@@ -375,7 +375,7 @@ public class Color_GameManager : MonoBehaviour
                 ButtonNumber[index].AmountText.text = ButtonNumber[index].ButtonBetAmount.ToString();
                 ButtonNumber[index].AmountObject.SetActive(true);
 
-                TotalUpdataCall(Color_BetSystem.Instance.CurrentCointAmount);
+                TotalUpdataCall(twoAmount);
             }
             float threeAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("3").ToString());
             if (threeAmount != 0)
@@ -385,7 +385,7 @@ public class Color_GameManager : MonoBehaviour
                 ButtonNumber[index].AmountText.text = ButtonNumber[index].ButtonBetAmount.ToString();
                 ButtonNumber[index].AmountObject.SetActive(true);
 
-                TotalUpdataCall(Color_BetSystem.Instance.CurrentCointAmount);
+                TotalUpdataCall(threeAmount);
             }
             float fourAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("4").ToString());
             if (fourAmount != 0)
@@ -395,7 +395,7 @@ public class Color_GameManager : MonoBehaviour
                 ButtonNumber[index].AmountText.text = ButtonNumber[index].ButtonBetAmount.ToString();
                 ButtonNumber[index].AmountObject.SetActive(true);
 
-                TotalUpdataCall(Color_BetSystem.Instance.CurrentCointAmount);
+                TotalUpdataCall(fourAmount);
             }
             float fiveAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("5").ToString());
             if (fiveAmount != 0)
@@ -405,7 +405,7 @@ public class Color_GameManager : MonoBehaviour
                 ButtonNumber[index].AmountText.text = ButtonNumber[index].ButtonBetAmount.ToString();
                 ButtonNumber[index].AmountObject.SetActive(true);
 
-                TotalUpdataCall(Color_BetSystem.Instance.CurrentCointAmount);
+                TotalUpdataCall(fiveAmount);
             }
 
             float sixAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("6").ToString());
@@ -416,7 +416,7 @@ public class Color_GameManager : MonoBehaviour
                 ButtonNumber[index].AmountText.text = ButtonNumber[index].ButtonBetAmount.ToString();
                 ButtonNumber[index].AmountObject.SetActive(true);
 
-                TotalUpdataCall(Color_BetSystem.Instance.CurrentCointAmount);
+                TotalUpdataCall(sixAmount);
             }
             float sevenAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("7").ToString());
             if (sevenAmount != 0)
@@ -426,7 +426,7 @@ public class Color_GameManager : MonoBehaviour
                 ButtonNumber[index].AmountText.text = ButtonNumber[index].ButtonBetAmount.ToString();
                 ButtonNumber[index].AmountObject.SetActive(true);
 
-                TotalUpdataCall(Color_BetSystem.Instance.CurrentCointAmount);
+                TotalUpdataCall(sevenAmount);
             }
             float eightAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("8").ToString());
             if (eightAmount != 0)
@@ -436,7 +436,7 @@ public class Color_GameManager : MonoBehaviour
                 ButtonNumber[index].AmountText.text = ButtonNumber[index].ButtonBetAmount.ToString();
                 ButtonNumber[index].AmountObject.SetActive(true);
 
-                TotalUpdataCall(Color_BetSystem.Instance.CurrentCointAmount);
+                TotalUpdataCall(eightAmount);
             }
             float nineAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("9").ToString());
             if (nineAmount != 0)
@@ -446,7 +446,7 @@ public class Color_GameManager : MonoBehaviour
                 ButtonNumber[index].AmountText.text = ButtonNumber[index].ButtonBetAmount.ToString();
                 ButtonNumber[index].AmountObject.SetActive(true);
 
-                TotalUpdataCall(Color_BetSystem.Instance.CurrentCointAmount);
+                TotalUpdataCall(nineAmount);
             }
 
             // For MultiPlacement -1 ------------ Green
@@ -458,7 +458,7 @@ public class Color_GameManager : MonoBehaviour
                 ButtonMultiNumber[index].AmountText.text = ButtonMultiNumber[index].ButtonBetAmount.ToString();
                 ButtonMultiNumber[index].AmountObject.SetActive(true);
 
-                TotalUpdataCall(Color_BetSystem.Instance.CurrentCointAmount);
+                TotalUpdataCall(greenAmount);
             }
 
             // For MultiPlacement -2 -------------- Violet
@@ -470,7 +470,7 @@ public class Color_GameManager : MonoBehaviour
                 ButtonMultiNumber[index].AmountText.text = ButtonMultiNumber[index].ButtonBetAmount.ToString();
                 ButtonMultiNumber[index].AmountObject.SetActive(true);
 
-                TotalUpdataCall(Color_BetSystem.Instance.CurrentCointAmount);
+                TotalUpdataCall(violetAmount);
             }
 
             // For MultiPlacement -3 -------------- Red
@@ -482,7 +482,7 @@ public class Color_GameManager : MonoBehaviour
                 ButtonMultiNumber[index].AmountText.text = ButtonMultiNumber[index].ButtonBetAmount.ToString();
                 ButtonMultiNumber[index].AmountObject.SetActive(true);
 
-                TotalUpdataCall(Color_BetSystem.Instance.CurrentCointAmount);
+                TotalUpdataCall(redAmount);
             }
 
             // For MultiPlacement -4 -------------- Big
@@ -494,7 +494,7 @@ public class Color_GameManager : MonoBehaviour
                 ButtonMultiNumber[index].AmountText.text = ButtonMultiNumber[index].ButtonBetAmount.ToString();
                 ButtonMultiNumber[index].AmountObject.SetActive(true);
 
-                TotalUpdataCall(Color_BetSystem.Instance.CurrentCointAmount);
+                TotalUpdataCall(bigAmount);
             }
 
             // For MultiPlacement -5 -------------- Small
@@ -506,7 +506,7 @@ public class Color_GameManager : MonoBehaviour
                 ButtonMultiNumber[index].AmountText.text = ButtonMultiNumber[index].ButtonBetAmount.ToString();
                 ButtonMultiNumber[index].AmountObject.SetActive(true);
 
-                TotalUpdataCall(Color_BetSystem.Instance.CurrentCointAmount);
+                TotalUpdataCall(smallAmount);
             }
         }
         else
