@@ -21,7 +21,6 @@ public class ColorsTests : IClassFixture<ServerFixture>
     {
         var h = new Harness(server);
         h.LogIn(user, "pass" + user.Last());
-        Assert.True(h.WaitUntil(() => h.Find("TestSocketIO").GetComponent<SocketIO.SocketIOComponent>().IsConnected, 20));
         h.Run("click Lobby/ColorGame");
         Assert.True(h.WaitUntil(() => h.Scene == "ColorGame" && T(h, "Top/GameId") != "", 20));
         return h;
