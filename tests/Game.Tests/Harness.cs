@@ -22,7 +22,7 @@ public sealed class ServerFixture : IDisposable
     public readonly string UsersFile = Path.Combine(Path.GetTempPath(), $"users-{Guid.NewGuid():N}.json");
     public string Url => "http://127.0.0.1:" + Port;
     public readonly List<string> Output = new List<string>();
-    readonly Process node;
+    Process node;
 
     public ServerFixture()
     {
@@ -31,8 +31,14 @@ public sealed class ServerFixture : IDisposable
         l.Start();
         Port = ((IPEndPoint)l.LocalEndpoint).Port;
         l.Stop();
+        File.Copy(Path.Combine(Root, "stubs", "server", "users.json"), UsersFile);
+        Start();
+    }
+
+    // (Re)starts the server on the same port and users file; Stop() kills it (a lost connection for every client).
+    public void Start()
+    {
         var dir = Path.Combine(Root, "stubs", "server");
-        File.Copy(Path.Combine(dir, "users.json"), UsersFile);
         var psi = new ProcessStartInfo("node", "server.js") { WorkingDirectory = dir, RedirectStandardOutput = true, RedirectStandardError = true };
         psi.Environment["PORT"] = Port.ToString(CultureInfo.InvariantCulture);
         psi.Environment["TIME_SCALE"] = TimeScale.ToString(CultureInfo.InvariantCulture);
@@ -52,9 +58,11 @@ public sealed class ServerFixture : IDisposable
         }
     }
 
+    public void Stop() { try { if (!node.HasExited) node.Kill(true); node.WaitForExit(5000); } catch { } }
+
     public void Dispose()
     {
-        try { if (!node.HasExited) node.Kill(true); node.WaitForExit(5000); } catch { }
+        Stop();
         try { File.Delete(UsersFile); } catch { }
     }
 
@@ -66,17 +74,18 @@ public sealed class ServerFixture : IDisposable
     }
 }
 
-// A fresh world pointed at the fixture's server and a new data dir, started at `scene`.
+// A fresh world pointed at the fixture's server and a new data dir (or `dataPath`: a restart of the app), started at `scene`.
 // Seconds are engine seconds; frames run paced to the wall clock x the fixture's TimeScale.
 public sealed class Harness : IDisposable
 {
     public readonly List<string> Log = new List<string>();
-    public readonly string DataPath = Path.Combine(Path.GetTempPath(), "unity-data-" + Guid.NewGuid().ToString("N"));
+    public readonly string DataPath;
     readonly Commands commands = new Commands(true);
     readonly TextWriter stdout = Console.Out;
 
-    public Harness(ServerFixture server, string scene = "Loader")
+    public Harness(ServerFixture server, string scene = "Loader", string dataPath = null)
     {
+        DataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "unity-data-" + Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("GAME_SERVER_URL", server?.Url);
         Environment.SetEnvironmentVariable("UNITY_HOST_MAP", server == null ? null : "203.0.113.10=127.0.0.1:" + server.Port);
         Environment.SetEnvironmentVariable("UNITY_DATA_PATH", DataPath);
@@ -88,10 +97,10 @@ public sealed class Harness : IDisposable
 
     public void Run(string command) => commands.Execute(command);
 
-    // From the loader: wait for the lobby scene, log in, wait for the lobby.
+    // From the loader: wait for the lobby scene and its socket, log in, wait for the lobby.
     public void LogIn(string user = "player1", string password = "pass1")
     {
-        WaitUntil(() => Scene == "Main" && Find("Login/LoginButton") != null, 30);
+        WaitUntil(() => Scene == "Main" && Find("Login/LoginButton") != null && Find("TestSocketIO").GetComponent<SocketIO.SocketIOComponent>().IsConnected, 30);
         Run("type Login/username " + user);
         Run("type Login/password " + password);
         Run("click Login/LoginButton");
