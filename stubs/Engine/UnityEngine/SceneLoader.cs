@@ -48,8 +48,23 @@ namespace StandIn
                 Console.WriteLine($"Scene '{name}' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
                 return null;
             }
-            try { return JObject.Parse(File.ReadAllText(f)); }
+            try { var d = JObject.Parse(File.ReadAllText(f)); return d["base"] == null ? d : Merge(Read((string)d["base"]), d); }
             catch (Exception e) { Console.WriteLine($"Scene error: {name}: {e.Message}"); return null; }
+        }
+
+        // "base": "<Scene>": that scene's data with this one's laid over it (objects and children matched by name,
+        // components by type, any other value replaced; unmatched ones added).
+        static JObject Merge(JObject b, JObject o)
+        {
+            foreach (var p in o.Properties())
+                if (p.Name is "objects" or "prefabs" or "children" or "components" && b[p.Name] is JArray ba)
+                    foreach (var x in p.Value.OfType<JObject>())
+                    {
+                        var k = p.Name == "components" ? "type" : "name";
+                        if (ba.OfType<JObject>().FirstOrDefault(y => (string)y[k] == (string)x[k]) is JObject m) Merge(m, x); else ba.Add(x);
+                    }
+                else if (p.Name != "base") b[p.Name] = p.Value;
+            return b;
         }
 
         // Objects and components first, then every member (so paths reach objects later in the file), then Awake/OnEnable in file order.
