@@ -704,7 +704,7 @@ public class P2WGM : MonoBehaviour
         }
         for (int i = 4; i < 8; i++)
         {
-            HotObj[i].text = numbers[i].ToString();
+            ColdObj[i - 4].text = numbers[i].ToString();
             Debug.Log(numbers[i]);
         }
     }
