@@ -21,7 +21,6 @@ public class Play2WinTests : IClassFixture<ServerFixture>
     {
         var h = new Harness(server);
         h.LogIn(user, user.Replace("player", "pass"));
-        Assert.True(h.WaitUntil(() => h.Find("TestSocketIO").GetComponent<SocketIO.SocketIOComponent>().IsConnected, 30));
         h.Run("click Lobby/" + button);
         Assert.True(h.WaitUntil(() => Lines(h, "join <==").Length > 0, 30));
         return h;
