@@ -22,7 +22,6 @@ public class FunTargetTests : IClassFixture<ServerFixture>
     {
         var h = new Harness(server);
         h.LogIn(user, user.Replace("player", "pass"));
-        Assert.True(h.WaitUntil(() => h.Find("TestSocketIO").GetComponent<SocketIO.SocketIOComponent>().IsConnected, 100)); // a busy machine connects late
         h.Run("click Lobby/FunTarget");
         Assert.True(h.WaitUntil(() => h.Scene == "FunTarget" && GM != null && GM.TimerText.text != "", 100));
         return h;

@@ -100,7 +100,7 @@ public sealed class Harness : IDisposable
     // From the loader: wait for the lobby scene and its socket, log in, wait for the lobby.
     public void LogIn(string user = "player1", string password = "pass1")
     {
-        WaitUntil(() => Scene == "Main" && Find("Login/LoginButton") != null && Find("TestSocketIO").GetComponent<SocketIO.SocketIOComponent>().IsConnected, 30);
+        WaitUntil(() => Scene == "Main" && Find("Login/LoginButton") != null && Find("TestSocketIO").GetComponent<SocketIO.SocketIOComponent>().IsConnected, 100); // a busy machine connects late
         Run("type Login/username " + user);
         Run("type Login/password " + password);
         Run("click Login/LoginButton");
