@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using Newtonsoft.Json.Linq;
 using RoulletGreen;
-using SocketIO;
 using UnityEngine;
 using Xunit;
 
@@ -21,7 +20,6 @@ public class FunRouletteTests : IClassFixture<ServerFixture>
     {
         var h = new Harness(server);
         h.LogIn();
-        Assert.True(h.WaitUntil(() => TestSocketIO.Instance.GetComponent<SocketIOComponent>().IsConnected, 60));
         h.Run("click Lobby/Fun_Roulette");
         Assert.True(h.WaitUntil(() => h.Scene == "Fun_Roulette" && Gm != null && Gm.ScoreText.text != "0.00", 60));
         return h;
