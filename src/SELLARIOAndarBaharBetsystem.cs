@@ -84,10 +84,10 @@ public class SELLARIOAndarBaharBetsystem : MonoBehaviour
         baharBtn.interactable = isAction;
     }
 
-    // No More Bets: the round's bets go to the server once
+    // "No More Bets": the round's bets go to the server
     internal void PlaceBetCall()
     {
-        if (SELLARIOAndarBaharManager.inst.OKBETCLICK || andarAmount + baharAmount == 0)
+        if (andarAmount + baharAmount == 0)
             return;
 
         JSONObject sendData = new JSONObject();
@@ -95,12 +95,10 @@ public class SELLARIOAndarBaharBetsystem : MonoBehaviour
         sendData.AddField("gameName", DataManager.Instance.andarbahar);
         sendData.AddField("andar", andarAmount);
         sendData.AddField("bahar", baharAmount);
-        sendData.AddField("betPoint", andarAmount + baharAmount);
         TestSocketIO.Instance.SendData("placeBet", sendData);
-        SELLARIOAndarBaharManager.inst.OKBETCLICK = true;
     }
 
-    // after the house card: a black house card deals Andar first (round 1), a red one Bahar first (round 2)
+    // after the house card: a black one is dealt from Andar first (round 1), a red one from Bahar (round 2), as the server deals
     internal void SetRoundAndAreaAction()
     {
         string card = SELLARIOAndarBaharManager.inst.houseCardString;
@@ -111,7 +109,6 @@ public class SELLARIOAndarBaharBetsystem : MonoBehaviour
     internal void ClearOnGameOver()
     {
         andarAmount = baharAmount = 0;
-        SELLARIOAndarBaharManager.inst.OKBETCLICK = false;
         SELLARIOAndarBaharManager.inst.winTxt.text = SELLARIOAndarBaharManager.inst.winAmount.ToString();
         BetUpdate();
     }

@@ -12,6 +12,7 @@ public class TestSocketIO : MonoBehaviour
     public P2WSocketResponse p2WSocketResponse;
     public FTSocketResponse fTSocketResponse;
     public Color_SocketResponse colorSocketResponse;
+    public ABSocketResponse aBSocketResponse;
 
     [Header("-------------------Join Data----------------")]
     public float TLeft;
@@ -77,6 +78,10 @@ public class TestSocketIO : MonoBehaviour
         else if (gameName == DataManager.Instance.colorGame || gameName == DataManager.Instance.color2Game)
         {
             colorSocketResponse.ResponseData(e);
+        }
+        else if (gameName == DataManager.Instance.andarbahar)
+        {
+            aBSocketResponse.ResponseData(e);
         }
     }
 
