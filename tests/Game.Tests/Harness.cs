@@ -91,7 +91,7 @@ public sealed class Harness : IDisposable
     // From the loader: wait for the lobby scene, log in, wait for the lobby.
     public void LogIn(string user = "player1", string password = "pass1")
     {
-        WaitUntil(() => Scene == "Main" && Find("Login/LoginButton") != null, 30);
+        WaitUntil(() => Scene == "Main" && Find("Login/LoginButton") != null && TestSocketIO.Instance.GetComponent<SocketIO.SocketIOComponent>().IsConnected, 30);
         Run("type Login/username " + user);
         Run("type Login/password " + password);
         Run("click Login/LoginButton");
