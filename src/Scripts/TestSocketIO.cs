@@ -13,6 +13,7 @@ public class TestSocketIO : MonoBehaviour
     public FTSocketResponse fTSocketResponse;
     public Color_SocketResponse colorSocketResponse;
     public FRSocketResponse fRSocketResponse;
+    public ABSocketResponse aBSocketResponse;
 
     [Header("-------------------Join Data----------------")]
     public float TLeft;
@@ -82,6 +83,10 @@ public class TestSocketIO : MonoBehaviour
         else if (gameName == DataManager.Instance.roulette)
         {
             fRSocketResponse.ResponseData(e);
+        }
+        else if (gameName == DataManager.Instance.andarbahar)
+        {
+            aBSocketResponse.ResponseData(e);
         }
     }
 
