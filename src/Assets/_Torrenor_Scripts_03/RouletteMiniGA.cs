@@ -1074,7 +1074,7 @@ public class RouletteMiniGA : MonoBehaviour
                     if (StoreDataQuitTime[i].CoinPostionPlace1 == 0 && StoreDataQuitTime[i].CoinPostionPlace2 == 1)
                     {
                         GameObject ChipObj = Instantiate(CloneCoinPrefeb[CurrentCoinSelect], Zeros[0].transform.position, Quaternion.identity);
-                        ChipObj.transform.parent = Zeros[2].transform.Find("Text");
+                        ChipObj.transform.parent = Zeros[0].transform.Find("Text");
                         PoistionObj = ChipObj;
                         ChipObj.transform.localPosition = new Vector3(0f, 0f, 0f);
                         ChipObj.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
@@ -1086,7 +1086,7 @@ public class RouletteMiniGA : MonoBehaviour
                     else if (StoreDataQuitTime[i].CoinPostionPlace1 == 0 && StoreDataQuitTime[i].CoinPostionPlace2 == 2)
                     {
                         GameObject ChipObj = Instantiate(CloneCoinPrefeb[CurrentCoinSelect], Zeros[1].transform.position, Quaternion.identity);
-                        ChipObj.transform.parent = Zeros[2].transform.Find("Text");
+                        ChipObj.transform.parent = Zeros[1].transform.Find("Text");
                         PoistionObj = ChipObj;
                         ChipObj.transform.localPosition = new Vector3(0f, 0f, 0f);
                         ChipObj.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);

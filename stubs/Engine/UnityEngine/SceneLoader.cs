@@ -1,4 +1,5 @@
 // Stands in for Unity's scene files and their deserialization: builds Scenes/<Name>.json (format in SPEC.md) and its prefab assets.
+// A file with "base": "<Scene>" is that scene with the file's objects and prefabs merged in (Merge).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -48,8 +49,30 @@ namespace StandIn
                 Console.WriteLine($"Scene '{name}' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
                 return null;
             }
-            try { return JObject.Parse(File.ReadAllText(f)); }
+            try
+            {
+                var j = JObject.Parse(File.ReadAllText(f));
+                if (j["base"] == null) return j;
+                var b = Read((string)j["base"]);
+                foreach (var k in new[] { "objects", "prefabs" }) Merge((JArray)(b[k] ??= new JArray()), j[k]);
+                return b;
+            }
             catch (Exception e) { Console.WriteLine($"Scene error: {name}: {e.Message}"); return null; }
+        }
+
+        // "base": "<Scene>": that scene's data, with this file's objects merged in by name (components by type):
+        // the keys given replace the base's, children and components merge alike, new ones are added.
+        static void Merge(JArray into, JToken from)
+        {
+            foreach (var o in from?.OfType<JObject>() ?? Enumerable.Empty<JObject>())
+            {
+                var key = o["type"] != null ? "type" : "name";
+                var m = into.OfType<JObject>().FirstOrDefault(x => (string)x[key] == (string)o[key]);
+                if (m == null) { into.Add(o); continue; }
+                foreach (var p in o.Properties())
+                    if (p.Name == "children" || p.Name == "components") Merge((JArray)(m[p.Name] ??= new JArray()), p.Value);
+                    else m[p.Name] = p.Value;
+            }
         }
 
         // Objects and components first, then every member (so paths reach objects later in the file), then Awake/OnEnable in file order.

@@ -106,7 +106,7 @@ public class SocketResponse : MonoBehaviour
 							RouletteMiniGA.Instance.StoreDataQuitTime[totalBets].CoinPostionPlace1 = NumberArrayTest[0];
 
 
-							if (data.GetField("gameData")[i].GetField("position")[j].keys[0] == "Split")
+							if (data.GetField("gameData")[i].GetField("position")[j].keys[0] == "Split" || data.GetField("gameData")[i].GetField("position")[j].keys[0] == "Tiro")
 							{
 								RouletteMiniGA.Instance.StoreDataQuitTime[totalBets].CoinPostionPlace2 = NumberArrayTest[1];
 							}
@@ -165,7 +165,7 @@ public class SocketResponse : MonoBehaviour
 							RouletteMiniGA.Instance.StoreDataQuitTime[totalBets].CoinPostionPlace1 = NumberArrayTest[0];
 
 
-							if (data.GetField("gameData")[i].GetField("position")[j].keys[0] == "Split")
+							if (data.GetField("gameData")[i].GetField("position")[j].keys[0] == "Split" || data.GetField("gameData")[i].GetField("position")[j].keys[0] == "Tiro")
 							{
 								RouletteMiniGA.Instance.StoreDataQuitTime[totalBets].CoinPostionPlace2 = NumberArrayTest[1];
 							}
