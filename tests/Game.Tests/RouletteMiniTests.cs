@@ -1,7 +1,8 @@
 // Roulette Mini from the lobby (issue 4): the 60 s and 40 s tables (RouletteMini_Green, _Blue) and the spin table (_Spin).
+// Bets a test leaves confirmed come back to the same user at the same table in that round: player1 confirms only where no
+// other player1 test of that table can see it, player2 confirms on Green and Blue, player3 (100 credits) never confirms.
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -171,10 +172,12 @@ public class RouletteMiniTests : IClassFixture<ServerFixture>
     {
         using var h = Enter("RouletteMini_Green");
         float c0 = Credit, s0 = Balance("player1");
+        int results = Replies(h, "result").Length;
         Run(h, "click Chips/100", "click Board/N3", "click Board/O8", "click Home");
         Assert.True(h.WaitUntil(() => h.Scene == "Main" && h.Find("Lobby").activeInHierarchy, 30));
         Assert.Equal(c0.ToString(), Text(h, "Lobby/Balance"));
         Assert.Equal(s0, Balance("player1"));
+        Assert.False(h.WaitUntil(() => Replies(h, "result").Length > results, 75)); // out of the room: no result in a whole round
     }
 
     [Fact]
