@@ -1,6 +1,6 @@
 // Roulette Mini from the lobby (issue 4): the 60 s and 40 s tables (RouletteMini_Green, _Blue) and the spin table (_Spin).
-// Bets a test leaves confirmed come back to the same user at the same table in that round: player1 confirms only where no
-// other player1 test of that table can see it, player2 confirms on Green and Blue, player3 (100 credits) never confirms.
+// Confirmed bets come back to the same user at the same table in that round, so player1 confirms only in tests that then
+// wait for the next round, player2 confirms (once on Green, once on Blue), player3 (100 credits) never confirms.
 using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
