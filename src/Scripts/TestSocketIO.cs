@@ -12,6 +12,8 @@ public class TestSocketIO : MonoBehaviour
     public P2WSocketResponse p2WSocketResponse;
     public FTSocketResponse fTSocketResponse;
     public Color_SocketResponse colorSocketResponse;
+    public FRSocketResponse fRSocketResponse;
+    public ABSocketResponse aBSocketResponse;
 
     [Header("-------------------Join Data----------------")]
     public float TLeft;
@@ -77,6 +79,14 @@ public class TestSocketIO : MonoBehaviour
         else if (gameName == DataManager.Instance.colorGame || gameName == DataManager.Instance.color2Game)
         {
             colorSocketResponse.ResponseData(e);
+        }
+        else if (gameName == DataManager.Instance.roulette)
+        {
+            fRSocketResponse.ResponseData(e);
+        }
+        else if (gameName == DataManager.Instance.andarbahar)
+        {
+            aBSocketResponse.ResponseData(e);
         }
     }
 

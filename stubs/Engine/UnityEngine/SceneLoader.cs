@@ -1,5 +1,4 @@
 // Stands in for Unity's scene files and their deserialization: builds Scenes/<Name>.json (format in SPEC.md) and its prefab assets.
-// A file with "base": "<Scene>" is that scene with the file's objects and prefabs merged in (Merge).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -49,30 +48,23 @@ namespace StandIn
                 Console.WriteLine($"Scene '{name}' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
                 return null;
             }
-            try
-            {
-                var j = JObject.Parse(File.ReadAllText(f));
-                if (j["base"] == null) return j;
-                var b = Read((string)j["base"]);
-                foreach (var k in new[] { "objects", "prefabs" }) Merge((JArray)(b[k] ??= new JArray()), j[k]);
-                return b;
-            }
+            try { var d = JObject.Parse(File.ReadAllText(f)); return d["base"] == null ? d : Merge(Read((string)d["base"]), d); }
             catch (Exception e) { Console.WriteLine($"Scene error: {name}: {e.Message}"); return null; }
         }
 
-        // "base": "<Scene>": that scene's data, with this file's objects merged in by name (components by type):
-        // the keys given replace the base's, children and components merge alike, new ones are added.
-        static void Merge(JArray into, JToken from)
+        // "base": "<Scene>": that scene's data with this one's laid over it (objects and children matched by name,
+        // components by type, any other value replaced; unmatched ones added).
+        static JObject Merge(JObject b, JObject o)
         {
-            foreach (var o in from?.OfType<JObject>() ?? Enumerable.Empty<JObject>())
-            {
-                var key = o["type"] != null ? "type" : "name";
-                var m = into.OfType<JObject>().FirstOrDefault(x => (string)x[key] == (string)o[key]);
-                if (m == null) { into.Add(o); continue; }
-                foreach (var p in o.Properties())
-                    if (p.Name == "children" || p.Name == "components") Merge((JArray)(m[p.Name] ??= new JArray()), p.Value);
-                    else m[p.Name] = p.Value;
-            }
+            foreach (var p in o.Properties())
+                if (p.Name is "objects" or "prefabs" or "children" or "components" && b[p.Name] is JArray ba)
+                    foreach (var x in p.Value.OfType<JObject>())
+                    {
+                        var k = p.Name == "components" ? "type" : "name";
+                        if (ba.OfType<JObject>().FirstOrDefault(y => (string)y[k] == (string)x[k]) is JObject m) Merge(m, x); else ba.Add(x);
+                    }
+                else if (p.Name != "base") b[p.Name] = p.Value;
+            return b;
         }
 
         // Objects and components first, then every member (so paths reach objects later in the file), then Awake/OnEnable in file order.
