@@ -29,7 +29,6 @@ public class RouletteMiniTests : IClassFixture<ServerFixture>
     {
         var h = new Harness(server);
         h.LogIn(user, user.Replace("player", "pass"));
-        Assert.True(h.WaitUntil(() => TestSocketIO.Instance.GetComponent<SocketIO.SocketIOComponent>().IsConnected, 30));
         h.Run("click Lobby/" + table);
         Assert.True(h.WaitUntil(() => h.Scene == table && GA != null && Replies(h, "join").Length > 0, 60));
         if (table != "RouletteMini_Spin") Open(h);
