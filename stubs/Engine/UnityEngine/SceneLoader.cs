@@ -235,6 +235,12 @@ namespace StandIn
                         }
                         else Set(comp, p.Name, p.Value, comp.go);
                     });
+            // As Unity's serializer: a script's serialized string, array, List or [Serializable] class field is never null.
+            for (var t = comp.GetType(); t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (f.GetValue(comp) == null && !f.IsDefined(typeof(NonSerializedAttribute)) && (f.IsPublic || f.IsDefined(typeof(SerializeField))) && Object.Serializable(f.FieldType)
+                        && (f.FieldType == typeof(string) || f.FieldType.IsArray || !typeof(Object).IsAssignableFrom(f.FieldType) && f.FieldType != typeof(AnimationCurve) && !typeof(UnityEventBase).IsAssignableFrom(f.FieldType)))
+                        f.SetValue(comp, f.FieldType == typeof(string) ? "" : f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType, true));
         }
 
         // The field or property of that name, any visibility, base classes included.
