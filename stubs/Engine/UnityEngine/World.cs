@@ -72,7 +72,7 @@ namespace StandIn
         static void Pace()
         {
             double target = paceT + (wall.Elapsed.TotalSeconds - paceW) * TimeScale;
-            if (target - now > 1) { Anchor(); return; }
+            if (target - now > 2 * TimeScale) { Anchor(); return; }   // catch up, unless 2 s of the wall clock were lost
             double ahead = now + Step - target;
             if (ahead > 0) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(ahead / TimeScale));
         }
