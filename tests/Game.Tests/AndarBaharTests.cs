@@ -87,7 +87,7 @@ public class AndarBaharTests : IClassFixture<ServerFixture>
         Assert.True(Button(h, "Andar").interactable);
         Assert.True(h.WaitUntil(() => Text(h, "Msg1") == "No More Bets", 10));
         Assert.False(Button(h, "Andar").interactable || Button(h, "Bahar").interactable || Button(h, "Clear").interactable || Button(h, "Double").interactable);
-        Assert.True(h.WaitUntil(() => Data(h, "placeBet") != null, 5));
+        Assert.True(h.WaitUntil(() => Data(h, "placeBet") != null, 30));
     }
 
     [Fact]

@@ -74,7 +74,7 @@ public class ColorsTests : IClassFixture<ServerFixture>
         Assert.False(h.Find("Board/N7/Amount").activeInHierarchy);
         h.Run("click Board/N7");
         h.Run("click Board/Ok");
-        Assert.True(h.WaitUntil(() => Logged(h, "placeBet <=="), 5));
+        Assert.True(h.WaitUntil(() => Logged(h, "placeBet <=="), 30));
         Assert.Equal("BetAccepted", Sprite(h, "Error"));
         Assert.Equal(before - 100, Credit("player1"));
     }
@@ -90,13 +90,14 @@ public class ColorsTests : IClassFixture<ServerFixture>
         foreach (var b in "N0 N1 N2 N3 N4 N5 N6 N7 N8 N9 Green Violet Red Big Small".Split(' ')) h.Run("click Board/" + b);
         var id = T(h, "Top/GameId");
         Assert.True(h.WaitUntil(() => T(h, "Top/Timer") == "00 : 09", 60));
-        Assert.False(Logged(h, "placeBet <=="));
-        Assert.True(h.WaitUntil(() => Logged(h, "placeBet <=="), 3));
+        Assert.False(Logged(h, "{\"playerId\""));
+        Assert.True(h.WaitUntil(() => Logged(h, "{\"playerId\""), 3)); // the placeBet request, logged as it is sent
+        Assert.True(h.WaitUntil(() => Logged(h, "placeBet <=="), 30));
         Assert.True(h.Find("Spin").activeInHierarchy);
-        Assert.True(h.WaitUntil(() => h.Find("WinPopup").activeInHierarchy, 20));
+        Assert.True(h.WaitUntil(() => h.Find("WinPopup").activeInHierarchy, 30));
         int d = int.Parse(Line(h, "result  ").Substring(8));
         Assert.Equal($"Congratulations !! You won {90 + (d % 5 == 0 ? 60 : 20) + 20} Points.", T(h, "WinPopup/Text"));
-        Assert.True(h.WaitUntil(() => T(h, "Top/GameId") != id, 5));
+        Assert.True(h.WaitUntil(() => T(h, "Top/GameId") != id, 30));
         Assert.True(h.Find($"Board/N{d}/Win").activeInHierarchy);
         Assert.Equal(d.ToString(), T(h, "History/Game/R0/Won"));
         Assert.True(h.Find("Board").activeInHierarchy);
@@ -111,7 +112,7 @@ public class ColorsTests : IClassFixture<ServerFixture>
         var id = T(h, "Top/GameId").Replace("Game ID : ", "");
         Assert.True(h.WaitUntil(() => T(h, "Top/GameId") != "Game ID : " + id, 70));
         h.Run("click History/MyTab");
-        Assert.True(h.WaitUntil(() => h.Find("History/My").activeInHierarchy && T(h, "History/My/R0/Id") == id, 5));
+        Assert.True(h.WaitUntil(() => h.Find("History/My").activeInHierarchy && T(h, "History/My/R0/Id") == id, 30));
         Assert.Equal(new[] { "player2", id, "50", T(h, "History/Game/R0/Won") == "4" ? "450" : "0" }, h.Texts("History/My/R0"));
         Assert.Equal(new[] { "player2", "-", "-", "-" }, h.Texts("History/My/R9"));
         Assert.False(h.Find("History/Game").activeInHierarchy);
@@ -126,10 +127,10 @@ public class ColorsTests : IClassFixture<ServerFixture>
     {
         using var h = Enter();
         h.Run("click Top/Min3");
-        Assert.True(h.WaitUntil(() => T(h, "Top/GameId").StartsWith("Game ID : 3"), 10));
+        Assert.True(h.WaitUntil(() => T(h, "Top/GameId").StartsWith("Game ID : 3"), 30));
         Assert.Equal(("GameOff", "GameOn"), (Sprite(h, "Top/Min1"), Sprite(h, "Top/Min3")));
         h.Run("click Top/Min1");
-        Assert.True(h.WaitUntil(() => T(h, "Top/GameId").StartsWith("Game ID : 1"), 10));
+        Assert.True(h.WaitUntil(() => T(h, "Top/GameId").StartsWith("Game ID : 1"), 30));
         Assert.Equal(("GameOn", "GameOff"), (Sprite(h, "Top/Min1"), Sprite(h, "Top/Min3")));
     }
 
@@ -139,11 +140,11 @@ public class ColorsTests : IClassFixture<ServerFixture>
         using var h = Enter("player3");
         Betting(h);
         foreach (var b in new[] { "Chip50", "N2", "Chip10", "N2", "Red", "Small", "Ok" }) h.Run("click Board/" + b);
-        Assert.True(h.WaitUntil(() => Logged(h, "placeBet <=="), 5));
+        Assert.True(h.WaitUntil(() => Logged(h, "placeBet <=="), 30));
         h.Run("click Top/Quit");
         Assert.True(h.WaitUntil(() => h.Scene == "Main" && h.Find("Lobby").activeInHierarchy, 10));
         h.Run("click Lobby/ColorGame");
-        Assert.True(h.WaitUntil(() => h.Scene == "ColorGame" && T(h, "Top/GameId") != "", 10));
+        Assert.True(h.WaitUntil(() => h.Scene == "ColorGame" && T(h, "Top/GameId") != "", 30));
         Assert.Equal("80", T(h, "Top/Total"));
         Assert.Equal(new[] { "60", "10", "10" }, new[] { "N2", "Red", "Small" }.Select(b => T(h, $"Board/{b}/Amount")));
     }

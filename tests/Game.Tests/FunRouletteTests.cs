@@ -129,7 +129,7 @@ public class FunRouletteTests : IClassFixture<ServerFixture>
         h.Run("click Chips/50");
         h.Run("click Board/C14");
         h.Run("click Bar/Ok/Button");
-        Assert.True(h.WaitUntil(() => Count(h, "placeBet <==") == 1, 10));
+        Assert.True(h.WaitUntil(() => Count(h, "placeBet <==") == 1, 30));
         string handId;
         lock (h.Log) handId = (string)JObject.Parse(h.Log.First(l => l.StartsWith("placeBet <==")).Split("==> ")[1])["data"]["handId"];
         Assert.Equal(handId, typeof(RouletteGM).GetField("currentHandId", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Gm));
@@ -211,7 +211,7 @@ public class FunRouletteTests : IClassFixture<ServerFixture>
         h.Run("click Chips/50");
         foreach (var s in new[] { "N5", "N5", "Z2", "Z5", "S8", "D1", "L13", "O3", "O11" }) h.Run("click Board/" + s);
         h.Run("click Bar/Ok/Button");
-        Assert.True(h.WaitUntil(() => Count(h, "placeBet <==") == 1, 10));
+        Assert.True(h.WaitUntil(() => Count(h, "placeBet <==") == 1, 30));
         var spots = new[] { "N5", "Z2", "Z5", "S8", "D1", "L13", "O3", "O11" };
         var table = spots.Select(s => Coin(h, s)).ToArray();
         h.Run("click Bar/Quit");

@@ -26,6 +26,9 @@ public sealed class ServerFixture : IDisposable
 
     public ServerFixture()
     {
+        // socket events reach the engine through pool threads; the test thread (sometimes one of them) blocks while it runs frames:
+        // with the default minimum (one a core) a busy machine handed them over up to 1 s late, 10 s of game time
+        ThreadPool.SetMinThreads(32, 32);
         TimeScale = double.TryParse(Environment.GetEnvironmentVariable("TEST_TIME_SCALE"), NumberStyles.Float, CultureInfo.InvariantCulture, out var s) ? s : 10;
         var l = new TcpListener(IPAddress.Loopback, 0);
         l.Start();

@@ -77,7 +77,7 @@ public class Play2WinTests : IClassFixture<ServerFixture>
         using var h = Join("spinToWin");
         Open(h);
         Click(h, "Chips/10", "Board/N3", "Board/N7", "Ok");
-        Assert.True(h.WaitUntil(() => Text(h, "HandId") != "", 10));
+        Assert.True(h.WaitUntil(() => Text(h, "HandId") != "", 30));
         Assert.Equal("Bet Accepted", Text(h, "Error"));
         Assert.Single(Lines(h, "\"position\":{\"3\":10,\"7\":10},\"betPoint\":20}"));
         var id = Text(h, "HandId");
@@ -107,7 +107,7 @@ public class Play2WinTests : IClassFixture<ServerFixture>
         Assert.Equal((90 * x).ToString(), Text(h, "Win"));
         Assert.Equal(new[] { n.ToString(), (90 * x).ToString() }, h.Texts("History").Where((_, i) => i == 2 || i == 4));
         var xs = new[] { "N", "2X", "3X", "4X" }[x - 1];
-        Assert.True(h.WaitUntil(() => Text(h, "Credit") == (c0 - 100 + 90 * x).ToString("F2"), 10));
+        Assert.True(h.WaitUntil(() => Text(h, "Credit") == (c0 - 100 + 90 * x).ToString("F2"), 30));
         Assert.Equal(new[] { n.ToString(), xs }, h.Texts("Last/L6"));
         var last = Lines(h, "join <==").Last();
         var join = JObject.Parse(last.Substring(last.IndexOf('{')))["data"];
@@ -130,7 +130,7 @@ public class Play2WinTests : IClassFixture<ServerFixture>
         Assert.Equal("0", Text(h, "SpinCount"));
         Assert.Equal(0, Turn(GM.WheelPostions[GM.GetNumberToStop]), 1);
         float won = Lines(h, "result <==").Sum(l => float.Parse(Regex.Match(l, "\"winAmount\":(\\d+)").Groups[1].Value));
-        Assert.True(h.WaitUntil(() => Text(h, "Credit") == (c0 - 30 + won).ToString("F2"), 10));
+        Assert.True(h.WaitUntil(() => Text(h, "Credit") == (c0 - 30 + won).ToString("F2"), 30));
         Assert.Equal(c0 - 30 + won, Balance("player1"));
     }
 

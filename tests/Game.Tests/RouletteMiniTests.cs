@@ -106,7 +106,7 @@ public class RouletteMiniTests : IClassFixture<ServerFixture>
         using var h = Enter("RouletteMini_Green", "player2");
         float s0 = Balance("player2");
         Run(h, "click Chips/100", "click Board/N5", "click Board/C1", "click Confirm");
-        Assert.True(h.WaitUntil(() => Text(h, "HandId") != "", 10));
+        Assert.True(h.WaitUntil(() => Text(h, "HandId") != "", 30));
         Assert.Equal((string)Replies(h, "placeBet")[0]["handId"], Text(h, "HandId"));
         Assert.Equal(s0 - 200, Balance("player2"));
     }
@@ -157,7 +157,7 @@ public class RouletteMiniTests : IClassFixture<ServerFixture>
     {
         using var h = Enter("RouletteMini_Blue", "player2");
         Run(h, "click Chips/10", "click Board/N17", "click Board/Z1", "click Board/S1", "click Chips/50", "click Board/O2", "click Confirm");
-        Assert.True(h.WaitUntil(() => Text(h, "HandId") != "", 10));
+        Assert.True(h.WaitUntil(() => Text(h, "HandId") != "", 30));
         h.Run("click Home");
         Assert.True(h.WaitUntil(() => h.Scene == "Main" && h.Find("Lobby").activeInHierarchy, 30));
         h.Run("click Lobby/RouletteMini_Blue");

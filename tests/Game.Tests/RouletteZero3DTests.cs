@@ -42,7 +42,7 @@ public class RouletteZero3DTests : IClassFixture<ServerFixture>
     {
         int n = Count(h, "PLACE_BET <==");
         h.Run("click Buttons/Bet");
-        Assert.True(h.WaitUntil(() => Count(h, "PLACE_BET <==") > n, 10));
+        Assert.True(h.WaitUntil(() => Count(h, "PLACE_BET <==") > n, 30));
     }
 
     static void TakeWin(Harness h)
@@ -148,7 +148,7 @@ public class RouletteZero3DTests : IClassFixture<ServerFixture>
         var ball = Roullate_Mini_Ball.Inst;
         var ring = ball.Ball_Path_List.Skip(113).ToList();
         var spin = h.Find("Wheel/Spin").transform;
-        Assert.True(h.WaitUntil(() => !Roullate_Mini_ResultSpinner.Inst.WinSpinAnimator.enabled && Count(h, "WINNING_SCREEN <==") > 0, 20));
+        Assert.True(h.WaitUntil(() => !Roullate_Mini_ResultSpinner.Inst.WinSpinAnimator.enabled && Count(h, "WINNING_SCREEN <==") > 0, 30));
         h.Wait(1);
         int turned = (int)Math.Round(spin.eulerAngles.z / (360f / 37)) % 37;
         var node = ring[(ring.FindIndex(g => g.name == n) - turned + 37) % 37].transform;
@@ -159,7 +159,7 @@ public class RouletteZero3DTests : IClassFixture<ServerFixture>
         Assert.Equal(n, T(h, "Hist/H9"));
         // 2 on 0, red and black: a number pays 36x, a colour 2x, times the reward x
         string win = ((n == "0" ? 72 : 4) * Math.Max(x, 1)).ToString();
-        Assert.True(h.WaitUntil(() => T(h, "Congrats/Amount") == win && h.Find("Congrats").transform.localScale.x == 1, 5));
+        Assert.True(h.WaitUntil(() => T(h, "Congrats/Amount") == win && h.Find("Congrats").transform.localScale.x == 1, 30));
         Assert.Equal(win, T(h, "Top/Win"));
         Assert.True(Game.BTN_TAKE.interactable && Game.Take);
         h.Run("click Buttons/Take");
@@ -180,9 +180,9 @@ public class RouletteZero3DTests : IClassFixture<ServerFixture>
         h.Run("click Buttons/Info");
         var rows = h.Find("Info/Scroll/Game_InfoContent").transform;
         string Row(int i, string f) => rows.GetChild(i).Find(f).GetComponent<Text>().text;
-        Assert.True(h.WaitUntil(() => Count(h, "GAME_HISTORY <==") > 0 && Row(0, "Status") == "" && Row(1, "Status") == "Not claim", 5));
+        Assert.True(h.WaitUntil(() => Count(h, "GAME_HISTORY <==") > 0 && Row(0, "Status") == "" && Row(1, "Status") == "Not claim", 30));
         h.Run("click Info/Cancel");
-        Assert.True(h.WaitUntil(() => Count(h, "GAME_HISTORY <==") > 1 && Row(0, "Status") == "Canceled", 5));
+        Assert.True(h.WaitUntil(() => Count(h, "GAME_HISTORY <==") > 1 && Row(0, "Status") == "Canceled", 30));
         Assert.Equal(before + 6, Balance(h));
         h.Run("click Info/Close");
         h.Wait(0.5);
@@ -192,7 +192,7 @@ public class RouletteZero3DTests : IClassFixture<ServerFixture>
         Send(h);
         TakeWin(h);
         h.Run("click Buttons/Info");
-        Assert.True(h.WaitUntil(() => Count(h, "GAME_HISTORY <==") > 2 && h.Texts("Info/Scroll/Game_InfoContent").Length == 27, 5));
+        Assert.True(h.WaitUntil(() => Count(h, "GAME_HISTORY <==") > 2 && h.Texts("Info/Scroll/Game_InfoContent").Length == 27, 30));
         Assert.Equal(new[] { "Not claim", "Canceled", "Not claim" }, new[] { Row(0, "Status"), Row(1, "Status"), Row(2, "Status") });
         h.Run("click Info/View");
         Assert.Equal(1, h.Find("Info/FullDetailsBox").transform.localScale.x);
@@ -201,20 +201,20 @@ public class RouletteZero3DTests : IClassFixture<ServerFixture>
         before = Balance(h);
         int winC = int.Parse(Row(0, "Won")), winA = int.Parse(Row(2, "Won"));
         h.Run("click Info/Claim");
-        Assert.True(h.WaitUntil(() => Row(0, "Status") == "Claim" && Row(2, "Status") == "Not claim", 5));
+        Assert.True(h.WaitUntil(() => Row(0, "Status") == "Claim" && Row(2, "Status") == "Not claim", 30));
         Assert.Equal(before + winC, Balance(h));
         h.Run("click Info/AllClaim");
-        Assert.True(h.WaitUntil(() => Row(2, "Status") == "Claim", 5));
+        Assert.True(h.WaitUntil(() => Row(2, "Status") == "Claim", 30));
         Assert.Equal(before + winC + winA, Balance(h));
         h.Run("click Info/Reprint");
         Assert.Contains("ticket_id: " + Row(0, "Ticket"), h.Log);
 
         h.Run("click Info/Report");
-        Assert.True(h.WaitUntil(() => Count(h, "GAME_REPORT <==") == 1 && h.Texts("Info/Scroll/Game_InfoContent").Length == 8, 5));
+        Assert.True(h.WaitUntil(() => Count(h, "GAME_REPORT <==") == 1 && h.Texts("Info/Scroll/Game_InfoContent").Length == 8, 30));
         Assert.Equal(new[] { "player3", "12", (winA + winC).ToString(), (winA + winC).ToString(), "0" },
             new[] { Row(0, "Name"), Row(0, "Play"), Row(0, "Win"), Row(0, "Claim"), Row(0, "UnClaim") });
         h.Run("click Info/Refresh");
-        Assert.True(h.WaitUntil(() => Count(h, "GAME_REPORT <==") == 2, 5));
+        Assert.True(h.WaitUntil(() => Count(h, "GAME_REPORT <==") == 2, 30));
         h.Run("click Info/Close");
         h.Wait(0.5);
         Assert.Equal(0, h.Find("Info").transform.localScale.x);
