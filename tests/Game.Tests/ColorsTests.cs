@@ -1,7 +1,6 @@
 // Colors (cp1 / cp3): the jobs of issue 8, from the lobby as a user plays them.
 using System.IO;
 using System.Linq;
-using Newtonsoft.Json.Linq;
 using UnityEngine.UI;
 using Xunit;
 
@@ -13,7 +12,6 @@ public class ColorsTests : IClassFixture<ServerFixture>
     static string T(Harness h, string path) => h.Find(path).GetComponent<Text>().text;
     static string Sprite(Harness h, string path) => h.Find(path).GetComponent<Image>().sprite.name;
     static int Left(Harness h) { var t = T(h, "Top/Timer").Split(" : "); return int.Parse(t[0]) * 60 + int.Parse(t[1]); }
-    float Credit(string user) => (float)JArray.Parse(File.ReadAllText(server.UsersFile)).First(u => (string)u["userName"] == user)["creditPoint"];
     static string Line(Harness h, string start) { lock (h.Log) return h.Log.LastOrDefault(l => l.StartsWith(start)); }
     static bool Logged(Harness h, string start) => Line(h, start) != null;
 
@@ -36,7 +34,7 @@ public class ColorsTests : IClassFixture<ServerFixture>
         Assert.Matches(@"^00 : \d\d$", T(h, "Top/Timer"));
         int id = int.Parse(T(h, "Top/GameId").Replace("Game ID : ", ""));
         Assert.InRange(id, 100001, 199999);
-        Assert.Equal(Credit("player1").ToString("F2"), T(h, "Top/Balance"));
+        Assert.Equal(server.Credit("player1").ToString("F2"), T(h, "Top/Balance"));
         for (int i = 0; i < 10; i++)
         {
             Assert.Equal((id - 1 - i).ToString(), T(h, $"History/Game/R{i}/Id"));
@@ -49,7 +47,7 @@ public class ColorsTests : IClassFixture<ServerFixture>
     {
         using var h = Enter();
         Betting(h);
-        float credit = Credit("player1");
+        float credit = server.Credit("player1");
         int k = (int)((credit - 60) / 1000);
         foreach (var b in "Chip10 N3 Green Violet Red Big Small Chip1000".Split(' ')) h.Run("click Board/" + b);
         for (int i = 0; i <= k; i++) h.Run("click Board/N8");
@@ -65,7 +63,7 @@ public class ColorsTests : IClassFixture<ServerFixture>
     {
         using var h = Enter();
         Betting(h);
-        float before = Credit("player1");
+        float before = server.Credit("player1");
         foreach (var b in new[] { "Chip100", "N7", "Red" }) h.Run("click Board/" + b);
         Assert.Equal((before - 200).ToString(), T(h, "Top/Balance"));
         h.Run("click Board/Clear");
@@ -76,7 +74,7 @@ public class ColorsTests : IClassFixture<ServerFixture>
         h.Run("click Board/Ok");
         Assert.True(h.WaitUntil(() => Logged(h, "placeBet <=="), 30));
         Assert.Equal("BetAccepted", Sprite(h, "Error"));
-        Assert.Equal(before - 100, Credit("player1"));
+        Assert.Equal(before - 100, server.Credit("player1"));
     }
 
     // every digit and every colour/size at 10, left unsent: sent at 9 s, then the result pays 9x the digit, 2x its colour

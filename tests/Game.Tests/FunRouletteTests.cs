@@ -42,8 +42,6 @@ public class FunRouletteTests : IClassFixture<ServerFixture>
     static string Coin(Harness h, string spot) => h.Texts("Board/" + spot + "/Text").FirstOrDefault();
     static int Count(Harness h, string s) { lock (h.Log) return h.Log.Count(l => l.Contains(s)); }
 
-    float Credit() => (float)JArray.Parse(File.ReadAllText(server.UsersFile)).First(u => (string)u["userName"] == "player1")["creditPoint"];
-
     // bets that win whatever the number: Low, High, 0, 00
     static void CoverAll(Harness h)
     {
@@ -68,7 +66,7 @@ public class FunRouletteTests : IClassFixture<ServerFixture>
         var numbers = JObject.Parse(join.Substring(join.IndexOf('{')))["data"]["numbers"].Select(n => (int)n).ToArray();
         Assert.Equal(15, numbers.Length);
         Assert.Equal(numbers.Reverse().Select(n => n == 37 ? "00" : n.ToString()), h.Texts("Last"));
-        Assert.Equal(Credit().ToString("0.00"), h.Texts("Hud/Score")[0]);
+        Assert.Equal(server.Credit().ToString("0.00"), h.Texts("Hud/Score")[0]);
     }
 
     [Fact]
@@ -125,7 +123,7 @@ public class FunRouletteTests : IClassFixture<ServerFixture>
     {
         using var h = Enter(server);
         Open(h);
-        float credit = Credit();
+        float credit = server.Credit();
         h.Run("click Chips/50");
         h.Run("click Board/C14");
         h.Run("click Bar/Ok/Button");
@@ -134,7 +132,7 @@ public class FunRouletteTests : IClassFixture<ServerFixture>
         lock (h.Log) handId = (string)JObject.Parse(h.Log.First(l => l.StartsWith("placeBet <==")).Split("==> ")[1])["data"]["handId"];
         Assert.Equal(handId, typeof(RouletteGM).GetField("currentHandId", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Gm));
         Assert.Equal("Bet Accepted", Message(h));
-        Assert.Equal(credit - 50, Credit());
+        Assert.Equal(credit - 50, server.Credit());
         Assert.True(Gm.closeBetTime);
     }
 
@@ -159,7 +157,7 @@ public class FunRouletteTests : IClassFixture<ServerFixture>
         h.Run("click Bar/Take/Button");
         h.Wait(3);
         Assert.Equal(start - 40 + win, Score(h));
-        Assert.Equal(start - 40 + win, Credit());
+        Assert.Equal(start - 40 + win, server.Credit());
         Assert.Null(Coin(h, "O7"));
     }
 
@@ -177,7 +175,7 @@ public class FunRouletteTests : IClassFixture<ServerFixture>
         Assert.Null(Coin(h, "N17"));
         Assert.Equal("0", h.Texts("Hud/TotalBet")[0]);
         Assert.Equal(start - 10, Score(h));
-        Assert.Equal(start - 10, Credit());
+        Assert.Equal(start - 10, server.Credit());
     }
 
     [Fact]
@@ -228,7 +226,7 @@ public class FunRouletteTests : IClassFixture<ServerFixture>
     {
         using var h = Enter(server);
         Open(h);
-        float credit = Credit(), left = Gm.time - Gm.timer + 2;
+        float credit = server.Credit(), left = Gm.time - Gm.timer + 2;
         h.Run("click Board/N5");
         h.Run("click Bar/Quit");
         Assert.True(h.WaitUntil(() => h.Scene == "Main" && h.Find("Lobby") != null && h.Find("Lobby").activeInHierarchy, 10));

@@ -2,7 +2,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Newtonsoft.Json.Linq;
 using UnityEngine.UI;
 using Xunit;
 
@@ -14,7 +13,6 @@ public class FunTargetTests : IClassFixture<ServerFixture>
     static FunTargetGM GM => FunTargetGM.Instance;
     static string Text(Harness h, string path) => h.Texts(path)[0];
     static float Credit => DataManager.Instance.creditPoint;
-    float Balance(string user) => (float)JArray.Parse(File.ReadAllText(server.UsersFile)).First(u => (string)u["userName"] == user)["creditPoint"];
     static void Run(Harness h, params string[] commands) { foreach (var c in commands) h.Run(c); }
 
     // In FunTarget from the lobby (player1 never confirms bets, player2 does).
@@ -49,7 +47,7 @@ public class FunTargetTests : IClassFixture<ServerFixture>
         Assert.InRange(int.Parse(Text(h, "Canvas/Timer")), 0, 75);
         Assert.All(h.Texts("Canvas/Last"), t => Assert.InRange(int.Parse(t), 0, 9));
         Assert.Equal(10, h.Texts("Canvas/Last").Length);
-        Assert.Equal(Balance("player1").ToString("0.00"), Text(h, "Canvas/Balance"));
+        Assert.Equal(server.Credit("player1").ToString("0.00"), Text(h, "Canvas/Balance"));
     }
 
     [Fact]
@@ -90,11 +88,11 @@ public class FunTargetTests : IClassFixture<ServerFixture>
     {
         using var h = Enter("player2");
         Open(h);
-        float b0 = Balance("player2");
+        float b0 = server.Credit("player2");
         Run(h, "click Canvas/Chip0", "key Alpha4", "click Canvas/Ok");
         Assert.True(h.WaitUntil(() => Text(h, "Canvas/HandId") != "", 30));
         Assert.Equal("Bet Accepted", Text(h, "Canvas/Message"));
-        Assert.Equal(b0 - 10, Balance("player2"));
+        Assert.Equal(b0 - 10, server.Credit("player2"));
     }
 
     [Fact]
@@ -111,10 +109,10 @@ public class FunTargetTests : IClassFixture<ServerFixture>
         var seen = new HashSet<string>();
         Assert.True(h.WaitUntil(() => seen.Add(target.sprite.name) && seen.Count == 2, 2)); // blinks
         Assert.Equal(new[] { win.ToString(), "You Won!", GM.XValue + "X" }, new[] { "Win", "Message", "X" }.Select(p => Text(h, "Canvas/" + p)));
-        float b0 = Balance("player2");
+        float b0 = server.Credit("player2");
         h.Run("click Canvas/Take");
         Assert.True(h.WaitUntil(() => Credit == c0 + win && Text(h, "Canvas/Win") == "0", 30));
-        Assert.Equal(b0 + win, Balance("player2"));
+        Assert.Equal(b0 + win, server.Credit("player2"));
         Assert.Equal(new[] { null, "0" }, new[] { "T0/Amount", "TotalBet" }.Select(p => Text(h, "Canvas/" + p)));
     }
 
@@ -154,6 +152,6 @@ public class FunTargetTests : IClassFixture<ServerFixture>
         Run(h, "click Canvas/Chip2", "key Alpha1", "click Canvas/Quit");
         Assert.True(h.WaitUntil(() => h.Scene == "Main" && h.Find("Lobby").activeInHierarchy, 30));
         Assert.Equal(c0.ToString(), Text(h, "Lobby/Balance"));
-        Assert.Equal(c0, Balance("player1"));
+        Assert.Equal(c0, server.Credit("player1"));
     }
 }

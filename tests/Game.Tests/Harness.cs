@@ -21,6 +21,8 @@ public sealed class ServerFixture : IDisposable
     public readonly double TimeScale;
     public readonly string UsersFile = Path.Combine(Path.GetTempPath(), $"users-{Guid.NewGuid():N}.json");
     public string Url => "http://127.0.0.1:" + Port;
+    // A user's balance as the server stand-in keeps it.
+    public float Credit(string user = "player1") => (float)Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(UsersFile)).First(u => (string)u["userName"] == user)["creditPoint"];
     public readonly List<string> Output = new List<string>();
     Process node;
 

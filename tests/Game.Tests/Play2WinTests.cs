@@ -14,7 +14,6 @@ public class Play2WinTests : IClassFixture<ServerFixture>
     static P2WGM GM => P2WGM.Instance;
     static string[] Lines(Harness h, string s) { lock (h.Log) return h.Log.Where(l => l.Contains(s)).ToArray(); }
     static string Text(Harness h, string path) => h.Texts(path)[0];
-    float Balance(string user) => (float)JArray.Parse(File.ReadAllText(server.UsersFile)).First(u => (string)u["userName"] == user)["creditPoint"];
 
     // In the game from the lobby, its join reply in.
     Harness Join(string button, string user = "player1")
@@ -131,7 +130,7 @@ public class Play2WinTests : IClassFixture<ServerFixture>
         Assert.Equal(0, Turn(GM.WheelPostions[GM.GetNumberToStop]), 1);
         float won = Lines(h, "result <==").Sum(l => float.Parse(Regex.Match(l, "\"winAmount\":(\\d+)").Groups[1].Value));
         Assert.True(h.WaitUntil(() => Text(h, "Credit") == (c0 - 30 + won).ToString("F2"), 30));
-        Assert.Equal(c0 - 30 + won, Balance("player1"));
+        Assert.Equal(c0 - 30 + won, server.Credit("player1"));
     }
 
     [Fact]
@@ -143,7 +142,7 @@ public class Play2WinTests : IClassFixture<ServerFixture>
         Assert.Single(Lines(h, "result <=="));
         Assert.Equal(new[] { "0", "0", "90.00" }, new[] { "SpinCount", "Total", "Credit" }.Select(p => Text(h, p)));
         Assert.False(h.Find("AutoSpin").activeInHierarchy);
-        Assert.Equal(90, Balance("player3"));
+        Assert.Equal(90, server.Credit("player3"));
     }
 
     [Fact]
@@ -155,6 +154,6 @@ public class Play2WinTests : IClassFixture<ServerFixture>
         Click(h, "Chips/500", "Board/N3", "Board/Odd", "Quit");
         Assert.True(h.WaitUntil(() => h.Scene == "Main" && h.Find("Lobby")?.activeInHierarchy == true, 30));
         Assert.Equal(c0.ToString(), Text(h, "Lobby/Balance"));
-        Assert.Equal(c0, Balance("player1"));
+        Assert.Equal(c0, server.Credit("player1"));
     }
 }

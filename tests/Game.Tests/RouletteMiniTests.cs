@@ -16,7 +16,6 @@ public class RouletteMiniTests : IClassFixture<ServerFixture>
     static string Text(Harness h, string path) => h.Texts(path).FirstOrDefault();
     static string Chip(Harness h, string spot) => Text(h, "Board/" + spot + "/Text/Chip(Clone)/Top");
     static void Run(Harness h, params string[] commands) { foreach (var c in commands) h.Run(c); }
-    float Balance(string user) => (float)JArray.Parse(File.ReadAllText(server.UsersFile)).First(u => (string)u["userName"] == user)["creditPoint"];
 
     // The data of every reply `en` received, oldest first.
     static JObject[] Replies(Harness h, string en)
@@ -104,11 +103,11 @@ public class RouletteMiniTests : IClassFixture<ServerFixture>
     public void Confirm_SendsTheBets_ShowsTheHandId()
     {
         using var h = Enter("RouletteMini_Green", "player2");
-        float s0 = Balance("player2");
+        float s0 = server.Credit("player2");
         Run(h, "click Chips/100", "click Board/N5", "click Board/C1", "click Confirm");
         Assert.True(h.WaitUntil(() => Text(h, "HandId") != "", 30));
         Assert.Equal((string)Replies(h, "placeBet")[0]["handId"], Text(h, "HandId"));
-        Assert.Equal(s0 - 200, Balance("player2"));
+        Assert.Equal(s0 - 200, server.Credit("player2"));
     }
 
     // Bets left unconfirmed go at "no more bets"; the ball rests on the server's number; the next round is joined.
@@ -134,7 +133,7 @@ public class RouletteMiniTests : IClassFixture<ServerFixture>
         Assert.Equal(n.ToString(), Text(h, n == 0 ? "Last/L14/G" : GA.RedText.Contains(n) ? "Last/L14/R" : "Last/L14/W"));
         Assert.Equal(join["hot"].Select(x => (string)x), h.Texts("Hot"));
         Assert.Equal(join["cold"].Select(x => (string)x), h.Texts("Cold"));
-        Assert.Equal(Balance("player1").ToString("F2"), Text(h, "Balance"));
+        Assert.Equal(server.Credit("player1").ToString("F2"), Text(h, "Balance"));
         Assert.True(h.Find("Timer").activeInHierarchy);
     }
 
@@ -170,12 +169,12 @@ public class RouletteMiniTests : IClassFixture<ServerFixture>
     public void Home_LeavesRefundsUnconfirmedStakes_BackInTheLobby()
     {
         using var h = Enter("RouletteMini_Green");
-        float c0 = Credit, s0 = Balance("player1");
+        float c0 = Credit, s0 = server.Credit("player1");
         int results = Replies(h, "result").Length;
         Run(h, "click Chips/100", "click Board/N3", "click Board/O8", "click Home");
         Assert.True(h.WaitUntil(() => h.Scene == "Main" && h.Find("Lobby").activeInHierarchy, 30));
         Assert.Equal(c0.ToString(), Text(h, "Lobby/Balance"));
-        Assert.Equal(s0, Balance("player1"));
+        Assert.Equal(s0, server.Credit("player1"));
         Assert.False(h.WaitUntil(() => Replies(h, "result").Length > results, 75)); // out of the room: no result in a whole round
     }
 
@@ -183,7 +182,7 @@ public class RouletteMiniTests : IClassFixture<ServerFixture>
     public void SpinTable_SpinAndAutoSpins_BallRestsOnEachResult()
     {
         using var h = Enter("RouletteMini_Spin");
-        float s0 = Balance("player1");
+        float s0 = server.Credit("player1");
         Run(h, "click Chips/10", "click Board/O1", "click Board/N0", "click Auto/Plus", "click Auto/Plus", "click Auto/Plus", "click Auto/Minus");
         Assert.Equal("2", Text(h, "Auto/Count"));
         h.Run("click SpinButton");
@@ -194,6 +193,6 @@ public class RouletteMiniTests : IClassFixture<ServerFixture>
         Assert.Equal((string)r[1]["winAmount"], Text(h, "WinPanel/Win"));
         Assert.Equal("0", Text(h, "Auto/Count"));
         Assert.Equal(new[] { (string)r[1]["handId"], (string)r[0]["handId"] }, h.Texts("History").Where((_, i) => i % 7 == 1));
-        Assert.Equal(s0 - 40 + r.Sum(x => (float)x["winAmount"]), Balance("player1"));
+        Assert.Equal(s0 - 40 + r.Sum(x => (float)x["winAmount"]), server.Credit("player1"));
     }
 }
