@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using SocketIO;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public class TestSocketIO : MonoBehaviour
 {
@@ -63,7 +65,7 @@ public class TestSocketIO : MonoBehaviour
     {
         if (e.data.GetField("en").ToString().Trim('"') == "logout")
         {
-            NetworkManager.Instance.LogOutScreen(e.data.GetField("data").GetField("message").ToString().Trim('"'));
+            StartCoroutine(LogOut(e.data.GetField("data").GetField("message").ToString().Trim('"')));
         }
         else if (gameName == DataManager.Instance.RouletteMini || gameName == DataManager.Instance.RouletteMini_2 || gameName == DataManager.Instance.RouletteMini_3)
         {
@@ -93,6 +95,20 @@ public class TestSocketIO : MonoBehaviour
         {
             roullate_Mini_SocketResponse.ResponseData(e);
         }
+    }
+
+    // A logout can arrive in any scene: back to Main first (as NoInternetManager.NoInter goes), then its login screen.
+    IEnumerator LogOut(string message)
+    {
+        if (SceneManager.GetActiveScene().name != "Main")
+        {
+            if (JSSceneLoader.Instance != null)
+                JSSceneLoader.Instance.LoadScene("manu", "Main");
+            else
+                SceneManager.LoadScene("Main");
+            yield return new WaitUntil(() => SceneManager.GetActiveScene().name == "Main");
+        }
+        NetworkManager.Instance.LogOutScreen(message);
     }
 
     void OnOpen(SocketIOEvent e)

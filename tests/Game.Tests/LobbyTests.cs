@@ -175,11 +175,15 @@ public class LobbyTests : IClassFixture<ServerFixture>
         Assert.True(h.WaitUntil(() => !Active(h, "NoInternet/Panel"), 200));
     }
 
-    [Fact]
-    public void LoggedOut_BySecondLoginOfTheSameUser()
+    [Theory]
+    [InlineData(null, "Main")]
+    [InlineData("AndarBahar", "AndarBahar")] // in a game: back to Main's login screen
+    public void LoggedOut_BySecondLoginOfTheSameUser(string entry, string scene)
     {
         using var h = new Harness(server);
         h.LogIn();
+        if (entry != null) h.Run("click Lobby/" + entry);
+        Assert.True(h.WaitUntil(() => h.Scene == scene, 30));
         // a second player (the same program, its own data dir) logs in as player1
         var psi = new ProcessStartInfo("dotnet", "Player.dll") { WorkingDirectory = AppContext.BaseDirectory, RedirectStandardInput = true, RedirectStandardOutput = true };
         psi.Environment["UNITY_DATA_PATH"] = h.DataPath + "-2";

@@ -1,4 +1,4 @@
-// Stands in for Unity's scene files and their deserialization: builds Scenes/<Name>.json (format in SPEC.md) and its prefab assets.
+// Stands in for Unity's scene files and their deserialization: builds Scenes/<Name>.json and its prefab assets.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -266,7 +266,7 @@ namespace StandIn
             return a;
         }
 
-        // A scene value converted to the member's type (SPEC.md "Scene file format").
+        // A scene value converted to the member's type.
         internal static object Convert(JToken v, Type t, GameObject self, object cur = null)
         {
             if (v.Type == JTokenType.Null) return t.IsValueType ? Activator.CreateInstance(t) : null;
