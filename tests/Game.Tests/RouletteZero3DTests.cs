@@ -168,7 +168,7 @@ public class RouletteZero3DTests : IClassFixture<ServerFixture>
     }
 
     [Fact]
-    public void InfoScreen_HistoryReportDetails_ClaimAllClaimCancelReprint()
+    public void InfoScreen_HistoryReportDetails_ClaimAllClaimCancelReprint_Dates()
     {
         using var h = Start("player3");
         Bet(h, "0", "Colours/Red", "Colours/Black");   // ticket A, a sure win
@@ -213,8 +213,17 @@ public class RouletteZero3DTests : IClassFixture<ServerFixture>
         Assert.True(h.WaitUntil(() => Count(h, "GAME_REPORT <==") == 1 && h.Texts("Info/Scroll/Game_InfoContent").Length == 8, 30));
         Assert.Equal(new[] { "player3", "12", (winA + winC).ToString(), (winA + winC).ToString(), "0" },
             new[] { Row(0, "Name"), Row(0, "Play"), Row(0, "Win"), Row(0, "Claim"), Row(0, "UnClaim") });
+        string Day(int d) => DateTime.Now.AddDays(d).ToString("d/M/yyyy");
+        h.Run("click Info/FromDate");
+        h.Run("type Info/CalendarController " + Day(-1));
         h.Run("click Info/Refresh");
         Assert.True(h.WaitUntil(() => Count(h, "GAME_REPORT <==") == 2, 30));
+        Assert.Equal("12", Row(0, "Play"));
+        h.Run("click Info/ToDate");
+        h.Run("type Info/CalendarController " + Day(-1));
+        h.Run("click Info/Refresh");
+        Assert.True(h.WaitUntil(() => Count(h, "GAME_REPORT <==") == 3 && Row(0, "Play") == "0", 30));
+        Assert.Equal(new[] { Day(-1), Day(-1) }, new[] { T(h, "Info/From"), T(h, "Info/To") });
         h.Run("click Info/Close");
         h.Wait(0.5);
         Assert.Equal(0, h.Find("Info").transform.localScale.x);
