@@ -161,7 +161,7 @@ public class RouletteMiniTests : IClassFixture<ServerFixture>
         Assert.True(h.WaitUntil(() => h.Scene == "Main" && h.Find("Lobby").activeInHierarchy, 30));
         h.Run("click Lobby/RouletteMini_Blue");
         Assert.True(h.WaitUntil(() => h.Scene == "RouletteMini_Blue" && GA != null && GA.BetSet, 30));
-        Assert.All(new[] { "N17", "Z1", "S1", "O2" }, s => Assert.NotNull(h.Find("Board/" + s + "/Text/Chip(Clone)")));
+        Assert.Equal(new[] { "10", "10", "10", "50" }, new[] { "N17", "Z1", "S1", "O2" }.Select(s => Text(h, "Board/" + s + "/Text/CloneChip(Clone)/Top")));
         Assert.Equal("80.0", Text(h, "Total"));
     }
 
