@@ -1317,6 +1317,8 @@ public class RouletteMiniGA : MonoBehaviour
                     }
                     break;
             }
+            if (PoistionObj != null) NumberOfBetCoins.Add(PoistionObj.GetComponent<BetCoins>());
+            PoistionObj = null;
 
 
 
