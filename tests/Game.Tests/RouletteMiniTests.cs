@@ -163,6 +163,7 @@ public class RouletteMiniTests : IClassFixture<ServerFixture>
         Assert.True(h.WaitUntil(() => h.Scene == "RouletteMini_Blue" && GA != null && GA.BetSet, 30));
         Assert.Equal(new[] { "10", "10", "10", "50" }, new[] { "N17", "Z1", "S1", "O2" }.Select(s => Text(h, "Board/" + s + "/Text/CloneChip(Clone)/Top")));
         Assert.Equal("80.0", Text(h, "Total"));
+        Assert.False(h.Find("Clear").activeInHierarchy); // already sent: not to be cleared
         int joins = Replies(h, "join").Length;
         Assert.True(h.WaitUntil(() => Replies(h, "join").Length > joins, 120)); // the round's end, the next round joined
         Assert.Empty(h.Texts("Board"));

@@ -1324,6 +1324,7 @@ public class RouletteMiniGA : MonoBehaviour
 
         }
 
+        BetCansleButton.gameObject.SetActive(false);
         BetSet =true;
         SetDoubleCoin();
     }
