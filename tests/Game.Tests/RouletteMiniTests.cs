@@ -59,6 +59,8 @@ public class RouletteMiniTests : IClassFixture<ServerFixture>
         Assert.Equal("90.0", Text(h, "Total"));
         Run(h, "click Chips/5000", "click Board/N17");
         Assert.Equal("Minimum Limit 5000.", Text(h, "NoInternet/Alert"));
+        h.Run("click NoInternet/Alert/Close");
+        Assert.Empty(h.Texts("NoInternet"));
         Run(h, "click Chips/50", "click Board/O11");
         Assert.Equal("Not Enough Credit Points !!", Text(h, "Error"));
         Assert.Equal("10.00", Text(h, "Balance"));
