@@ -59,6 +59,8 @@ public class RouletteMiniTests : IClassFixture<ServerFixture>
         Assert.Equal("90.0", Text(h, "Total"));
         Run(h, "click Chips/5000", "click Board/N17");
         Assert.Equal("Minimum Limit 5000.", Text(h, "NoInternet/Alert"));
+        h.Run("click NoInternet/Alert/Close");
+        Assert.Empty(h.Texts("NoInternet"));
         Run(h, "click Chips/50", "click Board/O11");
         Assert.Equal("Not Enough Credit Points !!", Text(h, "Error"));
         Assert.Equal("10.00", Text(h, "Balance"));
@@ -161,8 +163,12 @@ public class RouletteMiniTests : IClassFixture<ServerFixture>
         Assert.True(h.WaitUntil(() => h.Scene == "Main" && h.Find("Lobby").activeInHierarchy, 30));
         h.Run("click Lobby/RouletteMini_Blue");
         Assert.True(h.WaitUntil(() => h.Scene == "RouletteMini_Blue" && GA != null && GA.BetSet, 30));
-        Assert.All(new[] { "N17", "Z1", "S1", "O2" }, s => Assert.NotNull(h.Find("Board/" + s + "/Text/Chip(Clone)")));
+        Assert.Equal(new[] { "10", "10", "10", "50" }, new[] { "N17", "Z1", "S1", "O2" }.Select(s => Text(h, "Board/" + s + "/Text/CloneChip(Clone)/Top")));
         Assert.Equal("80.0", Text(h, "Total"));
+        Assert.False(h.Find("Clear").activeInHierarchy); // already sent: not to be cleared
+        int joins = Replies(h, "join").Length;
+        Assert.True(h.WaitUntil(() => Replies(h, "join").Length > joins, 120)); // the round's end, the next round joined
+        Assert.Empty(h.Texts("Board"));
     }
 
     [Fact]

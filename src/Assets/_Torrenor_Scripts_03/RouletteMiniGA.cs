@@ -1317,11 +1317,14 @@ public class RouletteMiniGA : MonoBehaviour
                     }
                     break;
             }
+            if (PoistionObj != null) NumberOfBetCoins.Add(PoistionObj.GetComponent<BetCoins>());
+            PoistionObj = null;
 
 
 
         }
 
+        BetCansleButton.gameObject.SetActive(false);
         BetSet =true;
         SetDoubleCoin();
     }
