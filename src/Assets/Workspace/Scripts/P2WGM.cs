@@ -236,7 +236,7 @@ public class P2WGM : MonoBehaviour
 
             if (WinAmount != 0)
             {
-                LoadNewHistory(TotalAmountCounter, WinAmount, GetNumberToStop);
+                LoadNewHistory(totalBet, WinAmount, GetNumberToStop);
             }
             WinJoinCall();
             if (SceneManager.GetActiveScene().name == "PLay2WInSpin")
