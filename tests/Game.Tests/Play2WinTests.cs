@@ -104,7 +104,7 @@ public class Play2WinTests : IClassFixture<ServerFixture>
         Assert.Equal(0, Turn(GM.WheelPostions[n]), 1);
         Assert.Equal("X" + x, GM.CenterImage.sprite.name);
         Assert.Equal((90 * x).ToString(), Text(h, "Win"));
-        Assert.Equal(new[] { n.ToString(), (90 * x).ToString() }, h.Texts("History").Where((_, i) => i == 2 || i == 4));
+        Assert.Equal(new[] { n.ToString(), "100", (90 * x).ToString() }, h.Texts("History").Skip(2));
         var xs = new[] { "N", "2X", "3X", "4X" }[x - 1];
         Assert.True(h.WaitUntil(() => Text(h, "Credit") == (c0 - 100 + 90 * x).ToString("F2"), 30));
         Assert.Equal(new[] { n.ToString(), xs }, h.Texts("Last/L6"));
