@@ -87,6 +87,7 @@ public class Play2WinTests : IClassFixture<ServerFixture>
         Assert.True(h.WaitUntil(() => Text(h, "HandId") is var t && t != "" && t != id, 60));
         Assert.Single(Lines(h, "\"position\":{\"5\":10},\"betPoint\":10}"));
         Played(h);
+        Assert.Equal(new[] { "", "0" }, new[] { "Board/N5/Amount", "Total" }.Select(p => Text(h, p)));
     }
 
     [Fact]

@@ -12,7 +12,9 @@ const hotCold = ns => {
 module.exports = ctx => {
   const g = 'playToWin';
   const t = ctx.rounds(g, {
-    result(r) {
+    // The bets close as the client's 60 s count runs out; the result follows `result - spin` s later, after the client's clear
+    // of bets its timer sent (15 s after it sends them at 9 s left), and the next bets open as the client's wheel (4.9 s) stops.
+    result: r => ctx.after(r.len.result - r.len.spin, () => {
       const n = digit(), x = multi();
       r.push({ n, x });
       r.emit('result', { gameName: g, data: n, x });
@@ -21,12 +23,12 @@ module.exports = ctx => {
         ctx.credit(ctx.byId(id), w);
         r.toUser(id, 'winner', { gameName: g, data: { winAmount: w } });
       }
-    },
+    }),
   });
   for (let i = 0; i < 15; i++) t.push({ n: digit(), x: multi() });
   return {
     games: [g, 'playToWinManual'],
-    // time: seconds into the 60 s round as the client counts it: the spin (result phase), then the bets
+    // time: seconds into the 60 s round as the client counts it: the result phase (the wait for the result, then the spin), then the bets
     join(s, u, d, game) {
       const bet = t.phase == 'bet', ns = t.results.map(v => v.n);
       ctx.send(s, 'join', game != g ? { gameName: game, creditPoint: u.creditPoint } : {
