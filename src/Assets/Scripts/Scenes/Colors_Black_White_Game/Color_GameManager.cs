@@ -122,9 +122,10 @@ public class Color_GameManager : MonoBehaviour
         Screen.orientation = ScreenOrientation.Portrait;
     }
 
-    private void OnApplicationPause()
+    private void OnApplicationPause(bool pause)
     {
-        QuitClick(true);
+        if (pause)
+            QuitClick(true);
     }
 
     private void TimerStart()
