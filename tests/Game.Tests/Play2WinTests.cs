@@ -1,6 +1,7 @@
 // Play2Win from the lobby: the timed wheel (PLay2WIn, playToWin) and the manual spin (PLay2WInSpin, playToWinManual).
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -33,6 +34,9 @@ public class Play2WinTests : IClassFixture<ServerFixture>
     static float Turn(float a) => ((GM.Wheel.eulerAngles.z - a) % 360 + 540) % 360 - 180;
 
     static void Click(Harness h, params string[] paths) { foreach (var p in paths) h.Run("click " + p); }
+
+    // the engine's pause message: true as the app goes to the background, false as it comes back (and at startup)
+    static void Pause(bool pause) { var m = typeof(P2WGM).GetMethod("OnApplicationPause", BindingFlags.Instance | BindingFlags.NonPublic); m.Invoke(GM, m.GetParameters().Length == 0 ? null : new object[] { pause }); }
 
     [Fact]
     public void ChipsBetOnDigitsOddAndEvenUpToTheLimitAndTheBalance()
@@ -156,5 +160,16 @@ public class Play2WinTests : IClassFixture<ServerFixture>
         Assert.True(h.WaitUntil(() => h.Scene == "Main" && h.Find("Lobby")?.activeInHierarchy == true, 30));
         Assert.Equal(c0.ToString(), Text(h, "Lobby/Balance"));
         Assert.Equal(c0, server.Credit("player1"));
+    }
+
+    [Fact]
+    public void ResumeStaysInTheGameAndPauseLeavesIt()
+    {
+        using var h = Join("spinToWin");
+        Pause(false);
+        h.Wait(2);
+        Assert.Equal("PLay2WIn", h.Scene);
+        Pause(true);
+        Assert.True(h.WaitUntil(() => h.Scene == "Main" && h.Find("Lobby")?.activeInHierarchy == true, 30));
     }
 }

@@ -136,10 +136,11 @@ public class P2WGM : MonoBehaviour
         AutoCouner--;
         SpinCount.text = AutoCouner.ToString();
     }
-    private void OnApplicationPause()
+    private void OnApplicationPause(bool pause)
     {
         Debug.Log("Bet Accepted");
-        QuitClick();
+        if (pause)
+            QuitClick();
     }
     private void StartGameTimer()
     {
