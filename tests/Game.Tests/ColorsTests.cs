@@ -1,4 +1,5 @@
 // Colors (cp1 / cp3): the jobs of issue 8, from the lobby as a user plays them.
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -43,6 +44,20 @@ public class ColorsTests : IClassFixture<ServerFixture>
             Assert.Equal((id - 1 - i).ToString(), T(h, $"History/Game/R{i}/Id"));
             Assert.Equal(int.Parse(T(h, $"History/Game/R{i}/Won")) < 5 ? "Small" : "Big", T(h, $"History/Game/R{i}/Size"));
         }
+    }
+
+    // a device that writes decimals with a comma reads the server's 12.345 s as 12.345 s all the same
+    [Fact]
+    public void EnterUnderACommaLocale()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            using var h = Enter();
+            Betting(h);
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
 
     [Fact]

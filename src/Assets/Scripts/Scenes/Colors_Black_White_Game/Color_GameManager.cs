@@ -2,6 +2,7 @@ using System.Runtime.CompilerServices;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Timers;
 using JetBrains.Annotations;
 using TMPro;
@@ -294,12 +295,12 @@ public class Color_GameManager : MonoBehaviour
     {
         Color_BetSystem.Instance.ClearBetCall(false);
 
-        CurrentTime = float.Parse(data.GetField("time").ToString());
-        time = float.Parse(data.GetField("max").ToString());
+        CurrentTime = float.Parse(data.GetField("time").ToString(), CultureInfo.InvariantCulture);
+        time = float.Parse(data.GetField("max").ToString(), CultureInfo.InvariantCulture);
         gameId = data.GetField("gameId").ToString();
         GameIdText.text = "Game ID : " + gameId;
         gameName = data.GetField("gameName").ToString().Replace("\"", "");
-        float credit = float.Parse(data.GetField("creditPoint").ToString());
+        float credit = float.Parse(data.GetField("creditPoint").ToString(), CultureInfo.InvariantCulture);
         DataManager.Instance.creditPoint = credit;
         balanceText.text = DataManager.Instance.creditPoint.ToString("F2");
         if(gameName == "cp1")
@@ -348,7 +349,7 @@ public class Color_GameManager : MonoBehaviour
             Color_BetButton[] ButtonNumber = Color_BetSystem.Instance.numberButtons;
             Color_BetButton[] ButtonMultiNumber = Color_BetSystem.Instance.multiPlaceButton;
 
-            float zeroAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("0").ToString());
+            float zeroAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("0").ToString(), CultureInfo.InvariantCulture);
             if(zeroAmount != 0)
             {
                 int index = 0;
@@ -358,7 +359,7 @@ public class Color_GameManager : MonoBehaviour
 
                 TotalUpdataCall(zeroAmount);
             }
-            float oneAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("1").ToString());
+            float oneAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("1").ToString(), CultureInfo.InvariantCulture);
             if (oneAmount != 0)
             {
                 int index = 1;
@@ -368,7 +369,7 @@ public class Color_GameManager : MonoBehaviour
 
                 TotalUpdataCall(oneAmount);
             }
-            float twoAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("2").ToString());
+            float twoAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("2").ToString(), CultureInfo.InvariantCulture);
             if (twoAmount != 0)
             {
                 int index = 2;
@@ -378,7 +379,7 @@ public class Color_GameManager : MonoBehaviour
 
                 TotalUpdataCall(twoAmount);
             }
-            float threeAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("3").ToString());
+            float threeAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("3").ToString(), CultureInfo.InvariantCulture);
             if (threeAmount != 0)
             {
                 int index = 3;
@@ -388,7 +389,7 @@ public class Color_GameManager : MonoBehaviour
 
                 TotalUpdataCall(threeAmount);
             }
-            float fourAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("4").ToString());
+            float fourAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("4").ToString(), CultureInfo.InvariantCulture);
             if (fourAmount != 0)
             {
                 int index = 4;
@@ -398,7 +399,7 @@ public class Color_GameManager : MonoBehaviour
 
                 TotalUpdataCall(fourAmount);
             }
-            float fiveAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("5").ToString());
+            float fiveAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("5").ToString(), CultureInfo.InvariantCulture);
             if (fiveAmount != 0)
             {
                 int index = 5;
@@ -409,7 +410,7 @@ public class Color_GameManager : MonoBehaviour
                 TotalUpdataCall(fiveAmount);
             }
 
-            float sixAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("6").ToString());
+            float sixAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("6").ToString(), CultureInfo.InvariantCulture);
             if (sixAmount != 0)
             {
                 int index = 6;
@@ -419,7 +420,7 @@ public class Color_GameManager : MonoBehaviour
 
                 TotalUpdataCall(sixAmount);
             }
-            float sevenAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("7").ToString());
+            float sevenAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("7").ToString(), CultureInfo.InvariantCulture);
             if (sevenAmount != 0)
             {
                 int index = 7;
@@ -429,7 +430,7 @@ public class Color_GameManager : MonoBehaviour
 
                 TotalUpdataCall(sevenAmount);
             }
-            float eightAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("8").ToString());
+            float eightAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("8").ToString(), CultureInfo.InvariantCulture);
             if (eightAmount != 0)
             {
                 int index = 8;
@@ -439,7 +440,7 @@ public class Color_GameManager : MonoBehaviour
 
                 TotalUpdataCall(eightAmount);
             }
-            float nineAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("9").ToString());
+            float nineAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("9").ToString(), CultureInfo.InvariantCulture);
             if (nineAmount != 0)
             {
                 int index = 9;
@@ -451,7 +452,7 @@ public class Color_GameManager : MonoBehaviour
             }
 
             // For MultiPlacement -1 ------------ Green
-            float greenAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("green").ToString());
+            float greenAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("green").ToString(), CultureInfo.InvariantCulture);
             if (greenAmount != 0)
             {
                 int index = 0;
@@ -463,7 +464,7 @@ public class Color_GameManager : MonoBehaviour
             }
 
             // For MultiPlacement -2 -------------- Violet
-            float violetAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("violet").ToString());
+            float violetAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("violet").ToString(), CultureInfo.InvariantCulture);
             if (violetAmount != 0)
             {
                 int index = 1;
@@ -475,7 +476,7 @@ public class Color_GameManager : MonoBehaviour
             }
 
             // For MultiPlacement -3 -------------- Red
-            float redAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("red").ToString());
+            float redAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("red").ToString(), CultureInfo.InvariantCulture);
             if (redAmount != 0)
             {
                 int index = 2;
@@ -487,7 +488,7 @@ public class Color_GameManager : MonoBehaviour
             }
 
             // For MultiPlacement -4 -------------- Big
-            float bigAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("big").ToString());
+            float bigAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("big").ToString(), CultureInfo.InvariantCulture);
             if (bigAmount != 0)
             {
                 int index = 3;
@@ -499,7 +500,7 @@ public class Color_GameManager : MonoBehaviour
             }
 
             // For MultiPlacement -5 -------------- Small
-            float smallAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("small").ToString());
+            float smallAmount = float.Parse(data.GetField("gameData")[0].GetField("position").GetField("small").ToString(), CultureInfo.InvariantCulture);
             if (smallAmount != 0)
             {
                 int index = 4;
