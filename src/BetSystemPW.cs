@@ -33,6 +33,7 @@ public class P2WBetsystemPW : MonoBehaviour
         }
         EvenText.text = "";
         OddText.text = "";
+        Oddamount = Evenamount = 0;
     }
 
     public void OddClick()
