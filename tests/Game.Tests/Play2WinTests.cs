@@ -1,4 +1,5 @@
 // Play2Win from the lobby: the timed wheel (PLay2WIn, playToWin) and the manual spin (PLay2WInSpin, playToWinManual).
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -37,6 +38,20 @@ public class Play2WinTests : IClassFixture<ServerFixture>
 
     // the engine's pause message: true as the app goes to the background, false as it comes back (and at startup)
     static void Pause(bool pause) { var m = typeof(P2WGM).GetMethod("OnApplicationPause", BindingFlags.Instance | BindingFlags.NonPublic); m.Invoke(GM, m.GetParameters().Length == 0 ? null : new object[] { pause }); }
+
+    // a device that writes decimals with a comma reads the server's 12.345 s as 12.345 s all the same
+    [Fact]
+    public void JoinUnderACommaLocaleStartsTheTimer()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            using var h = Join("spinToWin");
+            Assert.False(GM.TimerControl);
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
+    }
 
     [Fact]
     public void ChipsBetOnDigitsOddAndEvenUpToTheLimitAndTheBalance()

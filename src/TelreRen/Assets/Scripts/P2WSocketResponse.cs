@@ -2,6 +2,7 @@ using UnityEngine;
 using SocketIO;
 using Newtonsoft.Json.Linq;
 using System;
+using System.Globalization;
 using UnityEngine.SceneManagement;
 using Random = UnityEngine.Random;
 
@@ -52,7 +53,7 @@ public class P2WSocketResponse : MonoBehaviour
 
     private void JoinFunction()
     {
-        float EX_CP = float.Parse(data.GetField("creditPoint").ToString());
+        float EX_CP = float.Parse(data.GetField("creditPoint").ToString(), CultureInfo.InvariantCulture);
         DataManager.Instance.creditPoint = EX_CP;
         P2WGM.Instance.CreditText.text = DataManager.Instance.creditPoint.ToString("F2");
         if (SceneManager.GetActiveScene().name == "PLay2WInSpin")
@@ -60,7 +61,7 @@ public class P2WSocketResponse : MonoBehaviour
             P2WGM.Instance.GetRandom();
             return;
         }
-        RemaningTime = float.Parse(data.GetField("time").ToString());
+        RemaningTime = float.Parse(data.GetField("time").ToString(), CultureInfo.InvariantCulture);
         numbers = data.GetField("numbers").ToString();
         hot = data.GetField("hot").ToString();
         cold = data.GetField("cold").ToString();
@@ -82,7 +83,7 @@ public class P2WSocketResponse : MonoBehaviour
         Debug.Log("Winner");
         string winAmount = data.GetField("data").GetField("winAmount").ToString();
         Debug.Log("Win Amount ==== " + winAmount);
-        float.TryParse(winAmount, out float amount);
+        float.TryParse(winAmount, NumberStyles.Float, CultureInfo.InvariantCulture, out float amount);
         P2WGM.Instance.WinAmount = amount;
     }
 
@@ -102,7 +103,7 @@ public class P2WSocketResponse : MonoBehaviour
             P2WGM.Instance.handId = data.GetField("handId").ToString().Replace("\"", "");
             string winAmount = data.GetField("winAmount").ToString();
             Debug.Log("Win Amount ==== " + winAmount);
-            float.TryParse(winAmount, out float amount);
+            float.TryParse(winAmount, NumberStyles.Float, CultureInfo.InvariantCulture, out float amount);
             P2WGM.Instance.WinAmount = amount;
             int result = int.Parse(data.GetField("data").ToString().Replace("\"", ""));
             int x = 1;
