@@ -95,6 +95,7 @@ public class P2WBetsystemPW : MonoBehaviour
             numberButtons[i].RemoveBet();
         }
         OddText.text = "";
+        Oddamount = 0;
     }
     public void EvenRemove()
     {
@@ -103,5 +104,6 @@ public class P2WBetsystemPW : MonoBehaviour
             numberButtons[i].RemoveBet();
         }
         EvenText.text = "";
+        Evenamount = 0;
     }
 }

@@ -68,13 +68,15 @@ public class Play2WinTests : IClassFixture<ServerFixture>
         Assert.Equal("890", Text(h, "Credit"));
     }
 
-    // Odd and Even stop at 25000 a side on the board: bets sent and cleared no longer count (a balance over that limit)
+    // Odd and Even stop at 25000 a side on the board: bets removed, or sent and cleared, no longer count (a balance over that limit)
     [Fact]
     public void OddAndEvenLimitCountsOnlyTheBoard()
     {
         using var h = Join("spinToWin");
         Open(h);
         DataManager.Instance.creditPoint = 60000;
+        Click(h, "Chips/1000", "Board/Even", "Board/Even", "Board/Even", "Board/Even", "Board/Even", "Clear", "Chips/10", "Board/Even");
+        Assert.Equal("50", Text(h, "Board/Even/Amount"));
         Click(h, "Chips/1000", "Board/Odd", "Board/Odd", "Board/Odd", "Board/Odd", "Board/Odd", "Ok");
         Played(h);
         Open(h);
