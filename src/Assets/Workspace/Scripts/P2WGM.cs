@@ -60,6 +60,7 @@ public class P2WGM : MonoBehaviour
     [Header("---------------------- Win Amount ----------------")]
     public Text WinAmountText;
     private Coroutine timerCoroutine;
+    private Coroutine glowCoroutine;
     bool isJoinCall;
     public float WinAmount;
     void Awake()
@@ -221,7 +222,8 @@ public class P2WGM : MonoBehaviour
         Position = new Vector3(0f, 0f, 2520f + WheelPostions[GetNumberToStop]);
         CenterAni = true;
         StartCoroutine(StartTimer());
-        StopCoroutine(BGGlow());
+        if (glowCoroutine != null)
+            StopCoroutine(glowCoroutine);
         if (WheelTween != null)
             WheelTween = null;
         WheelTween = Wheel.DOLocalRotate(Position, 4.9f, RotateMode.FastBeyond360).SetEase(Ease.OutSine).OnComplete(() =>
@@ -232,7 +234,7 @@ public class P2WGM : MonoBehaviour
             CenterImage.sprite = CenterSpr[CenterAmount];
             QuitButton.gameObject.SetActive(true);
             StopCoroutine(StartTimer());
-            StartCoroutine(BGGlow());
+            glowCoroutine = StartCoroutine(BGGlow());
             WinAmountText.text = WinAmount.ToString();
 
             if (WinAmount != 0)
