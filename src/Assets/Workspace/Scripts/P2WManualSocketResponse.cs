@@ -1,5 +1,6 @@
 using SocketIO;
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -36,7 +37,7 @@ public class P2WManualSocketResponse : MonoBehaviour
     }
     void JoinFunction()
     {
-        float UserCreditPoint = float.Parse(data.GetField("creditPoint").ToString());
+        float UserCreditPoint = float.Parse(data.GetField("creditPoint").ToString(), CultureInfo.InvariantCulture);
         DataManager.Instance.creditPoint = UserCreditPoint;
         P2WGM.Instance.CreditText.text = DataManager.Instance.creditPoint.ToString("F2");
         P2WGM.Instance.WinAmount = 0;
@@ -57,7 +58,7 @@ public class P2WManualSocketResponse : MonoBehaviour
         string WinAmountText = data.GetField("data").GetField("winAmount").ToString();
         Debug.Log("Win Amount ==== " + WinAmountText);
         float WinAmount = 0;
-        float.TryParse(WinAmountText, out WinAmount);
+        float.TryParse(WinAmountText, NumberStyles.Float, CultureInfo.InvariantCulture, out WinAmount);
         P2WGM.Instance.WinAmount += WinAmount;
     }
     void ResultFunction()

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using SocketIO;
 
@@ -53,7 +54,7 @@ public class Color_SocketResponse : MonoBehaviour
     {
         string winamount = data.GetField("data").GetField("winAmount").ToString();
         Debug.Log("Win Amount ==== "+winamount);
-        float.TryParse(winamount, out float amount);
+        float.TryParse(winamount, NumberStyles.Float, CultureInfo.InvariantCulture, out float amount);
         Color_GameManager.Instance.winAmount = amount;
     }
 
