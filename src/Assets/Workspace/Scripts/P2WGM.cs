@@ -160,17 +160,17 @@ public class P2WGM : MonoBehaviour
             int m = (int)CurrentTime % 60;
             TimerText.text = m.ToString("00");
 
-            if (CurrentTime < 5.1 && CurrentTime > 5)
+            if (CurrentTime < 5.1 && CurrentTime + Time.deltaTime > 5)
             {
                 JoinCall();
             }
-            if (CurrentTime < 10.1 && CurrentTime > 10)
+            if (CurrentTime < 10.1 && CurrentTime + Time.deltaTime > 10)
             {
                 TitleSpriteCall(1);
                 SoundManager.Instance.NoMoreBetSoundPlay();
             }
 
-            if (CurrentTime < 9.1 && CurrentTime > 9f && !OKBETCLICK && TotalAmountCounter > 0 && PlayWithOutOk)
+            if (CurrentTime < 9.1 && CurrentTime + Time.deltaTime > 9f && !OKBETCLICK && TotalAmountCounter > 0 && PlayWithOutOk)
             {
                 OKBetButtonTimer();
             }

@@ -148,7 +148,7 @@ public class Color_GameManager : MonoBehaviour
             var minutes = (int)CurrentTime / 60;
             var seconds = (int)CurrentTime % 60;
             TimerText.text = minutes.ToString("00") + " : " + seconds.ToString("00");
-            if (CurrentTime < 10.1 && CurrentTime > 10f)
+            if (CurrentTime < 10.1 && CurrentTime + Time.deltaTime > 10f)
             {
                 SoundManager.Instance.NoMoreBetSoundPlay();
                 SetGameSpinner(true);
@@ -156,7 +156,7 @@ public class Color_GameManager : MonoBehaviour
                 winTxt.text = "";
             }
 
-            if (CurrentTime < 9.1 && CurrentTime > 9f)
+            if (CurrentTime < 9.1 && CurrentTime + Time.deltaTime > 9f)
             {
                 if (!OKBETCLICK && totalBetAmount > 0)
                     OKBetButton();
