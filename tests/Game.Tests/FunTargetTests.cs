@@ -1,7 +1,9 @@
 // Fun Target from the lobby (funTarget): bets on targets 0-9, rounds with a multiplier, take, repeat, quit.
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine.UI;
 using Xunit;
 
@@ -48,6 +50,22 @@ public class FunTargetTests : IClassFixture<ServerFixture>
         Assert.All(h.Texts("Canvas/Last"), t => Assert.InRange(int.Parse(t), 0, 9));
         Assert.Equal(10, h.Texts("Canvas/Last").Length);
         Assert.Equal(server.Credit("player1").ToString("0.00"), Text(h, "Canvas/Balance"));
+    }
+
+    [Fact]
+    public void EnterReadsTheJoinTimeOnADecimalCommaLocale()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            using var h = Enter();
+            string join;
+            lock (h.Log) join = h.Log.First(l => l.StartsWith("join <=="));
+            Assert.Equal(float.Parse(Regex.Match(join, "\"time\":([^,]+)").Groups[1].Value, CultureInfo.InvariantCulture), TestSocketIO.Instance.TLeft);
+            Assert.InRange(int.Parse(Text(h, "Canvas/Timer")), 0, 75);
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
 
     [Fact]

@@ -2,6 +2,7 @@ using SocketIO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using System;
+using System.Globalization;
 
 public class FTSocketResponse : MonoBehaviour
 {
@@ -51,10 +52,10 @@ public class FTSocketResponse : MonoBehaviour
         }
         Debug.Log("1111111111111");
 
-        float time = float.Parse(data.GetField("time").ToString());
+        float time = float.Parse(data.GetField("time").ToString(), CultureInfo.InvariantCulture);
         string numbers = data.GetField("numbers").ToString();
         var ind = 0;
-        float balance =  float.Parse(data.GetField("creditPoint").ToString());
+        float balance =  float.Parse(data.GetField("creditPoint").ToString(), CultureInfo.InvariantCulture);
         DataManager.Instance.creditPoint = balance;
         if (FunTargetGM.Instance != null)
         {
