@@ -1078,7 +1078,7 @@ namespace RoulletGreen
         }
         internal void BettingAnimation(bool isClose)
         {
-            if (PlayerPrefs.GetString("ZoomAnimation") != "off")
+            if (PlayerPrefs.GetString("ZoomAnimation") != "Off")
             {
                 if (betAnimation != null)
                     StopCoroutine(betAnimation);
