@@ -16,6 +16,6 @@ public class SWCanvasSizeHandler : MonoBehaviour
     {
         float scaleX = mainCanvasRect.rect.width / DefaultsizeCanvas.x;
         float scaleY = mainCanvasRect.rect.height / DefaultsizeCanvas.y;
-        bgObj.localScale = new Vector2(scaleX, scaleY);
+        bgObj.localScale = new Vector3(scaleX, scaleY, 1f);
     }
 }
