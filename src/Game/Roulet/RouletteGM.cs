@@ -281,11 +281,11 @@ namespace RoulletGreen
 
                 if(time_left < 16)
                 {
-                    if (time_left < 15.1  && time_left > 15f)
+                    if (time_left < 15.1  && time_left + Time.deltaTime > 15f)
                     {
                         timerAnimation.SetActive(true);
                     }
-                    if (time_left < 10.1  && time_left > 10f)
+                    if (time_left < 10.1  && time_left + Time.deltaTime > 10f)
                     {
                         ReplaceBetButton.transform.parent.gameObject.SetActive(false);
                         OkBet.gameObject.SetActive(true);
