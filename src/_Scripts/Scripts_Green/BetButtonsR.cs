@@ -353,6 +353,7 @@ namespace RoulletGreen
                 else
                 {
                     Amount += betsystem.CurrentBetAmount;
+                    betsystem.TotalAmoutOnTable += betsystem.CurrentBetAmount;
                     PoistionObj.transform.GetChild(0).gameObject.GetComponent<Text>().text = Amount.ToString();
                     
                     RouletteGM.Instance.TotalAountOfBet += betsystem.CurrentBetAmount;
