@@ -71,15 +71,27 @@ namespace RoulletGreen
         }
         public void FunTargetLossSound()
         {
+            if (PlayerPrefs.GetInt("MusicPlay", 0) == 1)
+            {
+                return;
+            }
             Wheelsound.Stop();
             LossSound.Play();
         }
         public void CoinSelectPlay()
         {
+            if (PlayerPrefs.GetInt("MusicPlay", 0) == 1)
+            {
+                return;
+            }
             CoinSelect.Play();
         }
         public void takeSound()
         {
+            if (PlayerPrefs.GetInt("MusicPlay", 0) == 1)
+            {
+                return;
+            }
             tiktik.Play();
         }
     }
