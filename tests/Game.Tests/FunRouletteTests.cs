@@ -56,8 +56,18 @@ public class FunRouletteTests : IClassFixture<ServerFixture>
         Assert.True(h.WaitUntil(() => Count(h, "join <==") > joins, 90));
     }
 
-    [Fact]
-    public void EnterFromLobbyShowsTimerAndLast15()
+    [Theory]
+    [InlineData("")]
+    [InlineData("de-DE")] // a decimal-comma locale reads the join's time and balance the same
+    public void EnterFromLobbyShowsTimerAndLast15(string locale)
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo(locale);
+        try { EnterShowsTimerAndLast15(); }
+        finally { CultureInfo.CurrentCulture = culture; }
+    }
+
+    void EnterShowsTimerAndLast15()
     {
         using var h = Enter(server);
         Assert.Matches(@"^0 : \d\d$", h.Texts("Hud/Timer")[0]);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using SocketIO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -36,7 +37,7 @@ public class FRSocketResponse : MonoBehaviour
 
     void JoinFunction()
     {
-        float time = float.Parse(data.GetField("time").ToString());
+        float time = float.Parse(data.GetField("time").ToString(), CultureInfo.InvariantCulture);
         string numbers = data.GetField("numbers").ToString();
         if (RouletteGM.Instance != null)
         {
@@ -45,7 +46,7 @@ public class FRSocketResponse : MonoBehaviour
         }
         else
         {
-            DataManager.Instance.creditPoint = float.Parse(data.GetField("creditPoint").ToString());
+            DataManager.Instance.creditPoint = float.Parse(data.GetField("creditPoint").ToString(), CultureInfo.InvariantCulture);
             TestSocketIO.Instance.JSonGamedata = data;
             TestSocketIO.Instance.SetCurrentTime(time, numbers, 0);
             if (JSSceneLoader.Instance != null)
