@@ -148,7 +148,7 @@ public class FunTargetGM : MonoBehaviour
             float time_left = time - timer;
             TimerText.text = ((int)time_left).ToString("00");
 
-            if (time_left < 10.1 && time_left > 10f)
+            if (time_left < 10.1 && time_left + Time.deltaTime > 10f)
             {
                 CreditError.text = HintManager.Instance.BetTimeOver;
             }
