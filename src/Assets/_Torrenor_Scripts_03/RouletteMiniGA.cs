@@ -630,11 +630,11 @@ public class RouletteMiniGA : MonoBehaviour
                     TotalBet.AddField("amount", NumberOfBetCoins[i].AmountofCoin);
                     string Tempp = TotalBet.ToString();
                     Tempp=Tempp.Replace("\"[", "[").Replace("]\"", "]");
-                    LastString += Tempp;
-                    if (i != NumberOfBetCoins.Count - 1)
+                    if (LastString != null)
                     {
                         LastString += ",";
                     }
+                    LastString += Tempp;
                     TotalBet.Clear();
                     Numbe = null;
                 }
