@@ -68,14 +68,18 @@ public class RouletteMiniTests : IClassFixture<ServerFixture>
     }
 
     [Fact]
-    public void RemoveChip_CancelModeThenTheChip_Refunds()
+    public void RemoveChip_CancelModeThenTheChipOrARightClickOnIt_Refunds()
     {
         using var h = Enter("RouletteMini_Green");
         float c0 = Credit;
-        Run(h, "click Chips/100", "click Board/N5", "click Board/R4", "click Cancel", "click Board/N5/Text/Chip(Clone)");
+        Run(h, "click Chips/100", "click Board/N0", "click Board/N5", "click Board/R4", "click Cancel", "click Board/N5/Text/Chip(Clone)");
         Assert.Null(h.Find("Board/N5/Text/Chip(Clone)"));
         Assert.Equal("100", Chip(h, "R4"));
-        Assert.Equal(c0 - 100, Credit);
+        Assert.Equal(c0 - 200, Credit);
+        Assert.Equal("200.0", Text(h, "Total"));
+        Run(h, "enter Board/R4", "mouse 1"); // the pointed spot's chip alone
+        Assert.Null(h.Find("Board/R4/Text/Chip(Clone)"));
+        Assert.Equal("100", Chip(h, "N0"));
         Assert.Equal("100.0", Text(h, "Total"));
     }
 

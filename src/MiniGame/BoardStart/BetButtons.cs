@@ -43,6 +43,7 @@ public class BetButtons : MonoBehaviour , IPointerEnterHandler, IPointerExitHand
 
 
     public Image CoinsImg;
+    bool IsPointerOver;
 
 
     public void Start()
@@ -55,7 +56,7 @@ public class BetButtons : MonoBehaviour , IPointerEnterHandler, IPointerExitHand
 
     void Update()
     {
-        if (Input.GetMouseButtonUp(1))
+        if (Input.GetMouseButtonUp(1) && IsPointerOver)
         {
             if (RouletteMiniGA.Instance.CancelIsSelect == true)
             {
@@ -650,6 +651,7 @@ public class BetButtons : MonoBehaviour , IPointerEnterHandler, IPointerExitHand
 
     public void OnPointerEnter(PointerEventData eventData)
     {
+        IsPointerOver = true;
         if (RouletteMiniGA.Instance.StopBetting) return;
 
 
@@ -878,6 +880,7 @@ public class BetButtons : MonoBehaviour , IPointerEnterHandler, IPointerExitHand
 
     public void OnPointerExit(PointerEventData eventData)
     {
+        IsPointerOver = false;
         if (IsZerobutton)
         {
             if(ButtonNumber == 1)
