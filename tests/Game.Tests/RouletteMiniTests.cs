@@ -175,6 +175,22 @@ public class RouletteMiniTests : IClassFixture<ServerFixture>
         Assert.Empty(h.Texts("Board"));
     }
 
+    // The join reply is read once the table has loaded: its own data, though another reply came in between.
+    [Fact]
+    public void Join_AnotherReplyBeforeTheTableLoads_TheTableTakesTheJoin()
+    {
+        using var h = new Harness(server);
+        h.LogIn("player3", "pass3");
+        var r = TestSocketIO.Instance.socketResponse;
+        r.ResponseData(Res("join", """{"gameName":"rouletteTimer60","time":30.5,"numbers":[1,2,3,4,5,6,7,8,9,10,11,12,13,14,15],"hot":[1,2,3,4,5],"cold":[6,7,8,9,10],"creditPoint":1234.5,"gameData":[]}"""));
+        r.ResponseData(Res("winner", """{"gameName":"rouletteTimer60","data":{"winAmount":0}}"""));
+        UnityEngine.SceneManagement.SceneManager.LoadScene("RouletteMini_Green");
+        Assert.True(h.WaitUntil(() => h.Scene == "RouletteMini_Green" && Text(h, "Balance") == 1234.5f.ToString("F2"), 10));
+        Assert.InRange(GA.timer, 17.5f, 19f);
+        Assert.Equal(new[] { "1", "2", "3", "4", "5" }, h.Texts("Hot"));
+    }
+    static SocketIO.SocketIOEvent Res(string en, string data) => new SocketIO.SocketIOEvent("res", new JSONObject($$"""{"en":"{{en}}","data":{{data}}}"""));
+
     [Fact]
     public void Home_LeavesRefundsUnconfirmedStakes_BackInTheLobby()
     {

@@ -46,7 +46,7 @@ public class SocketResponse : MonoBehaviour
 				{
 					StopCoroutine(joinCoroutine);
 				}
-				joinCoroutine = StartCoroutine(JoinFunction());
+				joinCoroutine = StartCoroutine(JoinFunction(data));
 				break;
 			case "placeBet":
 				PlaceBetFunction();
@@ -63,7 +63,7 @@ public class SocketResponse : MonoBehaviour
 
 
 
-	IEnumerator JoinFunction()
+	IEnumerator JoinFunction(JSONObject data)
 	{
 		string gameName = data.GetField("gameName").ToString().Replace("\"", "");
 		switch (gameName)
