@@ -1,6 +1,7 @@
 // Roulette Mini from the lobby (issue 4): the 60 s and 40 s tables (RouletteMini_Green, _Blue) and the spin table (_Spin).
 // Confirmed bets come back to the same user at the same table in that round, so player1 confirms only in tests that then
 // wait for the next round, player2 confirms (once on Green, once on Blue), player3 (100 credits) never confirms.
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
@@ -175,19 +176,26 @@ public class RouletteMiniTests : IClassFixture<ServerFixture>
         Assert.Empty(h.Texts("Board"));
     }
 
-    // The join reply is read once the table has loaded: its own data, though another reply came in between.
+    // The join reply is read once the table has loaded: its own data, though another reply came in between, and its
+    // decimals on a device whose decimal separator is a comma.
     [Fact]
-    public void Join_AnotherReplyBeforeTheTableLoads_TheTableTakesTheJoin()
+    public void Join_AnotherReplyBeforeTheTableLoads_CommaDecimalDevice_TheTableTakesTheJoin()
     {
-        using var h = new Harness(server);
-        h.LogIn("player3", "pass3");
-        var r = TestSocketIO.Instance.socketResponse;
-        r.ResponseData(Res("join", """{"gameName":"rouletteTimer60","time":30.5,"numbers":[1,2,3,4,5,6,7,8,9,10,11,12,13,14,15],"hot":[1,2,3,4,5],"cold":[6,7,8,9,10],"creditPoint":1234.5,"gameData":[]}"""));
-        r.ResponseData(Res("winner", """{"gameName":"rouletteTimer60","data":{"winAmount":0}}"""));
-        UnityEngine.SceneManagement.SceneManager.LoadScene("RouletteMini_Green");
-        Assert.True(h.WaitUntil(() => h.Scene == "RouletteMini_Green" && Text(h, "Balance") == 1234.5f.ToString("F2"), 10));
-        Assert.InRange(GA.timer, 17.5f, 19f);
-        Assert.Equal(new[] { "1", "2", "3", "4", "5" }, h.Texts("Hot"));
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            using var h = new Harness(server);
+            h.LogIn("player3", "pass3");
+            var r = TestSocketIO.Instance.socketResponse;
+            r.ResponseData(Res("join", """{"gameName":"rouletteTimer60","time":30.5,"numbers":[1,2,3,4,5,6,7,8,9,10,11,12,13,14,15],"hot":[1,2,3,4,5],"cold":[6,7,8,9,10],"creditPoint":1234.5,"gameData":[]}"""));
+            r.ResponseData(Res("winner", """{"gameName":"rouletteTimer60","data":{"winAmount":0}}"""));
+            UnityEngine.SceneManagement.SceneManager.LoadScene("RouletteMini_Green");
+            Assert.True(h.WaitUntil(() => h.Scene == "RouletteMini_Green" && Text(h, "Balance") == "1234,50", 10));
+            Assert.InRange(GA.timer, 17.5f, 19f);
+            Assert.Equal(new[] { "1", "2", "3", "4", "5" }, h.Texts("Hot"));
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
     static SocketIO.SocketIOEvent Res(string en, string data) => new SocketIO.SocketIOEvent("res", new JSONObject($$"""{"en":"{{en}}","data":{{data}}}"""));
 

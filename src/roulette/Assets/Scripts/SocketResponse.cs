@@ -2,6 +2,7 @@ using SocketIO;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -73,11 +74,11 @@ public class SocketResponse : MonoBehaviour
 					yield return null;
 
 				print(SceneManager.GetActiveScene().name);
-				RemaningTime = float.Parse(data.GetField("time").ToString());
+				RemaningTime = float.Parse(data.GetField("time").ToString(), CultureInfo.InvariantCulture);
 				numbers = data.GetField("numbers").ToString();
 				hot = data.GetField("hot").ToString();
 				cold = data.GetField("cold").ToString();
-				DataManager.Instance.creditPoint = float.Parse(data.GetField("creditPoint").ToString());
+				DataManager.Instance.creditPoint = float.Parse(data.GetField("creditPoint").ToString(), CultureInfo.InvariantCulture);
 				RouletteMiniGA.Instance.ScoreText.text = DataManager.Instance.creditPoint.ToString("F2");
 				RouletteMiniGA.Instance.SetCurrentTime(RemaningTime, numbers, false, hot, cold);
 				if (data.GetField("gameData").ToString() != "[]")
@@ -132,11 +133,11 @@ public class SocketResponse : MonoBehaviour
 				while (SceneManager.GetActiveScene().name != "RouletteMini_Blue")
 					yield return null;
 
-				RemaningTime = float.Parse(data.GetField("time").ToString());
+				RemaningTime = float.Parse(data.GetField("time").ToString(), CultureInfo.InvariantCulture);
 				numbers = data.GetField("numbers").ToString();
 				hot = data.GetField("hot").ToString();
 				cold = data.GetField("cold").ToString();
-				DataManager.Instance.creditPoint = float.Parse(data.GetField("creditPoint").ToString());
+				DataManager.Instance.creditPoint = float.Parse(data.GetField("creditPoint").ToString(), CultureInfo.InvariantCulture);
 				RouletteMiniGA.Instance.ScoreText.text = DataManager.Instance.creditPoint.ToString("F2");
 				RouletteMiniGA.Instance.SetCurrentTime(RemaningTime, numbers, true, hot, cold);
 				if (data.GetField("gameData").ToString() != "[]")
@@ -188,7 +189,7 @@ public class SocketResponse : MonoBehaviour
 				while (SceneManager.GetActiveScene().name != "RouletteMini_Spin")
 					yield return null;
 
-				DataManager.Instance.creditPoint = float.Parse(data.GetField("creditPoint").ToString());
+				DataManager.Instance.creditPoint = float.Parse(data.GetField("creditPoint").ToString(), CultureInfo.InvariantCulture);
 				RouletteMiniGA.Instance.ScoreText.text = DataManager.Instance.creditPoint.ToString("F2");
 
 				break;
@@ -239,7 +240,7 @@ public class SocketResponse : MonoBehaviour
 
 				string winAmount = data.GetField("data").GetField("winAmount").ToString();
 				Debug.Log("Win Amount ==== " + winAmount);
-				float.TryParse(winAmount, out float amount);
+				float.TryParse(winAmount, NumberStyles.Float, CultureInfo.InvariantCulture, out float amount);
 				RouletteMiniGA.Instance.WinAmount = amount; 
 				break;
 			case "rouletteTimer40":
@@ -248,7 +249,7 @@ public class SocketResponse : MonoBehaviour
 
 				string winAmount2 = data.GetField("data").GetField("winAmount").ToString();
 				Debug.Log("Win Amount ==== " + winAmount2);
-				float.TryParse(winAmount2, out float amount2);
+				float.TryParse(winAmount2, NumberStyles.Float, CultureInfo.InvariantCulture, out float amount2);
 				RouletteMiniGA.Instance.WinAmount = amount2;
 				break;
 		}
@@ -294,7 +295,7 @@ public class SocketResponse : MonoBehaviour
 
 				string winAmount = data.GetField("winAmount").ToString();
 				Debug.Log("Win Amount ==== " + winAmount);
-				float.TryParse(winAmount, out float amount3);
+				float.TryParse(winAmount, NumberStyles.Float, CultureInfo.InvariantCulture, out float amount3);
 				RouletteMiniGA.Instance.WinAmount = amount3;
 				break;
 		}
