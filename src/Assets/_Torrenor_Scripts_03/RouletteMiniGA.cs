@@ -283,7 +283,7 @@ public class RouletteMiniGA : MonoBehaviour
             StopCoroutine(ballRotation);
         }
 
-        StartCoroutine(RotetaBall());
+        ballRotation = StartCoroutine(RotetaBall());
     }
 
     IEnumerator RotetaBall()
