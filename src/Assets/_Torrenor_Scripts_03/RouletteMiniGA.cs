@@ -298,8 +298,7 @@ public class RouletteMiniGA : MonoBehaviour
             {
                 Speed = 1;
             }
-
-            if (ballRect.localPosition.x <= 220)
+            else if (ballRect.localPosition.x <= 220)
             {
                 Speed = .5f;
             }
