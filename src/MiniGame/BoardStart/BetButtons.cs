@@ -506,6 +506,7 @@ public class BetButtons : MonoBehaviour , IPointerEnterHandler, IPointerExitHand
                 Amount += betsystem.CurrentBetAmount;
                 RouletteMiniGA.Instance.totalAmountInTable = RouletteMiniGA.Instance.totalAmountInTable + betsystem.CurrentBetAmount;
                 RouletteMiniGA.Instance.TotalTextUpdate();
+                betsystem.totalAmountInTable += betsystem.CurrentBetAmount;
                 BetCoins BetCoinobj = PoistionObj.GetComponent<BetCoins>();
 
                 if (IsZerobutton)
