@@ -819,7 +819,7 @@ public class RouletteMiniGA : MonoBehaviour
             return;
         }
 
-        if (TotalAmountInpreBet >= DataManager.Instance.creditPoint)
+        if (TotalAmountInpreBet > DataManager.Instance.creditPoint)
         {
             ReplaceBetButton.gameObject.SetActive(false);
             CreditError.text = "Not Enough Credit Points !!";
