@@ -1168,7 +1168,7 @@ public class BetButtons : MonoBehaviour , IPointerEnterHandler, IPointerExitHand
         {
             if (IsNumberButton)
             {
-                PoistionObj.transform.GetChild(0).transform.GetChild(0).gameObject.GetComponent<Text>().text = ((Amount * 35f) / (1f)).ToString("00.00");
+                PoistionObj.transform.GetChild(0).transform.GetChild(0).gameObject.GetComponent<Text>().text = ((Amount * 36f) / (1f)).ToString("00.00");
 
             }
             else if (IsSideButton)
