@@ -158,6 +158,7 @@ public class Ball : MonoBehaviour
                     RouletteMiniGA.Instance.AutoCouner = 0;
                     RouletteMiniGA.Instance.CurrentCount.text = RouletteMiniGA.Instance.AutoCouner.ToString();
                     RouletteMiniGA.Instance.AutoPanel.SetActive(false);
+                    Prefeb.gameObject.SetActive(false);
                     return;
                 }
                 RouletteMiniGA.Instance.ReplaceBetClick();
