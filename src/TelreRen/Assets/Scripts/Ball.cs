@@ -150,7 +150,7 @@ public class Ball : MonoBehaviour
             {
                 RouletteMiniGA.Instance.AutoPanel.SetActive(true);
 
-                if (RouletteMiniGA.Instance.TotalAmountInpreBet >= DataManager.Instance.creditPoint)
+                if (RouletteMiniGA.Instance.TotalAmountInpreBet > DataManager.Instance.creditPoint)
                 {
                     RouletteMiniGA.Instance.ReplaceBetButton.gameObject.SetActive(false);
                     RouletteMiniGA.Instance.CreditError.text = "Not Enough Credit Points !!";
