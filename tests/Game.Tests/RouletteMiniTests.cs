@@ -229,4 +229,16 @@ public class RouletteMiniTests : IClassFixture<ServerFixture>
         Assert.Equal(new[] { (string)r[1]["handId"], (string)r[0]["handId"] }, h.Texts("History").Where((_, i) => i % 7 == 1));
         Assert.Equal(s0 - 40 + r.Sum(x => (float)x["winAmount"]), server.Credit("player1"));
     }
+
+    [Fact]
+    public void SpinTable_AutoSpinsStopForWantOfCredit_SpinButtonComesBack()
+    {
+        using var h = Enter("RouletteMini_Spin");
+        h.Run("click Chips/1000");
+        while (Credit >= GA.totalAmountInTable) h.Run("click Board/O1"); // more on the board than is left to repeat it
+        Run(h, "click Auto/Plus", "click Auto/Plus", "click SpinButton");
+        Assert.True(h.WaitUntil(() => Text(h, "Error") == "Not Enough Credit Points !!", 100));
+        Assert.Equal("0", Text(h, "Auto/Count"));
+        Assert.True(h.Find("SpinButton").activeInHierarchy);
+    }
 }

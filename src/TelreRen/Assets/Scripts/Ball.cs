@@ -159,6 +159,7 @@ public class Ball : MonoBehaviour
                     RouletteMiniGA.Instance.CurrentCount.text = RouletteMiniGA.Instance.AutoCouner.ToString();
                     RouletteMiniGA.Instance.AutoPanel.SetActive(false);
                     Prefeb.gameObject.SetActive(false);
+                    RouletteMiniGA.Instance.StartGameSpin.gameObject.SetActive(true);
                     return;
                 }
                 RouletteMiniGA.Instance.ReplaceBetClick();
