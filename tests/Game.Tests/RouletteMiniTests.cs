@@ -1,6 +1,7 @@
 // Roulette Mini from the lobby (issue 4): the 60 s and 40 s tables (RouletteMini_Green, _Blue) and the spin table (_Spin).
 // Confirmed bets come back to the same user at the same table in that round, so player1 confirms only in tests that then
 // wait for the next round, player2 confirms (once on Green, once on Blue), player3 (100 credits) never confirms.
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
@@ -68,14 +69,18 @@ public class RouletteMiniTests : IClassFixture<ServerFixture>
     }
 
     [Fact]
-    public void RemoveChip_CancelModeThenTheChip_Refunds()
+    public void RemoveChip_CancelModeThenTheChipOrARightClickOnIt_Refunds()
     {
         using var h = Enter("RouletteMini_Green");
         float c0 = Credit;
-        Run(h, "click Chips/100", "click Board/N5", "click Board/R4", "click Cancel", "click Board/N5/Text/Chip(Clone)");
+        Run(h, "click Chips/100", "click Board/N0", "click Board/N5", "click Board/R4", "click Cancel", "click Board/N5/Text/Chip(Clone)");
         Assert.Null(h.Find("Board/N5/Text/Chip(Clone)"));
         Assert.Equal("100", Chip(h, "R4"));
-        Assert.Equal(c0 - 100, Credit);
+        Assert.Equal(c0 - 200, Credit);
+        Assert.Equal("200.0", Text(h, "Total"));
+        Run(h, "enter Board/R4", "mouse 1"); // the pointed spot's chip alone
+        Assert.Null(h.Find("Board/R4/Text/Chip(Clone)"));
+        Assert.Equal("100", Chip(h, "N0"));
         Assert.Equal("100.0", Text(h, "Total"));
     }
 
@@ -171,6 +176,29 @@ public class RouletteMiniTests : IClassFixture<ServerFixture>
         Assert.Empty(h.Texts("Board"));
     }
 
+    // The join reply is read once the table has loaded: its own data, though another reply came in between, and its
+    // decimals on a device whose decimal separator is a comma.
+    [Fact]
+    public void Join_AnotherReplyBeforeTheTableLoads_CommaDecimalDevice_TheTableTakesTheJoin()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            using var h = new Harness(server);
+            h.LogIn("player3", "pass3");
+            var r = TestSocketIO.Instance.socketResponse;
+            r.ResponseData(Res("join", """{"gameName":"rouletteTimer60","time":30.5,"numbers":[1,2,3,4,5,6,7,8,9,10,11,12,13,14,15],"hot":[1,2,3,4,5],"cold":[6,7,8,9,10],"creditPoint":1234.5,"gameData":[]}"""));
+            r.ResponseData(Res("winner", """{"gameName":"rouletteTimer60","data":{"winAmount":0}}"""));
+            UnityEngine.SceneManagement.SceneManager.LoadScene("RouletteMini_Green");
+            Assert.True(h.WaitUntil(() => h.Scene == "RouletteMini_Green" && Text(h, "Balance") == "1234,50", 10));
+            Assert.InRange(GA.timer, 17.5f, 19f);
+            Assert.Equal(new[] { "1", "2", "3", "4", "5" }, h.Texts("Hot"));
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
+    }
+    static SocketIO.SocketIOEvent Res(string en, string data) => new SocketIO.SocketIOEvent("res", new JSONObject($$"""{"en":"{{en}}","data":{{data}}}"""));
+
     [Fact]
     public void Home_LeavesRefundsUnconfirmedStakes_BackInTheLobby()
     {
@@ -200,5 +228,17 @@ public class RouletteMiniTests : IClassFixture<ServerFixture>
         Assert.Equal("0", Text(h, "Auto/Count"));
         Assert.Equal(new[] { (string)r[1]["handId"], (string)r[0]["handId"] }, h.Texts("History").Where((_, i) => i % 7 == 1));
         Assert.Equal(s0 - 40 + r.Sum(x => (float)x["winAmount"]), server.Credit("player1"));
+    }
+
+    [Fact]
+    public void SpinTable_AutoSpinsStopForWantOfCredit_SpinButtonComesBack()
+    {
+        using var h = Enter("RouletteMini_Spin");
+        h.Run("click Chips/1000");
+        while (Credit >= GA.totalAmountInTable) h.Run("click Board/O1"); // more on the board than is left to repeat it
+        Run(h, "click Auto/Plus", "click Auto/Plus", "click SpinButton");
+        Assert.True(h.WaitUntil(() => Text(h, "Error") == "Not Enough Credit Points !!", 100));
+        Assert.Equal("0", Text(h, "Auto/Count"));
+        Assert.True(h.Find("SpinButton").activeInHierarchy);
     }
 }

@@ -283,7 +283,7 @@ public class RouletteMiniGA : MonoBehaviour
             StopCoroutine(ballRotation);
         }
 
-        StartCoroutine(RotetaBall());
+        ballRotation = StartCoroutine(RotetaBall());
     }
 
     IEnumerator RotetaBall()
@@ -298,8 +298,7 @@ public class RouletteMiniGA : MonoBehaviour
             {
                 Speed = 1;
             }
-
-            if (ballRect.localPosition.x <= 220)
+            else if (ballRect.localPosition.x <= 220)
             {
                 Speed = .5f;
             }
@@ -630,11 +629,11 @@ public class RouletteMiniGA : MonoBehaviour
                     TotalBet.AddField("amount", NumberOfBetCoins[i].AmountofCoin);
                     string Tempp = TotalBet.ToString();
                     Tempp=Tempp.Replace("\"[", "[").Replace("]\"", "]");
-                    LastString += Tempp;
-                    if (i != NumberOfBetCoins.Count - 1)
+                    if (LastString != null)
                     {
                         LastString += ",";
                     }
+                    LastString += Tempp;
                     TotalBet.Clear();
                     Numbe = null;
                 }
@@ -820,7 +819,7 @@ public class RouletteMiniGA : MonoBehaviour
             return;
         }
 
-        if (TotalAmountInpreBet >= DataManager.Instance.creditPoint)
+        if (TotalAmountInpreBet > DataManager.Instance.creditPoint)
         {
             ReplaceBetButton.gameObject.SetActive(false);
             CreditError.text = "Not Enough Credit Points !!";

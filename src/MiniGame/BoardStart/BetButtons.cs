@@ -43,6 +43,7 @@ public class BetButtons : MonoBehaviour , IPointerEnterHandler, IPointerExitHand
 
 
     public Image CoinsImg;
+    bool IsPointerOver;
 
 
     public void Start()
@@ -55,7 +56,7 @@ public class BetButtons : MonoBehaviour , IPointerEnterHandler, IPointerExitHand
 
     void Update()
     {
-        if (Input.GetMouseButtonUp(1))
+        if (Input.GetMouseButtonUp(1) && IsPointerOver)
         {
             if (RouletteMiniGA.Instance.CancelIsSelect == true)
             {
@@ -505,6 +506,7 @@ public class BetButtons : MonoBehaviour , IPointerEnterHandler, IPointerExitHand
                 Amount += betsystem.CurrentBetAmount;
                 RouletteMiniGA.Instance.totalAmountInTable = RouletteMiniGA.Instance.totalAmountInTable + betsystem.CurrentBetAmount;
                 RouletteMiniGA.Instance.TotalTextUpdate();
+                betsystem.totalAmountInTable += betsystem.CurrentBetAmount;
                 BetCoins BetCoinobj = PoistionObj.GetComponent<BetCoins>();
 
                 if (IsZerobutton)
@@ -650,6 +652,7 @@ public class BetButtons : MonoBehaviour , IPointerEnterHandler, IPointerExitHand
 
     public void OnPointerEnter(PointerEventData eventData)
     {
+        IsPointerOver = true;
         if (RouletteMiniGA.Instance.StopBetting) return;
 
 
@@ -878,6 +881,7 @@ public class BetButtons : MonoBehaviour , IPointerEnterHandler, IPointerExitHand
 
     public void OnPointerExit(PointerEventData eventData)
     {
+        IsPointerOver = false;
         if (IsZerobutton)
         {
             if(ButtonNumber == 1)
@@ -1164,7 +1168,7 @@ public class BetButtons : MonoBehaviour , IPointerEnterHandler, IPointerExitHand
         {
             if (IsNumberButton)
             {
-                PoistionObj.transform.GetChild(0).transform.GetChild(0).gameObject.GetComponent<Text>().text = ((Amount * 35f) / (1f)).ToString("00.00");
+                PoistionObj.transform.GetChild(0).transform.GetChild(0).gameObject.GetComponent<Text>().text = ((Amount * 36f) / (1f)).ToString("00.00");
 
             }
             else if (IsSideButton)

@@ -150,7 +150,7 @@ public class Ball : MonoBehaviour
             {
                 RouletteMiniGA.Instance.AutoPanel.SetActive(true);
 
-                if (RouletteMiniGA.Instance.TotalAmountInpreBet >= DataManager.Instance.creditPoint)
+                if (RouletteMiniGA.Instance.TotalAmountInpreBet > DataManager.Instance.creditPoint)
                 {
                     RouletteMiniGA.Instance.ReplaceBetButton.gameObject.SetActive(false);
                     RouletteMiniGA.Instance.CreditError.text = "Not Enough Credit Points !!";
@@ -158,6 +158,8 @@ public class Ball : MonoBehaviour
                     RouletteMiniGA.Instance.AutoCouner = 0;
                     RouletteMiniGA.Instance.CurrentCount.text = RouletteMiniGA.Instance.AutoCouner.ToString();
                     RouletteMiniGA.Instance.AutoPanel.SetActive(false);
+                    Prefeb.gameObject.SetActive(false);
+                    RouletteMiniGA.Instance.StartGameSpin.gameObject.SetActive(true);
                     return;
                 }
                 RouletteMiniGA.Instance.ReplaceBetClick();
