@@ -1,3 +1,4 @@
+using System.Globalization;
 using SocketIO;
 using UnityEngine;
 
@@ -41,7 +42,7 @@ public class ABSocketResponse : MonoBehaviour
                 SELLARIOAndarBaharManager.inst.ShowCardThorw(data);
                 break;
             case "winner":
-                SELLARIOAndarBaharManager.inst.winAmount = float.Parse(Field("winAmount"));
+                SELLARIOAndarBaharManager.inst.winAmount = float.Parse(Field("winAmount"), CultureInfo.InvariantCulture);
                 SELLARIOAndarBaharManager.inst.LoadNewHistory(Field("betPoint"), Field("winAmount"), handId);
                 SetBalance();
                 break;
@@ -55,12 +56,12 @@ public class ABSocketResponse : MonoBehaviour
 
     void SetTimer()
     {
-        SELLARIOAndarBaharManager.inst.SetRoundTimerAndStartClock(float.Parse(Field("time")), float.Parse(Field("total")));
+        SELLARIOAndarBaharManager.inst.SetRoundTimerAndStartClock(float.Parse(Field("time"), CultureInfo.InvariantCulture), float.Parse(Field("total"), CultureInfo.InvariantCulture));
     }
 
     void SetBalance()
     {
-        DataManager.Instance.creditPoint = float.Parse(Field("creditPoint"));
+        DataManager.Instance.creditPoint = float.Parse(Field("creditPoint"), CultureInfo.InvariantCulture);
         SELLARIOAndarBaharManager.inst.balanceTxt.text = DataManager.Instance.creditPoint.ToString();
     }
 }

@@ -1,5 +1,6 @@
 // Andar Bahar (issue 9): each job from the lobby, as the player runs it.
 using System;
+using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine.UI;
@@ -36,8 +37,18 @@ public class AndarBaharTests : IClassFixture<ServerFixture>
     static string Bets(Harness h) => string.Join(" ", new[] { "Andar/Amount", "Bahar/Amount", "Info/Balance", "Info/Play" }.Select(p => Text(h, p)));
     static (string, string) Shown(Harness h, string path) => (Sprite(h, path), Sprite(h, path + "Number"));
 
-    [Fact]
-    public void EnterShowsNameBalanceTimerAndLastFourResults()
+    [Theory]
+    [InlineData("")]
+    [InlineData("de-DE")] // a decimal-comma locale reads the join's time the same
+    public void EnterShowsNameBalanceTimerAndLastFourResults(string locale)
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo(locale);
+        try { EnterShows(); }
+        finally { CultureInfo.CurrentCulture = culture; }
+    }
+
+    void EnterShows()
     {
         using var h = Enter(server, "player1", false);
         var join = Data(h, "join");
@@ -45,7 +56,7 @@ public class AndarBaharTests : IClassFixture<ServerFixture>
         Assert.Equal("Welcome,player1", Text(h, "Info/UserName"));
         Assert.Equal((string)join["creditPoint"], Text(h, "Info/Balance"));
         h.Wait(1);
-        Assert.Matches(@"^\d\d$|^$", Text(h, "Info/Timer"));
+        Assert.Matches((float)join["time"] < (float)join["total"] - 2 ? @"^\d\d$" : @"^\d\d$|^$", Text(h, "Info/Timer")); // counts while betting is open
         for (int i = 0; i < 4; i++)
         {
             var r = ((string)join["gamelastdata"][3 - i]).Split('-', '|');
