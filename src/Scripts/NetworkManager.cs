@@ -69,6 +69,7 @@ public class NetworkManager : MonoBehaviour
         {
             LoginManager.Instance.RememberButton.GetComponent<Image>().sprite = LoginManager.Instance.NormalImage;
             PlayerPrefs.SetInt("PlayerRemember", 1);
+            PlayerPrefs.SetString("PasswordID", "");
         }
         else
         {
@@ -120,7 +121,7 @@ public class NetworkManager : MonoBehaviour
                 tockenData.AddField("token", "Bearer " +DataManager.Instance.token);
                 
                 PlayerPrefs.SetString("UserNameID", LoginManager.Instance.username.text.ToString());
-                PlayerPrefs.SetString("PasswordID", LoginManager.Instance.password.text.ToString());
+                PlayerPrefs.SetString("PasswordID", PlayerPrefs.GetInt("PlayerRemember") == 3 ? LoginManager.Instance.password.text.ToString() : "");
                 GameManager.Instanse.MainManuClick(false," ");
                 SoundManager.Instance.WelcomePlay();
 

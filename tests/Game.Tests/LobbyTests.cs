@@ -88,9 +88,12 @@ public class LobbyTests : IClassFixture<ServerFixture>
         AtLogin(h2);
         Assert.Equal(new[] { "player1", "pass1" }, new[] { Text(h2, "Login/username"), Text(h2, "Login/password") });
         h2.Run("click Login/RememberButton");
+        Assert.Equal("", PlayerPrefs.GetString("PasswordID")); // off: the password is no longer kept
         using var h3 = new Harness(server, dataPath: h.DataPath);
         AtLogin(h3);
         Assert.Equal(new[] { "", "" }, new[] { Text(h3, "Login/username"), Text(h3, "Login/password") });
+        h3.LogIn();
+        Assert.Equal("", PlayerPrefs.GetString("PasswordID"));
     }
 
     [Fact]
