@@ -38,7 +38,7 @@ public class JSDownloadAndUpdateAppliction : MonoBehaviour
 
     IEnumerator DownloadVersionData()
     {
-        using (UnityWebRequest www = UnityWebRequest.Get("http://203.0.113.10/cardgame/office/public/api/app-versions"))
+        using (UnityWebRequest www = UnityWebRequest.Get("https://203.0.113.10/cardgame/office/public/api/app-versions"))
         {
             yield return www.SendWebRequest();
             UnityEngine.Debug.Log($"{www.downloadHandler.text}");

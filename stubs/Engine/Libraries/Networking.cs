@@ -73,7 +73,7 @@ namespace UnityEngine.Networking
             done = true;
         }
 
-        // UNITY_HOST_MAP ("host=host:port,...") points fixed addresses of the code at this machine.
+        // UNITY_HOST_MAP ("host=host:port,...") points fixed addresses of the code (http or https) at this machine's plain-HTTP server stand-in.
         static Uri MapHost(string url)
         {
             var u = new UriBuilder(url);
@@ -83,6 +83,7 @@ namespace UnityEngine.Networking
                 if (kv.Length != 2 || kv[0] != u.Host && kv[0] != u.Host + ":" + u.Port) continue;
                 var to = kv[1].Split(':');
                 u.Host = to[0];
+                u.Scheme = "http";
                 if (to.Length > 1) u.Port = int.Parse(to[1]);
                 break;
             }
