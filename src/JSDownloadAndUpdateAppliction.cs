@@ -129,6 +129,7 @@ public class JSDownloadAndUpdateAppliction : MonoBehaviour
             if (request.result == UnityWebRequest.Result.ConnectionError || request.result == UnityWebRequest.Result.ProtocolError)
             {
                 UnityEngine.Debug.LogError("Error downloading EXE: " + request.error);
+                isExcDownloaded = true;
             }
             else
             {
