@@ -77,9 +77,9 @@ public class JSDownloadAndUpdateAppliction : MonoBehaviour
                     JSSceneLoader.Instance.RemoveAssetBundle("manu");
                 }
                 JSSceneLoader.Instance.DownloadAndCheck("manu", data.windows[0].manuBundlekUrl);
-                PlayerPrefs.SetString("WindowHomeAB", data.windows[0].manuBundleversion);
                 isHomeAB = false;
                 yield return new WaitUntil(() => isHomeAB);
+                PlayerPrefs.SetString("WindowHomeAB", data.windows[0].manuBundleversion);
             }
             if (data.windows[0].gameBundleversion != PlayerPrefs.GetString("WindowGameAB", ""))
             {
@@ -88,9 +88,9 @@ public class JSDownloadAndUpdateAppliction : MonoBehaviour
                     JSSceneLoader.Instance.RemoveAssetBundle("games");
                 }
                 JSSceneLoader.Instance.DownloadAndCheck("games", data.windows[0].gameBundlekUrl);
-                PlayerPrefs.SetString("WindowGameAB", data.windows[0].gameBundleversion);
                 isManuAB = false;
                 yield return new WaitUntil(() => isManuAB);
+                PlayerPrefs.SetString("WindowGameAB", data.windows[0].gameBundleversion);
             }
             JSSceneLoader.Instance.LoadScene("manu", "Main");
         }

@@ -33,6 +33,7 @@ public class JSSceneLoader : MonoBehaviour
             if (www.isNetworkError || www.isHttpError)
             {
                 Debug.LogError("Error downloading " + bundle + ": " + www.error);
+                File.Delete(BundlePath(bundle));
                 yield break;
             }
         }

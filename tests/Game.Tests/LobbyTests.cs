@@ -48,6 +48,24 @@ public class LobbyTests : IClassFixture<ServerFixture>
     }
 
     [Fact]
+    public void Start_BundleDownloadFails_NothingKept_NextStartDownloadsIt()
+    {
+        var settings = Path.Combine(Path.GetTempPath(), $"settings-{Guid.NewGuid():N}.json");
+        File.WriteAllText(settings, File.ReadAllText(Path.Combine(ServerFixture.Root, "stubs", "server", "settings.json")).Replace("/bundles/manu", "/bundles/none"));
+        Environment.SetEnvironmentVariable("SETTINGS_FILE", settings); // read by this server only
+        using var s = new ServerFixture();
+        Environment.SetEnvironmentVariable("SETTINGS_FILE", null);
+        File.Delete(settings);
+        using var h = new Harness(s);
+        Assert.True(h.WaitUntil(() => Logged(h, "Error downloading manu"), 30));
+        string manu = Path.Combine(h.DataPath, "manu");
+        Assert.False(File.Exists(manu)); // not the server's error text
+        using var h2 = new Harness(server, dataPath: h.DataPath);
+        AtLogin(h2);
+        Assert.Equal("", File.ReadAllText(manu));
+    }
+
+    [Fact]
     public void Start_NewAppVersion_DownloadsTheAppUpToTheInstaller()
     {
         Environment.SetEnvironmentVariable("UNITY_APP_VERSION", "0.9"); // read by the new world only
