@@ -114,7 +114,7 @@ public class SoundManager : MonoBehaviour
         {
             return;
         }
-        Wheelsound.Stop();
+        Wheel2Sound.Stop();
     }
     public void TakeRoulletSoundPlay()
     {
