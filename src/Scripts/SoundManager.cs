@@ -110,11 +110,11 @@ public class SoundManager : MonoBehaviour
     }
     public void Wheel2SoundStop()
     {
+        Wheel2Sound.Stop();
         if (PlayerPrefs.GetInt("MusicPlay", 0) == 1)
         {
             return;
         }
-        Wheel2Sound.Stop();
     }
     public void TakeRoulletSoundPlay()
     {
@@ -158,11 +158,11 @@ public class SoundManager : MonoBehaviour
     }
     public void clockSoundStop()
     {
+        clock.Stop();
         if (PlayerPrefs.GetInt("MusicPlay", 0) == 1)
         {
             return;
         }
-        clock.Stop();
     }
     public void timeFTSoundPlay()
     {
@@ -174,11 +174,11 @@ public class SoundManager : MonoBehaviour
     }
     public void timeFTSoundStop()
     {
+        timeFT.Stop();
         if (PlayerPrefs.GetInt("MusicPlay", 0) == 1)
         {
             return;
         }
-        timeFT.Stop();
     }
     public void CoinFTSoundPlay()
     {
