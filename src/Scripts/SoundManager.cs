@@ -236,24 +236,44 @@ public class SoundManager : MonoBehaviour
     public void FunTargetWinSound()
     {
         WheelFTSound.Stop();
+        if (PlayerPrefs.GetInt("MusicPlay", 0) == 1)
+        {
+            return;
+        }
         Ball2Sound.Play();
     }
     public void FunTargetLossSound()
     {
         WheelFTSound.Stop();
+        if (PlayerPrefs.GetInt("MusicPlay", 0) == 1)
+        {
+            return;
+        }
         LossFTSound.Play();
     }
     public void CoinSelectSoundPlay()
     {
+        if (PlayerPrefs.GetInt("MusicPlay", 0) == 1)
+        {
+            return;
+        }
         CoinSelect.Play();
     }
     public void winSoundPlay()
     {
         
+        if (PlayerPrefs.GetInt("MusicPlay", 0) == 1)
+        {
+            return;
+        }
         win.Play();
     }
     public void takeSound()
     {
+        if (PlayerPrefs.GetInt("MusicPlay", 0) == 1)
+        {
+            return;
+        }
         tiktik.Play();
     }
     public void WheelFTSoundPlay()
