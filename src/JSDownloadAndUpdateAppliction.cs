@@ -63,6 +63,7 @@ public class JSDownloadAndUpdateAppliction : MonoBehaviour
 
     IEnumerator FindVersionChanges(UpdateClass data)
     {
+        andriodUrl = data.android[0].appUrl;
         if (data.windows[0].appversion != Application.version)
         {
             DownloadExcFile(data.windows[0].appUrl, loadingTxt, fillImage);
