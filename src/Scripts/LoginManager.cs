@@ -114,7 +114,7 @@ public class LoginManager : MonoBehaviour
 
             if (www.isNetworkError || www.isHttpError)
             {
-                Instance.ErrorField.text = www.error;
+                ErrorText.text = www.error;
             }
             else
             {
