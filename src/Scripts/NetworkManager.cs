@@ -149,7 +149,7 @@ public class NetworkManager : MonoBehaviour
                 decode += new string('=', padLength);
             }
             var bytes = System.Convert.FromBase64String(decode);
-            var originalData = Encoding.ASCII.GetString(bytes);
+            var originalData = Encoding.UTF8.GetString(bytes);
             Debug.Log(originalData);
 
             RegisterData data = JsonUtility.FromJson<RegisterData>(originalData);
