@@ -106,7 +106,9 @@ public class TestSocketIO : MonoBehaviour
                 JSSceneLoader.Instance.LoadScene("manu", "Main");
             else
                 SceneManager.LoadScene("Main");
-            yield return new WaitUntil(() => SceneManager.GetActiveScene().name == "Main");
+            yield return null; // the scene loads at the next frame, unless the loader found no menu bundle
+            if (SceneManager.GetActiveScene().name != "Main")
+                yield break;
         }
         NetworkManager.Instance.LogOutScreen(message);
     }
