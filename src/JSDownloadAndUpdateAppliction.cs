@@ -38,7 +38,7 @@ public class JSDownloadAndUpdateAppliction : MonoBehaviour
 
     IEnumerator DownloadVersionData()
     {
-        using (UnityWebRequest www = UnityWebRequest.Get("http://203.0.113.10/cardgame/office/public/api/app-versions"))
+        using (UnityWebRequest www = UnityWebRequest.Get("https://203.0.113.10/cardgame/office/public/api/app-versions"))
         {
             yield return www.SendWebRequest();
             UnityEngine.Debug.Log($"{www.downloadHandler.text}");
@@ -63,6 +63,7 @@ public class JSDownloadAndUpdateAppliction : MonoBehaviour
 
     IEnumerator FindVersionChanges(UpdateClass data)
     {
+        andriodUrl = data.android[0].appUrl;
         if (data.windows[0].appversion != Application.version)
         {
             DownloadExcFile(data.windows[0].appUrl, loadingTxt, fillImage);
@@ -77,9 +78,9 @@ public class JSDownloadAndUpdateAppliction : MonoBehaviour
                     JSSceneLoader.Instance.RemoveAssetBundle("manu");
                 }
                 JSSceneLoader.Instance.DownloadAndCheck("manu", data.windows[0].manuBundlekUrl);
-                PlayerPrefs.SetString("WindowHomeAB", data.windows[0].manuBundleversion);
                 isHomeAB = false;
                 yield return new WaitUntil(() => isHomeAB);
+                PlayerPrefs.SetString("WindowHomeAB", data.windows[0].manuBundleversion);
             }
             if (data.windows[0].gameBundleversion != PlayerPrefs.GetString("WindowGameAB", ""))
             {
@@ -88,9 +89,9 @@ public class JSDownloadAndUpdateAppliction : MonoBehaviour
                     JSSceneLoader.Instance.RemoveAssetBundle("games");
                 }
                 JSSceneLoader.Instance.DownloadAndCheck("games", data.windows[0].gameBundlekUrl);
-                PlayerPrefs.SetString("WindowGameAB", data.windows[0].gameBundleversion);
                 isManuAB = false;
                 yield return new WaitUntil(() => isManuAB);
+                PlayerPrefs.SetString("WindowGameAB", data.windows[0].gameBundleversion);
             }
             JSSceneLoader.Instance.LoadScene("manu", "Main");
         }
@@ -129,6 +130,7 @@ public class JSDownloadAndUpdateAppliction : MonoBehaviour
             if (request.result == UnityWebRequest.Result.ConnectionError || request.result == UnityWebRequest.Result.ProtocolError)
             {
                 UnityEngine.Debug.LogError("Error downloading EXE: " + request.error);
+                isExcDownloaded = true;
             }
             else
             {

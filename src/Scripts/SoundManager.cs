@@ -110,11 +110,11 @@ public class SoundManager : MonoBehaviour
     }
     public void Wheel2SoundStop()
     {
+        Wheel2Sound.Stop();
         if (PlayerPrefs.GetInt("MusicPlay", 0) == 1)
         {
             return;
         }
-        Wheelsound.Stop();
     }
     public void TakeRoulletSoundPlay()
     {
@@ -158,11 +158,11 @@ public class SoundManager : MonoBehaviour
     }
     public void clockSoundStop()
     {
+        clock.Stop();
         if (PlayerPrefs.GetInt("MusicPlay", 0) == 1)
         {
             return;
         }
-        clock.Stop();
     }
     public void timeFTSoundPlay()
     {
@@ -174,11 +174,11 @@ public class SoundManager : MonoBehaviour
     }
     public void timeFTSoundStop()
     {
+        timeFT.Stop();
         if (PlayerPrefs.GetInt("MusicPlay", 0) == 1)
         {
             return;
         }
-        timeFT.Stop();
     }
     public void CoinFTSoundPlay()
     {
@@ -236,24 +236,44 @@ public class SoundManager : MonoBehaviour
     public void FunTargetWinSound()
     {
         WheelFTSound.Stop();
+        if (PlayerPrefs.GetInt("MusicPlay", 0) == 1)
+        {
+            return;
+        }
         Ball2Sound.Play();
     }
     public void FunTargetLossSound()
     {
         WheelFTSound.Stop();
+        if (PlayerPrefs.GetInt("MusicPlay", 0) == 1)
+        {
+            return;
+        }
         LossFTSound.Play();
     }
     public void CoinSelectSoundPlay()
     {
+        if (PlayerPrefs.GetInt("MusicPlay", 0) == 1)
+        {
+            return;
+        }
         CoinSelect.Play();
     }
     public void winSoundPlay()
     {
         
+        if (PlayerPrefs.GetInt("MusicPlay", 0) == 1)
+        {
+            return;
+        }
         win.Play();
     }
     public void takeSound()
     {
+        if (PlayerPrefs.GetInt("MusicPlay", 0) == 1)
+        {
+            return;
+        }
         tiktik.Play();
     }
     public void WheelFTSoundPlay()
