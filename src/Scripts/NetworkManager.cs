@@ -49,7 +49,7 @@ public class NetworkManager : MonoBehaviour
     {
         Debug.Log("Application Pause !!!!!!!!!!");
 
-        if (SceneManager.GetActiveScene().name != "Main")
+        if (pauseStatus && SceneManager.GetActiveScene().name != "Main")
         {
             if (JSSceneLoader.Instance != null)
             {

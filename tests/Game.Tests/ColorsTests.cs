@@ -2,7 +2,6 @@
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine.UI;
 using Xunit;
 
@@ -16,9 +15,6 @@ public class ColorsTests : IClassFixture<ServerFixture>
     static int Left(Harness h) { var t = T(h, "Top/Timer").Split(" : "); return int.Parse(t[0]) * 60 + int.Parse(t[1]); }
     static string Line(Harness h, string start) { lock (h.Log) return h.Log.LastOrDefault(l => l.StartsWith(start)); }
     static bool Logged(Harness h, string start) => Line(h, start) != null;
-    // the engine's pause message: true as the app goes to the background, false as it comes back (and at startup)
-    static void Pause(bool pause) { var m = typeof(Color_GameManager).GetMethod("OnApplicationPause", BindingFlags.Instance | BindingFlags.NonPublic); m.Invoke(Color_GameManager.Instance, m.GetParameters().Length == 0 ? null : new object[] { pause }); }
-
     Harness Enter(string user = "player1")
     {
         var h = new Harness(server);
@@ -182,10 +178,10 @@ public class ColorsTests : IClassFixture<ServerFixture>
     public void ResumeStaysInTheGameAndPauseLeavesIt()
     {
         using var h = Enter();
-        Pause(false);
+        h.Pause(false);
         h.Wait(2);
         Assert.Equal("ColorGame", h.Scene);
-        Pause(true);
+        h.Pause(true);
         Assert.True(h.WaitUntil(() => h.Scene == "Main" && h.Find("Lobby").activeInHierarchy, 10));
     }
 }

@@ -111,6 +111,15 @@ public sealed class Harness : IDisposable
         Run("click Login/LoginButton");
         WaitUntil(() => Find("Lobby").activeInHierarchy && Texts("Lobby/UserName").FirstOrDefault() == user, 30);
     }
+    // The app loses or regains focus: OnApplicationPause goes to every active script that has it, as Unity sends it (the stand-in doesn't).
+    public void Pause(bool pause)
+    {
+        foreach (var c in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
+        {
+            var m = c.GetType().GetMethod("OnApplicationPause", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+            m?.Invoke(c, m.GetParameters().Length == 0 ? null : new object[] { pause });
+        }
+    }
     public void Wait(double seconds) => World.RunFor(seconds, true);
     public bool WaitUntil(Func<bool> condition, double timeoutSeconds = 60) => World.RunFor(timeoutSeconds, true, condition);
     public GameObject Find(string path) => World.Find(path);

@@ -2,7 +2,6 @@
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -35,9 +34,6 @@ public class Play2WinTests : IClassFixture<ServerFixture>
     static float Turn(float a) => ((GM.Wheel.eulerAngles.z - a) % 360 + 540) % 360 - 180;
 
     static void Click(Harness h, params string[] paths) { foreach (var p in paths) h.Run("click " + p); }
-
-    // the engine's pause message: true as the app goes to the background, false as it comes back (and at startup)
-    static void Pause(bool pause) { var m = typeof(P2WGM).GetMethod("OnApplicationPause", BindingFlags.Instance | BindingFlags.NonPublic); m.Invoke(GM, m.GetParameters().Length == 0 ? null : new object[] { pause }); }
 
     // a device that writes decimals with a comma reads the server's 12.345 s as 12.345 s all the same
     [Fact]
@@ -197,10 +193,10 @@ public class Play2WinTests : IClassFixture<ServerFixture>
     public void ResumeStaysInTheGameAndPauseLeavesIt()
     {
         using var h = Join("spinToWin");
-        Pause(false);
+        h.Pause(false);
         h.Wait(2);
         Assert.Equal("PLay2WIn", h.Scene);
-        Pause(true);
+        h.Pause(true);
         Assert.True(h.WaitUntil(() => h.Scene == "Main" && h.Find("Lobby")?.activeInHierarchy == true, 30));
     }
 }
