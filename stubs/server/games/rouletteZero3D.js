@@ -27,8 +27,6 @@ module.exports = ctx => {
     result(r) {
       const n = rand(37), x = rand(5) ? 0 : [2, 3, 5][rand(3)];
       draw = { n, x, wins: {} };
-      cards.push(n + '|' + x);
-      cards.shift();
       r.emit('START_SPIN', { timer: r.len.spin, win_card: n, reward: x });
       for (const t of tickets.filter(t => t.game_id == r.id && t.status == 0)) {
         const w = t.total_win_amount = payout(t.bets, n, x), u = ctx.byId(t.uid);
@@ -38,6 +36,8 @@ module.exports = ctx => {
         draw.wins[t.uid] = (draw.wins[t.uid] || 0) + w;
       }
       ctx.after(r.len.spin, () => {
+        cards.push(n + '|' + x);
+        cards.shift();
         r.emit('WINNING_SCREEN', { next_deal_time: clock(drawAt(r)), last_win_cards: cards });
         for (const [id, w] of Object.entries(draw.wins))
           if (w) r.toUser(id, 'CONGO_WINNING', { take: true, win_amount: w, balance: ctx.byId(id).creditPoint });
@@ -55,7 +55,7 @@ module.exports = ctx => {
       const e = r.elapsed(), bet = r.phase == 'bet', spin = e - r.len.bet;
       ctx.send(s, 'JOIN_OLD_GAME', {
         take: !bet && draw.wins[u.id] > 0, game_state: bet ? 'game_timer_start' : spin < r.len.spin ? 'start_spin' : 'winning_screen',
-        game_id: r.id, win_card: cards[9].split('|')[0], win: bet ? 0 : draw.wins[u.id] || 0, next_deal_time: clock(drawAt(r)),
+        game_id: r.id, win_card: String(draw.n ?? cards[9].split('|')[0]), win: bet ? 0 : draw.wins[u.id] || 0, next_deal_time: clock(drawAt(r)),
         user_total_bet_amount: sum(tickets.filter(t => t.uid == u.id && t.game_id == r.id && t.status != 1), t => t.total_bet_amount),
         last_win_cards: cards, bet_config, timer: Math.ceil(bet ? r.len.bet - e : r.len.spin - spin), balance: u.creditPoint,
       });
