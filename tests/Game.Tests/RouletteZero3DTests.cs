@@ -167,6 +167,27 @@ public class RouletteZero3DTests : IClassFixture<ServerFixture>
         Assert.Equal("", T(h, "Board/0/Bet/Text"));
     }
 
+    // Started again until the join lands while the ball runs: the round's number, not the history's last, gets the win marker
+    // and the call.
+    [Fact]
+    public void Rejoin_DuringTheSpin_KeepsTheRoundsNumber()
+    {
+        using var h = Start("player1");
+        int shown = 0;
+        for (int i = 0; i < 200 && !h.Log.Last(l => l.Contains("JOIN_OLD_GAME <==")).Contains("\"start_spin\""); i++)
+        {
+            int joins = Count(h, "JOIN_OLD_GAME <==");
+            shown = Count(h, "WINNING_SCREEN <==");
+            World.Reset();
+            World.LoadFirstScene("Roullate_Mini");
+            Assert.True(h.WaitUntil(() => Count(h, "JOIN_OLD_GAME <==") > joins, 30));
+        }
+        Assert.True(h.WaitUntil(() => Count(h, "WINNING_SCREEN <==") > shown, 30));
+        string n = T(h, "Hist/H9");
+        Assert.Equal("No" + n, h.Find("Sound/No").GetComponent<AudioSource>().clip.name);
+        Assert.Equal(h.Find("Board/" + n).transform.position, Game.WinHendle.transform.position);
+    }
+
     [Fact]
     public void InfoScreen_HistoryReportDetails_ClaimAllClaimCancelReprint_Dates()
     {

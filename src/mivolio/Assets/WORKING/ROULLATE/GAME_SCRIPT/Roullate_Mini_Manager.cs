@@ -388,7 +388,7 @@ public class Roullate_Mini_Manager : MonoBehaviour
         if (Take == false)
         {
             Roullate_Mini_10CardHiistory.Inst.SET_HISTO(data);
-            string LastWin = Win_wheel_Number = data.GetField("last_win_cards")[9].ToString().Trim(Casino_Config.Inst.trim_char_arry).Split('|')[0];
+            string LastWin = data.GetField("last_win_cards")[9].ToString().Trim(Casino_Config.Inst.trim_char_arry).Split('|')[0];
 
             if (GameState.Equals("start_spin"))
             {
