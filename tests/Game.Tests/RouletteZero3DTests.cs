@@ -188,6 +188,19 @@ public class RouletteZero3DTests : IClassFixture<ServerFixture>
         Assert.Equal(h.Find("Board/" + n).transform.position, Game.WinHendle.transform.position);
     }
 
+    // A reply without data before any other reads none (no crash there); the join then goes on.
+    [Fact]
+    public void Reply_WithoutData_ReadsNone()
+    {
+        using var h = new Harness(server);
+        h.LogIn("player3", "pass3");
+        World.Reset();
+        World.LoadFirstScene("Roullate_Mini");
+        var bare = new SocketIO.SocketIOEvent("res", new JSONObject("{\"en\":\"ROULETTE_ZERO_3D_PLACE_BET\"}"));
+        h.Find("TestSocketIO").GetComponent<Roullate_Mini_SocketResponse>().ResponseData(bare);
+        Assert.True(h.WaitUntil(() => Count(h, "JOIN_OLD_GAME <==") > 0, 30));
+    }
+
     [Fact]
     public void InfoScreen_HistoryReportDetails_ClaimAllClaimCancelReprint_Dates()
     {

@@ -27,6 +27,10 @@ public class Roullate_Mini_SocketResponse : MonoBehaviour
         {
             data = new JSONObject(e.data.GetField("data").ToString().Trim('"'));
         }
+        else
+        {
+            data = new JSONObject();
+        }
         if (data.HasField("balance"))
         {
             Roullate_Mini_Manager.Inst.TxtTotalBalance.text = data.GetField("balance").ToString();
