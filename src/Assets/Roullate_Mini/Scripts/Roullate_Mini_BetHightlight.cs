@@ -185,7 +185,7 @@ public class Roullate_Mini_BetHightlight : MonoBehaviour , IPointerEnterHandler,
             }
             else
             {
-                this.GetComponent<Image>().color = new Color(255, 255, 255, 150);
+                this.GetComponent<Image>().color = new Color(1f, 1f, 1f, 150f / 255f);
             }
            
 
