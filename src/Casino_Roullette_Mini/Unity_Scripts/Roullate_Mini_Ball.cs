@@ -32,11 +32,11 @@ public class Roullate_Mini_Ball : MonoBehaviour
 
          if (entryIndex == 0)
         {
-            transform.localPosition = Vector3.Lerp(transform.localPosition, new Vector3(targetPos.x, targetPos.y, -4f), Time.fixedDeltaTime * 100);
+            transform.localPosition = Vector3.Lerp(transform.localPosition, new Vector3(targetPos.x, targetPos.y, -4f), Time.deltaTime * 100);
         }
         else
         {
-            transform.localPosition = Vector3.Lerp(transform.localPosition, new Vector3(targetPos.x, targetPos.y, -4f), Time.fixedDeltaTime * (bollSpeed));
+            transform.localPosition = Vector3.Lerp(transform.localPosition, new Vector3(targetPos.x, targetPos.y, -4f), Time.deltaTime * (bollSpeed));
         }
         if (Vector3.Distance(transform.localPosition, new Vector3(targetPos.x, targetPos.y, -4f)) < 10f)
         {
