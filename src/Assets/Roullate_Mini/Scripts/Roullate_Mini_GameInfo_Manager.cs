@@ -59,6 +59,7 @@ public class Roullate_Mini_GameInfo_Manager : MonoBehaviour
     {
         Scroll_HistAndReport.enabled = false;
         Destroyee_junk();
+        RePrintData = null;
         for (int i = 0; i < data.GetField("game_lists").Count; i++)
         {
             GameObject gameObject = Instantiate(PFB_GAME_HIST, GameObject.Find("Game_InfoContent").transform);
@@ -77,6 +78,7 @@ public class Roullate_Mini_GameInfo_Manager : MonoBehaviour
     {
         Scroll_HistAndReport.enabled = false;
         Destroyee_junk();
+        RePrint_ReportData = null;
         for (int i = 0; i < data.GetField("game_lists").Count; i++)
         {
             GameObject gameObject = Instantiate(PFB_GAME_REPORT, GameObject.Find("Game_InfoContent").transform);
@@ -195,6 +197,7 @@ public class Roullate_Mini_GameInfo_Manager : MonoBehaviour
     public void CLICL_REPRINT()
     {
         Roullate_Mini_SoundManager.Inst.PlaySFX(0);
+        if ((OpenedHistory ? RePrintData : RePrint_ReportData) == null) return;
         TicketPrinter.Print(OpenedHistory ? RePrintData : RePrint_ReportData);
     }
     public void CLICK_ALL_CLAIM()
