@@ -31,7 +31,7 @@ public class Roullate_Mini_Spinner : MonoBehaviour
     public void REJOIN_SPIN(int time)
     {
         randomTime = 5;
-        itemNumber = RandItem[Random.Range(0, 3)];
+        itemNumber = RandItem[Random.Range(0, RandItem.Length)];
     }
 
 
@@ -41,7 +41,7 @@ public class Roullate_Mini_Spinner : MonoBehaviour
 
         randomTime = 5;
 
-        itemNumber = RandItem[Random.Range(0, 3)];
+        itemNumber = RandItem[Random.Range(0, RandItem.Length)];
         float _MaxAngle = (360 * randomTime) + ((itemNumber) * anglePerItem);
 
         Roullate_Mini_Ball.Inst.BALL_START();
