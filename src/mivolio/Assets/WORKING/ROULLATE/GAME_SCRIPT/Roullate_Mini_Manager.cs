@@ -414,7 +414,7 @@ public class Roullate_Mini_Manager : MonoBehaviour
                 NIU_Data = data;
             }
 
-            string LastWin = Win_wheel_Number = NIU_Data.GetField("last_win_cards")[9].ToString().Trim(Casino_Config.Inst.trim_char_arry).Split('|')[0];
+            string LastWin = NIU_Data.GetField("last_win_cards")[9].ToString().Trim(Casino_Config.Inst.trim_char_arry).Split('|')[0];
 
             if (GameState.Equals("start_spin"))
             {
