@@ -72,7 +72,7 @@ public class Roullate_Mini_Spinner : MonoBehaviour
 
             Spin_Rect.eulerAngles = new Vector3(58f, 0f, angle + startAngle);
 
-            timer += (timer < 65) ? 0.15f : 0.1f;
+            timer += ((timer < 65) ? 0.15f : 0.1f) * 60 * Time.deltaTime; // steps set per frame at the app's 60 fps
             yield return 0;
 
 
