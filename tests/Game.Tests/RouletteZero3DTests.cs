@@ -1,6 +1,7 @@
 // 3D zero roulette (Roullate_Mini), started by name after a lobby login in the same data dir, against the server stand-in.
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using StandIn;
 using UnityEngine;
 using UnityEngine.UI;
@@ -167,14 +168,14 @@ public class RouletteZero3DTests : IClassFixture<ServerFixture>
         Assert.Equal("", T(h, "Board/0/Bet/Text"));
     }
 
-    // Started again until the join lands while the ball runs: the round's number, not the history's last, gets the win marker
-    // and the call.
+    // Started again until the join lands in the spin's last seconds: the round's number, not the history's last, gets the win
+    // marker, the call and the result.
     [Fact]
     public void Rejoin_DuringTheSpin_KeepsTheRoundsNumber()
     {
         using var h = Start("player1");
         int shown = 0;
-        for (int i = 0; i < 200 && !h.Log.Last(l => l.Contains("JOIN_OLD_GAME <==")).Contains("\"start_spin\""); i++)
+        for (int i = 0; i < 200 && !Regex.IsMatch(h.Log.Last(l => l.Contains("JOIN_OLD_GAME <==")), "start_spin.*\"timer\":[1-4],"); i++)
         {
             int joins = Count(h, "JOIN_OLD_GAME <==");
             shown = Count(h, "WINNING_SCREEN <==");
@@ -186,6 +187,7 @@ public class RouletteZero3DTests : IClassFixture<ServerFixture>
         string n = T(h, "Hist/H9");
         Assert.Equal("No" + n, h.Find("Sound/No").GetComponent<AudioSource>().clip.name);
         Assert.Equal(h.Find("Board/" + n).transform.position, Game.WinHendle.transform.position);
+        Assert.Equal(n, T(h, "Result/Text"));
     }
 
     // A reply without data before any other reads none (no crash there); the join then goes on.

@@ -466,6 +466,7 @@ public class Roullate_Mini_Manager : MonoBehaviour
             }else
             {
                 Roullate_Mini_Ball.Inst.SET_BALL_ON_START(Win_wheel_Number);
+                Roullate_Mini_ResultSpinner.Inst.ResultBallSwap(Win_wheel_Number);
             }
         }
 
