@@ -388,7 +388,7 @@ public class Roullate_Mini_Manager : MonoBehaviour
         if (Take == false)
         {
             Roullate_Mini_10CardHiistory.Inst.SET_HISTO(data);
-            string LastWin = Win_wheel_Number = data.GetField("last_win_cards")[9].ToString().Trim(Casino_Config.Inst.trim_char_arry).Split('|')[0];
+            string LastWin = data.GetField("last_win_cards")[9].ToString().Trim(Casino_Config.Inst.trim_char_arry).Split('|')[0];
 
             if (GameState.Equals("start_spin"))
             {
@@ -414,7 +414,7 @@ public class Roullate_Mini_Manager : MonoBehaviour
                 NIU_Data = data;
             }
 
-            string LastWin = Win_wheel_Number = NIU_Data.GetField("last_win_cards")[9].ToString().Trim(Casino_Config.Inst.trim_char_arry).Split('|')[0];
+            string LastWin = NIU_Data.GetField("last_win_cards")[9].ToString().Trim(Casino_Config.Inst.trim_char_arry).Split('|')[0];
 
             if (GameState.Equals("start_spin"))
             {
@@ -466,6 +466,7 @@ public class Roullate_Mini_Manager : MonoBehaviour
             }else
             {
                 Roullate_Mini_Ball.Inst.SET_BALL_ON_START(Win_wheel_Number);
+                Roullate_Mini_ResultSpinner.Inst.ResultBallSwap(Win_wheel_Number);
             }
         }
 
