@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -87,7 +88,7 @@ public class FunTargetGM : MonoBehaviour
                 JSONObject position = data.GetField("gameData")[0].GetField("position");
                 for (int i = 0; i < position.keys.Count; i++)
                 {
-                    float amount = float.Parse(position.GetField(position.keys[i]).ToString());
+                    float amount = float.Parse(position.GetField(position.keys[i]).ToString(), CultureInfo.InvariantCulture);
                     BetSystemFT.Instance.numberButtons[int.Parse(position.keys[i])].BetAddClicks(amount);
                 }
                 currentHandId = data.GetField("gameData")[0].GetField("_id").ToString().Replace("\"", "");
