@@ -1,6 +1,5 @@
 // Andar Bahar (issue 9): each job from the lobby, as the player runs it.
 using System;
-using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine.UI;
@@ -42,14 +41,7 @@ public class AndarBaharTests : IClassFixture<ServerFixture>
     [InlineData("de-DE")] // a decimal-comma locale reads the join's time the same
     public void EnterShowsNameBalanceTimerAndLastFourResults(string locale)
     {
-        var culture = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = new CultureInfo(locale);
-        try { EnterShows(); }
-        finally { CultureInfo.CurrentCulture = culture; }
-    }
-
-    void EnterShows()
-    {
+        using var device = new Locale(locale);
         using var h = Enter(server, "player1", false);
         var join = Data(h, "join");
         Assert.Equal("AndarBahar", h.Scene);

@@ -1,5 +1,4 @@
 // Colors (cp1 / cp3): the jobs of issue 8, from the lobby as a user plays them.
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine.UI;
@@ -46,14 +45,9 @@ public class ColorsTests : IClassFixture<ServerFixture>
     [Fact]
     public void EnterUnderACommaLocale()
     {
-        var culture = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-        try
-        {
-            using var h = Enter();
-            Betting(h);
-        }
-        finally { CultureInfo.CurrentCulture = culture; }
+        using var device = new Locale("de-DE");
+        using var h = Enter();
+        Betting(h);
     }
 
     [Fact]

@@ -61,14 +61,7 @@ public class FunRouletteTests : IClassFixture<ServerFixture>
     [InlineData("de-DE")] // a decimal-comma locale reads the join's time and balance the same
     public void EnterFromLobbyShowsTimerAndLast15(string locale)
     {
-        var culture = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = new CultureInfo(locale);
-        try { EnterShowsTimerAndLast15(); }
-        finally { CultureInfo.CurrentCulture = culture; }
-    }
-
-    void EnterShowsTimerAndLast15()
-    {
+        using var device = new Locale(locale);
         using var h = Enter(server);
         Assert.Matches(@"^0 : \d\d$", h.Texts("Hud/Timer")[0]);
         string join;

@@ -55,17 +55,12 @@ public class FunTargetTests : IClassFixture<ServerFixture>
     [Fact]
     public void EnterReadsTheJoinTimeOnADecimalCommaLocale()
     {
-        var culture = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-        try
-        {
-            using var h = Enter();
-            string join;
-            lock (h.Log) join = h.Log.First(l => l.StartsWith("join <=="));
-            Assert.Equal(float.Parse(Regex.Match(join, "\"time\":([^,]+)").Groups[1].Value, CultureInfo.InvariantCulture), TestSocketIO.Instance.TLeft);
-            Assert.InRange(int.Parse(Text(h, "Canvas/Timer")), 0, 75);
-        }
-        finally { CultureInfo.CurrentCulture = culture; }
+        using var device = new Locale("de-DE");
+        using var h = Enter();
+        string join;
+        lock (h.Log) join = h.Log.First(l => l.StartsWith("join <=="));
+        Assert.Equal(float.Parse(Regex.Match(join, "\"time\":([^,]+)").Groups[1].Value, CultureInfo.InvariantCulture), TestSocketIO.Instance.TLeft);
+        Assert.InRange(int.Parse(Text(h, "Canvas/Timer")), 0, 75);
     }
 
     [Fact]

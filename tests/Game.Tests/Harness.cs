@@ -79,6 +79,14 @@ public sealed class ServerFixture : IDisposable
     }
 }
 
+// The device's locale (CurrentCulture of the test thread, where the scripts run) until disposed.
+public sealed class Locale : IDisposable
+{
+    readonly CultureInfo was = CultureInfo.CurrentCulture;
+    public Locale(string name) { CultureInfo.CurrentCulture = new CultureInfo(name); }
+    public void Dispose() => CultureInfo.CurrentCulture = was;
+}
+
 // A fresh world pointed at the fixture's server and a new data dir (or `dataPath`: a restart of the app), started at `scene`.
 // Seconds are engine seconds; frames run paced to the wall clock x the fixture's TimeScale.
 public sealed class Harness : IDisposable

@@ -1,5 +1,4 @@
 // Play2Win from the lobby: the timed wheel (PLay2WIn, playToWin) and the manual spin (PLay2WInSpin, playToWinManual).
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -39,14 +38,9 @@ public class Play2WinTests : IClassFixture<ServerFixture>
     [Fact]
     public void JoinUnderACommaLocaleStartsTheTimer()
     {
-        var culture = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-        try
-        {
-            using var h = Join("spinToWin");
-            Assert.False(GM.TimerControl);
-        }
-        finally { CultureInfo.CurrentCulture = culture; }
+        using var device = new Locale("de-DE");
+        using var h = Join("spinToWin");
+        Assert.False(GM.TimerControl);
     }
 
     [Fact]

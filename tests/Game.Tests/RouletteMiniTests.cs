@@ -1,7 +1,6 @@
 // Roulette Mini from the lobby (issue 4): the 60 s and 40 s tables (RouletteMini_Green, _Blue) and the spin table (_Spin).
 // Confirmed bets come back to the same user at the same table in that round, so player1 confirms only in tests that then
 // wait for the next round, player2 confirms (once on Green, once on Blue), player3 (100 credits) never confirms.
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
@@ -181,21 +180,16 @@ public class RouletteMiniTests : IClassFixture<ServerFixture>
     [Fact]
     public void Join_AnotherReplyBeforeTheTableLoads_CommaDecimalDevice_TheTableTakesTheJoin()
     {
-        var culture = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-        try
-        {
-            using var h = new Harness(server);
-            h.LogIn("player3", "pass3");
-            var r = TestSocketIO.Instance.socketResponse;
-            r.ResponseData(Res("join", """{"gameName":"rouletteTimer60","time":30.5,"numbers":[1,2,3,4,5,6,7,8,9,10,11,12,13,14,15],"hot":[1,2,3,4,5],"cold":[6,7,8,9,10],"creditPoint":1234.5,"gameData":[]}"""));
-            r.ResponseData(Res("winner", """{"gameName":"rouletteTimer60","data":{"winAmount":0}}"""));
-            UnityEngine.SceneManagement.SceneManager.LoadScene("RouletteMini_Green");
-            Assert.True(h.WaitUntil(() => h.Scene == "RouletteMini_Green" && Text(h, "Balance") == "1234,50", 10));
-            Assert.InRange(GA.timer, 17.5f, 19f);
-            Assert.Equal(new[] { "1", "2", "3", "4", "5" }, h.Texts("Hot"));
-        }
-        finally { CultureInfo.CurrentCulture = culture; }
+        using var device = new Locale("de-DE");
+        using var h = new Harness(server);
+        h.LogIn("player3", "pass3");
+        var r = TestSocketIO.Instance.socketResponse;
+        r.ResponseData(Res("join", """{"gameName":"rouletteTimer60","time":30.5,"numbers":[1,2,3,4,5,6,7,8,9,10,11,12,13,14,15],"hot":[1,2,3,4,5],"cold":[6,7,8,9,10],"creditPoint":1234.5,"gameData":[]}"""));
+        r.ResponseData(Res("winner", """{"gameName":"rouletteTimer60","data":{"winAmount":0}}"""));
+        UnityEngine.SceneManagement.SceneManager.LoadScene("RouletteMini_Green");
+        Assert.True(h.WaitUntil(() => h.Scene == "RouletteMini_Green" && Text(h, "Balance") == "1234,50", 10));
+        Assert.InRange(GA.timer, 17.5f, 19f);
+        Assert.Equal(new[] { "1", "2", "3", "4", "5" }, h.Texts("Hot"));
     }
     static SocketIO.SocketIOEvent Res(string en, string data) => new SocketIO.SocketIOEvent("res", new JSONObject($$"""{"en":"{{en}}","data":{{data}}}"""));
 
