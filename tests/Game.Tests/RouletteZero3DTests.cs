@@ -175,7 +175,8 @@ public class RouletteZero3DTests : IClassFixture<ServerFixture>
     {
         using var h = Start("player1");
         int shown = 0;
-        for (int i = 0; i < 200 && !Regex.IsMatch(h.Log.Last(l => l.Contains("JOIN_OLD_GAME <==")), "start_spin.*\"timer\":[1-4],"); i++)
+        var until = DateTime.Now.AddMinutes(1); // several rounds: a fast machine rejoins many times a round
+        while (DateTime.Now < until && !Regex.IsMatch(h.Log.Last(l => l.Contains("JOIN_OLD_GAME <==")), "start_spin.*\"timer\":[1-4],"))
         {
             int joins = Count(h, "JOIN_OLD_GAME <==");
             shown = Count(h, "WINNING_SCREEN <==");
