@@ -5,7 +5,7 @@ using TMPro;
 
 public class GameManager : MonoBehaviour
 {
-    public static GameManager Instanse;
+    public static GameManager Instance;
 
     [Header("---------------------All Screen Manager--------------------")]
     public GameObject MainManu;
@@ -35,7 +35,7 @@ public class GameManager : MonoBehaviour
         Screen.autorotateToLandscapeLeft = true;
         Screen.autorotateToLandscapeRight = true;
         Screen.orientation = ScreenOrientation.LandscapeLeft;
-        Instanse = this;
+        Instance = this;
         SoundManager.Instance.MainManu();
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
         QuitButton.onClick.AddListener(QuitButtonClick);

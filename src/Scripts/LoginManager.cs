@@ -44,7 +44,7 @@ public class LoginManager : MonoBehaviour
     }
     void Update()
     {
-        if (GameManager.Instanse.LoginScreen.activeInHierarchy)
+        if (GameManager.Instance.LoginScreen.activeInHierarchy)
         {
             if (Input.GetKeyDown(KeyCode.Tab))
             {

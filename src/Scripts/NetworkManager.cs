@@ -24,7 +24,7 @@ public class NetworkManager : MonoBehaviour
     }
     void Start()
     {
-        GameManager.Instanse.PlayerGameStart();
+        GameManager.Instance.PlayerGameStart();
         if (PlayerPrefs.GetInt("PlayerRemember") == 3)
         {
             LoginManager.Instance.RememberButton.GetComponent<Image>().sprite = LoginManager.Instance.ClickImage;
@@ -36,13 +36,13 @@ public class NetworkManager : MonoBehaviour
     public void LoginScreen()
     {
         Debug.Log("555555555555555555555555555555");
-        GameManager.Instanse.PlayerGameStart();
+        GameManager.Instance.PlayerGameStart();
     }
     public void LogOutScreen(string data)
     {
         LoginManager.Instance.LogOutPopupText.text = data;
         LoginManager.Instance.LogOutPopup.SetActive(true);
-        GameManager.Instanse.PlayerGameStart();
+        GameManager.Instance.PlayerGameStart();
     }
 
     void OnApplicationPause(bool pauseStatus)
@@ -122,7 +122,7 @@ public class NetworkManager : MonoBehaviour
                 
                 PlayerPrefs.SetString("UserNameID", LoginManager.Instance.username.text.ToString());
                 PlayerPrefs.SetString("PasswordID", PlayerPrefs.GetInt("PlayerRemember") == 3 ? LoginManager.Instance.password.text.ToString() : "");
-                GameManager.Instanse.MainManuClick(false," ");
+                GameManager.Instance.MainManuClick(false," ");
                 SoundManager.Instance.WelcomePlay();
 
                 JSONObject inerData = new JSONObject();
@@ -158,8 +158,8 @@ public class NetworkManager : MonoBehaviour
             DataManager.Instance.creditPoint = data.creditPoint;
             DataManager.Instance.Uname = data.name;
 
-            GameManager.Instanse.UserNameText.text = data.userName;
-            GameManager.Instanse.BalanceText.text = data.creditPoint.ToString();
+            GameManager.Instance.UserNameText.text = data.userName;
+            GameManager.Instance.BalanceText.text = data.creditPoint.ToString();
         }
         StopCoroutine(SignIn());
     }
