@@ -5,7 +5,7 @@ public class JsonHelper
     public static T[] GetArray<T>(string json)
     {
         string newJson = "{\"data\":" + json + "}";
-        Wraper<T> wrapper = JsonUtility.FromJson<Wraper<T>>(newJson);
+        ArrayWrapper<T> wrapper = JsonUtility.FromJson<ArrayWrapper<T>>(newJson);
         return wrapper.data;
     }
 
@@ -23,7 +23,7 @@ public class JsonHelper
     }
 
     [System.Serializable]
-    private class Wraper<T>
+    private class ArrayWrapper<T>
     {
         public T[] data;
     }
