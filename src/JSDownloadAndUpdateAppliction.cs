@@ -15,7 +15,7 @@ public class JSDownloadAndUpdateAppliction : MonoBehaviour
     public Text loadingTxt;
     Coroutine updateCoroutine;
     internal bool isHomeAB;
-    internal bool isManuAB;
+    internal bool isGameAB;
     public GameObject andriodUpdatepopup;
     string andriodUrl;
     string exeFilePath;
@@ -89,8 +89,8 @@ public class JSDownloadAndUpdateAppliction : MonoBehaviour
                     JSSceneLoader.Instance.RemoveAssetBundle("games");
                 }
                 JSSceneLoader.Instance.DownloadAndCheck("games", data.windows[0].gameBundlekUrl);
-                isManuAB = false;
-                yield return new WaitUntil(() => isManuAB);
+                isGameAB = false;
+                yield return new WaitUntil(() => isGameAB);
                 PlayerPrefs.SetString("WindowGameAB", data.windows[0].gameBundleversion);
             }
             JSSceneLoader.Instance.LoadScene("manu", "Main");

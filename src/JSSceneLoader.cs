@@ -40,7 +40,7 @@ public class JSSceneLoader : MonoBehaviour
         if (bundle == "manu")
             JSDownloadAndUpdateAppliction.Instance.isHomeAB = true;
         else if (bundle == "games")
-            JSDownloadAndUpdateAppliction.Instance.isManuAB = true;
+            JSDownloadAndUpdateAppliction.Instance.isGameAB = true;
     }
 
     public void RemoveAssetBundle(string bundle)
