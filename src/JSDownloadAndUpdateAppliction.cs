@@ -19,7 +19,7 @@ public class JSDownloadAndUpdateAppliction : MonoBehaviour
     public GameObject andriodUpdatepopup;
     string andriodUrl;
     string exeFilePath;
-    private bool isExcDownloaded;
+    private bool isExeDownloaded;
 
     private void Awake()
     {
@@ -66,8 +66,8 @@ public class JSDownloadAndUpdateAppliction : MonoBehaviour
         andriodUrl = data.android[0].appUrl;
         if (data.windows[0].appversion != Application.version)
         {
-            DownloadExcFile(data.windows[0].appUrl, loadingTxt, fillImage);
-            yield return new WaitUntil(() => isExcDownloaded);
+            DownloadExeFile(data.windows[0].appUrl, loadingTxt, fillImage);
+            yield return new WaitUntil(() => isExeDownloaded);
         }
         else
         {
@@ -103,7 +103,7 @@ public class JSDownloadAndUpdateAppliction : MonoBehaviour
         Application.Quit();
     }
 
-    internal void DownloadExcFile(string exeURL, Text downloadText, Image progressBar)
+    internal void DownloadExeFile(string exeURL, Text downloadText, Image progressBar)
     {
         StartCoroutine(DownloadEXE(exeURL, downloadText, progressBar));
     }
@@ -112,7 +112,7 @@ public class JSDownloadAndUpdateAppliction : MonoBehaviour
     {
         using (UnityWebRequest request = UnityWebRequest.Get(url))
         {
-            isExcDownloaded = false;
+            isExeDownloaded = false;
             request.downloadHandler = new DownloadHandlerFile(exeFilePath);
             request.SendWebRequest();
 
@@ -130,7 +130,7 @@ public class JSDownloadAndUpdateAppliction : MonoBehaviour
             if (request.result == UnityWebRequest.Result.ConnectionError || request.result == UnityWebRequest.Result.ProtocolError)
             {
                 UnityEngine.Debug.LogError("Error downloading EXE: " + request.error);
-                isExcDownloaded = true;
+                isExeDownloaded = true;
             }
             else
             {
