@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
-using SimpleJSON;
 using Newtonsoft.Json;
 
 public class JSDownloadAndUpdateAppliction : MonoBehaviour
@@ -42,8 +41,7 @@ public class JSDownloadAndUpdateAppliction : MonoBehaviour
         {
             yield return www.SendWebRequest();
             UnityEngine.Debug.Log($"{www.downloadHandler.text}");
-            string api_response = www.downloadHandler.text.ToString();
-            var ed = JSON.Parse(api_response);
+            string api_response = www.downloadHandler.text;
             if (www.isNetworkError || www.isHttpError)
             {
                 UnityEngine.Debug.Log(api_response);

@@ -110,7 +110,6 @@ public class LoginManager : MonoBehaviour
             www.SetRequestHeader("Authorization", "Bearer " + DataManager.Instance.token);
             yield return www.SendWebRequest();
             Debug.Log(www.downloadHandler.text);
-            var changePasssData = SimpleJSON.JSON.Parse(www.downloadHandler.text.ToString());
 
             if (www.isNetworkError || www.isHttpError)
             {

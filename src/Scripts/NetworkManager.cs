@@ -104,12 +104,12 @@ public class NetworkManager : MonoBehaviour
             Debug.Log(form);
             yield return www.SendWebRequest();
             Debug.Log(www.responseCode);
-            var loginData = JSON.Parse(www.downloadHandler.text.ToString());
+            var loginData = JSON.Parse(www.downloadHandler.text);
 
             if (www.isNetworkError || www.isHttpError)
             {
 
-                LoginManager.Instance.ErrorField.text = (string)loginData["error"];
+                LoginManager.Instance.ErrorField.text = loginData["error"];
             }
             else
             {
@@ -117,17 +117,14 @@ public class NetworkManager : MonoBehaviour
                 RegisterData data = JsonUtility.FromJson<RegisterData>(www.downloadHandler.text);
                 DataManager.Instance.token = data.token;
 
-                JSONObject tockenData = new JSONObject();
-                tockenData.AddField("token", "Bearer " +DataManager.Instance.token);
-                
-                PlayerPrefs.SetString("UserNameID", LoginManager.Instance.username.text.ToString());
-                PlayerPrefs.SetString("PasswordID", PlayerPrefs.GetInt("PlayerRemember") == 3 ? LoginManager.Instance.password.text.ToString() : "");
+                PlayerPrefs.SetString("UserNameID", LoginManager.Instance.username.text);
+                PlayerPrefs.SetString("PasswordID", PlayerPrefs.GetInt("PlayerRemember") == 3 ? LoginManager.Instance.password.text : "");
                 GameManager.Instance.MainManuClick(false," ");
                 SoundManager.Instance.WelcomePlay();
 
-                JSONObject inerData = new JSONObject();
-                inerData.AddField("token", "Bearer " + DataManager.Instance.token);
-                TestSocketIO.Instance.SendData("checkLogin", inerData);
+                JSONObject tokenData = new JSONObject();
+                tokenData.AddField("token", "Bearer " + DataManager.Instance.token);
+                TestSocketIO.Instance.SendData("checkLogin", tokenData);
 
 
                 DecryptTokens(data.token);
