@@ -127,14 +127,14 @@ public class NetworkManager : MonoBehaviour
                 TestSocketIO.Instance.SendData("checkLogin", tokenData);
 
 
-                DecryptTokens(data.token);
+                DecodeToken(data.token);
 
                 LoginManager.Instance.username.text = "";
                 LoginManager.Instance.password.text = "";
             }
         }
     }
-    void DecryptTokens(string token)
+    void DecodeToken(string token)
     {
         var parts = token.Split('.');
         if (parts.Length > 2)
