@@ -335,9 +335,9 @@ public class Roullate_Mini_Manager : MonoBehaviour
         }
     }
 
-    public void Set_WinHendle(bool fl)
+    public void Set_WinHendle(bool show)
     {
-        if (fl)
+        if (show)
         {
             WinHendle.transform.localScale = Vector3.one;
             for (int i = 0; i < AllBox_LIST.Count; i++)
@@ -405,17 +405,17 @@ public class Roullate_Mini_Manager : MonoBehaviour
         }
         else if (Take == true)
         {
-            JSONObject NIU_Data;
+            JSONObject historyData;
 
             if (PlayerPrefs.HasKey("LastHistMini_Data") && PlayerPrefs.GetString("LastHistMini_Data") != "null")
             {
-                NIU_Data = new JSONObject(PlayerPrefs.GetString("LastHistMini_Data"));
+                historyData = new JSONObject(PlayerPrefs.GetString("LastHistMini_Data"));
             }else
             {
-                NIU_Data = data;
+                historyData = data;
             }
 
-            string LastWin = NIU_Data.GetField("last_win_cards")[9].ToString().Trim(Casino_Config.Inst.trim_char_arry).Split('|')[0];
+            string LastWin = historyData.GetField("last_win_cards")[9].ToString().Trim(Casino_Config.Inst.trim_char_arry).Split('|')[0];
 
             if (GameState.Equals("start_spin"))
             {
@@ -427,7 +427,7 @@ public class Roullate_Mini_Manager : MonoBehaviour
             }
             Roullate_Mini_Ball.Inst.SET_BALL_ON_START(LastWin);
             Roullate_Mini_ResultSpinner.Inst.ResultBallSwap(LastWin);
-            Roullate_Mini_10CardHiistory.Inst.SET_HISTO(NIU_Data);
+            Roullate_Mini_10CardHiistory.Inst.SET_HISTO(historyData);
         }
 
         SET_MIN_MAX(data.GetField("bet_config").GetField("min").GetField("in").ToString().Trim(Casino_Config.Inst.trim_char_arry), 
@@ -478,13 +478,13 @@ public class Roullate_Mini_Manager : MonoBehaviour
 
             if (PlayerPrefs.HasKey("lastChipsMini_data"))
             {
-                JSONObject GET_ITEM = new JSONObject(PlayerPrefs.GetString("lastChipsMini_data"));
-                JSONObject OneDataArry = new JSONObject(PlayerPrefs.GetString("lastBetMini_data"));
+                JSONObject boxIndexes = new JSONObject(PlayerPrefs.GetString("lastChipsMini_data"));
+                JSONObject boxBets = new JSONObject(PlayerPrefs.GetString("lastBetMini_data"));
 
-                for (int i = 0; i < GET_ITEM.Count; i++)
+                for (int i = 0; i < boxIndexes.Count; i++)
                 {
-                    Last_BETBOX_LIST.Add(AllBox_LIST[int.Parse(GET_ITEM[i].ToString())]);
-                    Last_BETBOX_LIST[i].My_Last_BetValue = OneDataArry[i].ToString().Trim(Casino_Config.Inst.trim_char_arry);
+                    Last_BETBOX_LIST.Add(AllBox_LIST[int.Parse(boxIndexes[i].ToString())]);
+                    Last_BETBOX_LIST[i].My_Last_BetValue = boxBets[i].ToString().Trim(Casino_Config.Inst.trim_char_arry);
                 }
                 TxtPlayChips.text = "0";
                 for (int i = 0; i < Last_BETBOX_LIST.Count; i++)
@@ -502,13 +502,13 @@ public class Roullate_Mini_Manager : MonoBehaviour
         {
             if (PlayerPrefs.HasKey("lastChipsMini_data"))
             {
-                JSONObject GET_ITEM = new JSONObject(PlayerPrefs.GetString("lastChipsMini_data"));
-                JSONObject OneDataArry = new JSONObject(PlayerPrefs.GetString("lastBetMini_data"));
+                JSONObject boxIndexes = new JSONObject(PlayerPrefs.GetString("lastChipsMini_data"));
+                JSONObject boxBets = new JSONObject(PlayerPrefs.GetString("lastBetMini_data"));
 
-                for (int i = 0; i < GET_ITEM.Count; i++)
+                for (int i = 0; i < boxIndexes.Count; i++)
                 {
-                    Last_BETBOX_LIST.Add(AllBox_LIST[int.Parse(GET_ITEM[i].ToString())]);
-                    Last_BETBOX_LIST[i].My_Last_BetValue = OneDataArry[i].ToString().Trim(Casino_Config.Inst.trim_char_arry);
+                    Last_BETBOX_LIST.Add(AllBox_LIST[int.Parse(boxIndexes[i].ToString())]);
+                    Last_BETBOX_LIST[i].My_Last_BetValue = boxBets[i].ToString().Trim(Casino_Config.Inst.trim_char_arry);
                 }
                 TxtPlayChips.text = "0";
                 for (int i = 0; i < Last_BETBOX_LIST.Count; i++)
@@ -638,12 +638,12 @@ public class Roullate_Mini_Manager : MonoBehaviour
         JSONObject GET_BET = new JSONObject();
         JSONObject card_details = new JSONObject();
         JSONObject chips_details = new JSONObject();
-        JSONObject GET_INT = new JSONObject();
-        JSONObject OneDataArry = new JSONObject();
+        JSONObject boxIndexes = new JSONObject();
+        JSONObject boxBets = new JSONObject();
 
         Last_BETBOX_LIST.Clear();
-        GET_INT.Clear();//--> Reset ON Place
-        OneDataArry.Clear();//--> Reset ON Place
+        boxIndexes.Clear();//--> Reset ON Place
+        boxBets.Clear();//--> Reset ON Place
 
 
         for (int i = 0; i < AllBox_LIST.Count; i++)
@@ -655,8 +655,8 @@ public class Roullate_Mini_Manager : MonoBehaviour
 
                 Last_BETBOX_LIST.Add(AllBox_LIST[i]);
 
-                GET_INT.Add(i);// -------------> Add Index Element
-                OneDataArry.Add(AllBox_LIST[i].Txt_MyBet.text);
+                boxIndexes.Add(i);// -------------> Add Index Element
+                boxBets.Add(AllBox_LIST[i].Txt_MyBet.text);
             }
         }
         if (!card_details.ToString().Equals("null"))
@@ -666,8 +666,8 @@ public class Roullate_Mini_Manager : MonoBehaviour
             GET_BET.AddField("data", chips_details);
             GET_BET.AddField("AC", CHECK_AC());
             TestSocketIO.Instance.SendData("ROULETTE_ZERO_3D_PLACE_BET", GET_BET);
-            PlayerPrefs.SetString("lastChipsMini_data", GET_INT.ToString());
-            PlayerPrefs.SetString("lastBetMini_data", OneDataArry.ToString());
+            PlayerPrefs.SetString("lastChipsMini_data", boxIndexes.ToString());
+            PlayerPrefs.SetString("lastBetMini_data", boxBets.ToString());
             PlayerPrefs.SetString("lastWiningMini_Number",Win_wheel_Number);
             Play_Plus = false;
             BetPlaced = true;
