@@ -27,8 +27,7 @@ public class Roullate_Mini_Ball : MonoBehaviour
         if (!Ball_Ratation)
             return;
 
-        Vector3 targetPos = Vector3.zero;
-        targetPos = Ball_Path_List[entryIndex].transform.localPosition;
+        Vector3 targetPos = Ball_Path_List[entryIndex].transform.localPosition;
 
          if (entryIndex == 0)
         {
@@ -438,15 +437,15 @@ public class Roullate_Mini_Ball : MonoBehaviour
     public string Ball_Stop_Location()
     {
         Debug.Log("WheelNumber :::" + Roullate_Mini_Manager.Inst.Win_wheel_Number);
-        string mydata = "";
+        string stopLocation = "";
         for (int i = 0; i < LinkNumber_List.Count; i++)
         {
             if (LinkNumber_List[i].MyName.Equals(Roullate_Mini_Manager.Inst.Win_wheel_Number))
             {
-                mydata = LinkNumber_List[i].Link_Json_Data();
+                stopLocation = LinkNumber_List[i].Link_Json_Data();
             }
         }
-        return mydata;
+        return stopLocation;
     }
 
 
