@@ -13,7 +13,7 @@ public class Roullate_Mini_Spinner : MonoBehaviour
     bool spinning;
 
     float anglePerItem;
-    int randomTime;
+    int fullTurns;
     public int itemNumber;
 
     int[] RandItem = { 0, 10, 20, 35 };
@@ -23,14 +23,14 @@ public class Roullate_Mini_Spinner : MonoBehaviour
     {
         Inst = this;
         spinning = false;
-        anglePerItem = (float)360 / 37;
+        anglePerItem = 360f / 37;
 
     }
 
 
     public void REJOIN_SPIN(int time)
     {
-        randomTime = 5;
+        fullTurns = 5;
         itemNumber = RandItem[Random.Range(0, RandItem.Length)];
     }
 
@@ -39,10 +39,10 @@ public class Roullate_Mini_Spinner : MonoBehaviour
     public void AutomaticStartSpinner(int time)
     {
 
-        randomTime = 5;
+        fullTurns = 5;
 
         itemNumber = RandItem[Random.Range(0, RandItem.Length)];
-        float _MaxAngle = (360 * randomTime) + ((itemNumber) * anglePerItem);
+        float _MaxAngle = (360 * fullTurns) + ((itemNumber) * anglePerItem);
 
         Roullate_Mini_Ball.Inst.BALL_START();
 
