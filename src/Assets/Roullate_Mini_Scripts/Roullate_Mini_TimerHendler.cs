@@ -7,7 +7,7 @@ public class Roullate_Mini_TimerHendler : MonoBehaviour
 
     public bool Timer_flag;
     public float Current_Ammount, End_Ammount,TimerCountEndAmount;
-    internal bool check;
+    internal bool lastTenSoundPlayed;
 
     [SerializeField] Text TXT_Timer_Counter;
     [SerializeField] Image FillerIMG;
@@ -41,7 +41,7 @@ public class Roullate_Mini_TimerHendler : MonoBehaviour
 
         End_Ammount = endTimer;
         Timer_flag = true;
-        check  = false;
+        lastTenSoundPlayed  = false;
         TXT_Timer_Counter.text = TimerCountEndAmount.ToString();
         InvokeRepeating("Time_Count", 1, 1f);
       
@@ -84,9 +84,9 @@ public class Roullate_Mini_TimerHendler : MonoBehaviour
 
             if (TimerCountEndAmount<=10)
             {
-                if(check==false)
+                if(lastTenSoundPlayed==false)
                 {
-                    check = true;
+                    lastTenSoundPlayed = true;
                     Roullate_Mini_SoundManager.Inst.PlaySFX_SPIN(5);
                 }
               
@@ -116,7 +116,7 @@ public class Roullate_Mini_TimerHendler : MonoBehaviour
         TXT_Timer_Counter.text = (0).ToString();
 
         Timer_flag = false;
-        check = false;
+        lastTenSoundPlayed = false;
         FillerIMG.fillAmount = 0;
         Current_Ammount = 0;
         TimerCountEndAmount = 0;
