@@ -63,11 +63,11 @@ public class Roullate_Mini_SoundManager : MonoBehaviour
 
 
 
-    internal void MuteUnmuteAudio(bool tag)
+    internal void MuteUnmuteAudio(bool mute)
     {
-        BGAudio.mute = tag;
-        SFXAudio.mute = tag;
-        SFXAudio_NO.mute = tag;
-        SFXAdio_spin.mute = tag;
+        BGAudio.mute = mute;
+        SFXAudio.mute = mute;
+        SFXAudio_NO.mute = mute;
+        SFXAdio_spin.mute = mute;
     }
 }

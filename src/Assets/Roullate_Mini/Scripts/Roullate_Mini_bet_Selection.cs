@@ -40,10 +40,10 @@ public class Roullate_Mini_bet_Selection : MonoBehaviour, IPointerEnterHandler, 
         Roullate_Mini_EventSystem.BetSelect_Roullate0 -= IM_SELECTED;
     }
 
-    public void IM_SELECTED(string name)
+    public void IM_SELECTED(string betName)
     {
 
-        if (name.Equals(MyBetSelected))
+        if (betName.Equals(MyBetSelected))
         {
             Roullate_Mini_SoundManager.Inst.PlaySFX(0);
             Selected = true;
