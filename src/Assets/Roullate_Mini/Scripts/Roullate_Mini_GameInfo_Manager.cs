@@ -62,13 +62,13 @@ public class Roullate_Mini_GameInfo_Manager : MonoBehaviour
         RePrintData = null;
         for (int i = 0; i < data.GetField("game_lists").Count; i++)
         {
-            GameObject gameObject = Instantiate(PFB_GAME_HIST, GameObject.Find("Game_InfoContent").transform);
-            JunkList.Add(gameObject);
-            gameObject.GetComponent<Roullate_Mini_PFB_History>().SET_DATA(data.GetField("game_lists")[i]);
+            GameObject row = Instantiate(PFB_GAME_HIST, GameObject.Find("Game_InfoContent").transform);
+            JunkList.Add(row);
+            row.GetComponent<Roullate_Mini_PFB_History>().SET_DATA(data.GetField("game_lists")[i]);
 
             if (i.Equals(0))
             {
-                gameObject.GetComponent<Roullate_Mini_PFB_History>().ON_ROW_Click();
+                row.GetComponent<Roullate_Mini_PFB_History>().ON_ROW_Click();
             }
         }
         Scroll_START();
@@ -81,10 +81,10 @@ public class Roullate_Mini_GameInfo_Manager : MonoBehaviour
         RePrint_ReportData = null;
         for (int i = 0; i < data.GetField("game_lists").Count; i++)
         {
-            GameObject gameObject = Instantiate(PFB_GAME_REPORT, GameObject.Find("Game_InfoContent").transform);
-            JunkList.Add(gameObject);
+            GameObject row = Instantiate(PFB_GAME_REPORT, GameObject.Find("Game_InfoContent").transform);
+            JunkList.Add(row);
 
-            gameObject.GetComponent<Roullate_Mini_PFB_Report>().SET_DATA(data.GetField("game_lists")[i]);
+            row.GetComponent<Roullate_Mini_PFB_Report>().SET_DATA(data.GetField("game_lists")[i]);
 
             if (i.Equals(0))
             {
@@ -221,7 +221,7 @@ public class Roullate_Mini_GameInfo_Manager : MonoBehaviour
     public void OPEN_FULL_DETAILS()
     {
         Roullate_Mini_SoundManager.Inst.PlaySFX(0);
-        GS.Inst.iTwin_Open(GameObject.Find("FullDetailsBox").gameObject);
+        GS.Inst.iTwin_Open(GameObject.Find("FullDetailsBox"));
     }
 
     public void SET_DetailsPAGE(string ticketid, string gameid, string totplayed, string mainWon, string result, JSONObject Data)
@@ -237,7 +237,7 @@ public class Roullate_Mini_GameInfo_Manager : MonoBehaviour
     public void CLOSE_DETAILS_POP()
     {
         Roullate_Mini_SoundManager.Inst.PlaySFX(0);
-        GS.Inst.iTwin_Close(GameObject.Find("FullDetailsBox").gameObject, 0.3f);
+        GS.Inst.iTwin_Close(GameObject.Find("FullDetailsBox"), 0.3f);
     }
 
     List<GameObject> JunkList = new List<GameObject>();
