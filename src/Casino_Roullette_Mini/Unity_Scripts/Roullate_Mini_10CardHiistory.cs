@@ -22,10 +22,10 @@ public class Roullate_Mini_10CardHiistory : MonoBehaviour
         {
             DataCard = data.GetField("last_win_cards")[j - 1].ToString().Trim(Casino_Config.Inst.trim_char_arry);
 
-            string[] GetCardData = DataCard.Split('|');
+            string[] cardParts = DataCard.Split('|');
 
-            string myNumber = GetCardData[0];
-            string x_Value = GetCardData[1];
+            string myNumber = cardParts[0];
+            string x_Value = cardParts[1];
 
             CardWIn_History_List[j - 1].GetComponent<Roullate_Mini_HistList>().TxtMyNumber.text = myNumber;
 
