@@ -118,24 +118,24 @@ public class Roullate_Mini_BetHightlight : MonoBehaviour , IPointerEnterHandler,
 
     public void  IM_DOUBLE()
     {
-        int C2 = 0;
+        int added = 0;
         if(Txt_MyBet.text != "")
         {
-            C2 = int.Parse(Txt_MyBet.text);
+            added = int.Parse(Txt_MyBet.text);
         }
-        if (Txt_MyBet.text != "" && float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text) >= Roullate_Mini_Manager.Inst.Selected_Bet_Amount && float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text) >= C2 && int.Parse(Txt_MyBet.text) + int.Parse(Txt_MyBet.text) <= 5000)
+        if (Txt_MyBet.text != "" && float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text) >= Roullate_Mini_Manager.Inst.Selected_Bet_Amount && float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text) >= added && int.Parse(Txt_MyBet.text) + int.Parse(Txt_MyBet.text) <= 5000)
         {
-            int C1 = int.Parse(Txt_MyBet.text);
+            int bet = int.Parse(Txt_MyBet.text);
 
-            Debug.Log("C1 :"+ C1.ToString());
-            Debug.Log("C2 :" + C2.ToString());
+            Debug.Log("C1 :"+ bet.ToString());
+            Debug.Log("C2 :" + added.ToString());
 
-            int SUM = C1 + C2;
-            Debug.Log("SUM :" + SUM.ToString());
+            int doubled = bet + added;
+            Debug.Log("SUM :" + doubled.ToString());
 
-            Txt_MyBet.text = SUM.ToString();
-            Roullate_Mini_Manager.Inst.TxtTotalBalance.text = (float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text) - C2).ToString();
-            Roullate_Mini_Manager.Inst.TxtPlayChips.text = (int.Parse(Roullate_Mini_Manager.Inst.TxtPlayChips.text) + C2).ToString();
+            Txt_MyBet.text = doubled.ToString();
+            Roullate_Mini_Manager.Inst.TxtTotalBalance.text = (float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text) - added).ToString();
+            Roullate_Mini_Manager.Inst.TxtPlayChips.text = (int.Parse(Roullate_Mini_Manager.Inst.TxtPlayChips.text) + added).ToString();
         }
     }
 
