@@ -340,7 +340,7 @@ public class RouletteMiniGA : MonoBehaviour
     }
 
     float noMoreBetTime;
-    int CounterClicker;
+    int ballClipIndex;
 
 
 
@@ -430,16 +430,16 @@ public class RouletteMiniGA : MonoBehaviour
                 StartCoroutine(Animation2Speed());
                 RotationWheel.SetActive(true);
                 RotationWheelBall.SetActive(true);
-                CounterClicker = Random.Range(0, 3);
-                if (CounterClicker == 0)
+                ballClipIndex = Random.Range(0, 3);
+                if (ballClipIndex == 0)
                 {
                     RotationWheelBall.GetComponent<Animator>().Play("Ball");
                 }
-                else if (CounterClicker == 1)
+                else if (ballClipIndex == 1)
                 {
                     RotationWheelBall.GetComponent<Animator>().Play("Ball1");
                 }
-                else if (CounterClicker == 2)
+                else if (ballClipIndex == 2)
                 {
                     RotationWheelBall.GetComponent<Animator>().Play("Ball2");
                 }
@@ -479,16 +479,16 @@ public class RouletteMiniGA : MonoBehaviour
         RotationWheel.SetActive(true);
         RotationWheelBall.SetActive(true);
         Instance.AutoPanel.SetActive(true);
-        CounterClicker = Random.Range(0, 3);
-        if (CounterClicker == 0)
+        ballClipIndex = Random.Range(0, 3);
+        if (ballClipIndex == 0)
         {
             RotationWheelBall.GetComponent<Animator>().Play("Ball");
         }
-        else if (CounterClicker == 1)
+        else if (ballClipIndex == 1)
         {
             RotationWheelBall.GetComponent<Animator>().Play("Ball1");
         }
-        else if (CounterClicker == 2)
+        else if (ballClipIndex == 2)
         {
             RotationWheelBall.GetComponent<Animator>().Play("Ball2");
         }
@@ -714,10 +714,10 @@ public class RouletteMiniGA : MonoBehaviour
         GetNumberToStop = Number;
     }
 
-    public void SetCurrentTime(float TimeLeft, string Numbers, bool IS60Scend, string hot, string cool)
+    public void SetCurrentTime(float TimeLeft, string Numbers, bool is40Seconds, string hot, string cool)
     {
         Debug.Log("CurrentTime = "+TimeLeft.ToString());
-        if (IS60Scend == true)
+        if (is40Seconds == true)
         {
             time = 40;
             noMoreBetTime = 5;
