@@ -613,29 +613,28 @@ public class RouletteMiniGA : MonoBehaviour
                     AllReplaceBetCoins[i].Prefeb = NumberOfBetCoins[i].Prefeb;
                     AllReplaceBetCoins[i].Amount = NumberOfBetCoins[i].AmountofCoin;
                     ReplaceBetCoins.Add(AllReplaceBetCoins[i]);
-                    Numbe += "[";
+                    betNumbers += "[";
                     for (int j = 0; j < NumberOfBetCoins[i].BetOnNumber.Length; j++)
                     {
-                        int Temp = NumberOfBetCoins[i].BetOnNumber[j];
-                        Numbe += Temp.ToString();
+                        betNumbers += NumberOfBetCoins[i].BetOnNumber[j].ToString();
                         if (j != (NumberOfBetCoins[i].BetOnNumber.Length) - 1)
                         {
-                            Numbe += ",";
+                            betNumbers += ",";
                         }
                     }
-                    Numbe += "]";
+                    betNumbers += "]";
                     totalBet = totalBet + NumberOfBetCoins[i].AmountofCoin;
-                    TotalBet.AddField(NumberOfBetCoins[i].BetSetName.ToString(), Numbe);
+                    TotalBet.AddField(NumberOfBetCoins[i].BetSetName.ToString(), betNumbers);
                     TotalBet.AddField("amount", NumberOfBetCoins[i].AmountofCoin);
-                    string Tempp = TotalBet.ToString();
-                    Tempp=Tempp.Replace("\"[", "[").Replace("]\"", "]");
-                    if (LastString != null)
+                    string betPosition = TotalBet.ToString();
+                    betPosition=betPosition.Replace("\"[", "[").Replace("]\"", "]");
+                    if (betPositions != null)
                     {
-                        LastString += ",";
+                        betPositions += ",";
                     }
-                    LastString += Tempp;
+                    betPositions += betPosition;
                     TotalBet.Clear();
-                    Numbe = null;
+                    betNumbers = null;
                 }
             }
 
@@ -643,8 +642,8 @@ public class RouletteMiniGA : MonoBehaviour
 
         yield return new WaitForSeconds(.3f);
 
-        TotalAmountInpreBet = System.Convert.ToInt32(totalBet);
-        string LastValue = "[" + LastString + "]";
+        TotalAmountInpreBet = totalBet;
+        string LastValue = "[" + betPositions + "]";
         if (LastValue != "null")
         {
             JSONObject messageData = new JSONObject();
@@ -666,7 +665,7 @@ public class RouletteMiniGA : MonoBehaviour
 
             TestSocketIO.Instance.SendData("placeBet", j);
         }
-        LastString = null;
+        betPositions = null;
         totalBet = 0;
 
         if (HomeButtonClickEvent)
@@ -916,37 +915,36 @@ public class RouletteMiniGA : MonoBehaviour
             AllReplaceBetCoins[i].Prefeb = NumberOfBetCoins[i].Prefeb;
             AllReplaceBetCoins[i].Amount = NumberOfBetCoins[i].AmountofCoin;
             ReplaceBetCoins.Add(AllReplaceBetCoins[i]);
-            Numbe += "[";
+            betNumbers += "[";
             for (int j = 0; j < NumberOfBetCoins[i].BetOnNumber.Length; j++)
             {
-                int Temp = NumberOfBetCoins[i].BetOnNumber[j];
-                Numbe += Temp.ToString();
+                betNumbers += NumberOfBetCoins[i].BetOnNumber[j].ToString();
                 if (j != (NumberOfBetCoins[i].BetOnNumber.Length) - 1)
                 {
-                    Numbe += ",";
+                    betNumbers += ",";
                 }
             }
-            Numbe += "]";
+            betNumbers += "]";
             totalBet = totalBet + NumberOfBetCoins[i].AmountofCoin;
-            TotalBet.AddField(NumberOfBetCoins[i].BetSetName.ToString(), Numbe);
+            TotalBet.AddField(NumberOfBetCoins[i].BetSetName.ToString(), betNumbers);
             TotalBet.AddField("amount", NumberOfBetCoins[i].AmountofCoin);
-            string Tempp = TotalBet.ToString();
-            Tempp = Tempp.Replace("\"[", "[").Replace("]\"", "]");
-            LastString += Tempp;
+            string betPosition = TotalBet.ToString();
+            betPosition = betPosition.Replace("\"[", "[").Replace("]\"", "]");
+            betPositions += betPosition;
             if (i != NumberOfBetCoins.Count - 1)
             {
-                LastString += ",";
+                betPositions += ",";
             }
 
 
 
             TotalBet.Clear();
-            Numbe = null;
+            betNumbers = null;
         }
 
         yield return new WaitForSeconds(.3f);
-        string LastValue = "[" + LastString + "]";
-        TotalAmountInpreBet = System.Convert.ToInt32(totalBet);
+        string LastValue = "[" + betPositions + "]";
+        TotalAmountInpreBet = totalBet;
         if (LastValue != "null")
         {
             JSONObject messageData = new JSONObject();
@@ -961,7 +959,7 @@ public class RouletteMiniGA : MonoBehaviour
             TestSocketIO.Instance.SendData("placeBetRoulette", j);
             
         }
-        LastString = null;
+        betPositions = null;
         totalBet = 0;
     }
 
@@ -1521,7 +1519,7 @@ public class RouletteMiniGA : MonoBehaviour
 
     public Text winText;
 
-    string Numbe, LastString;
+    string betNumbers, betPositions;
 
     int totalBet;
 
