@@ -364,8 +364,7 @@ public class RouletteMiniGA : MonoBehaviour
             timer += Time.deltaTime;         
             CurrentTime = time - timer;
            
-            float angle = CurrentTime / time;
-            timerImage.fillAmount = angle;
+            timerImage.fillAmount = CurrentTime / time;
             if (!isTimerColor)
             {
                 TimerText.text = ((int)CurrentTime).ToString("00");
@@ -660,8 +659,8 @@ public class RouletteMiniGA : MonoBehaviour
             messageData.AddField("betPoint", totalBet);
             string MessageToSend= messageData.ToString();
             
-            string TO =MessageToSend.Replace("\"[", "[").Replace("]\"", "]");
-            JSONObject j =new JSONObject(TO);
+            string message =MessageToSend.Replace("\"[", "[").Replace("]\"", "]");
+            JSONObject j =new JSONObject(message);
 
             TestSocketIO.Instance.SendData("placeBet", j);
         }
@@ -704,9 +703,9 @@ public class RouletteMiniGA : MonoBehaviour
         }
     }
 
-    private int[] NumberArrayTest = new int[15];
-    private int[] hotArrayTest = new int[5];
-    private int[] coolArrayTest = new int[5];
+    private int[] pastNumbers = new int[15];
+    private int[] hotNumbers = new int[5];
+    private int[] coolNumbers = new int[5];
 
     public void SetNextNumber(int Number)
     {
@@ -777,26 +776,26 @@ public class RouletteMiniGA : MonoBehaviour
             }
         }
         Numbers = Numbers.Replace("[", "").Replace("]", "").Replace("\"", "");
-        NumberArrayTest = System.Array.ConvertAll(Numbers.Split(','), int.Parse);
-        System.Array.Reverse(NumberArrayTest);
+        pastNumbers = System.Array.ConvertAll(Numbers.Split(','), int.Parse);
+        System.Array.Reverse(pastNumbers);
 
-        for (int i = 0; i < NumberArrayTest.Length; i++)
+        for (int i = 0; i < pastNumbers.Length; i++)
         {
-            Last15Numbers[i] = NumberArrayTest[i];
+            Last15Numbers[i] = pastNumbers[i];
         }
 
         Last15NumberAddFunction();
         hots = hot.Replace("[", "").Replace("]", "").Replace("\"", "");
         cools = cool.Replace("[", "").Replace("]", "").Replace("\"", "");
-        hotArrayTest = System.Array.ConvertAll(hots.Split(','), int.Parse);
-        coolArrayTest = System.Array.ConvertAll(cools.Split(','), int.Parse);
+        hotNumbers = System.Array.ConvertAll(hots.Split(','), int.Parse);
+        coolNumbers = System.Array.ConvertAll(cools.Split(','), int.Parse);
         for (int i = 0; i < Hot.Length; i++)
         {
-            Hot[i].text = hotArrayTest[i].ToString();
+            Hot[i].text = hotNumbers[i].ToString();
         }
         for (int i = 0; i < Cool.Length; i++)
         {
-            Cool[i].text = coolArrayTest[i].ToString();
+            Cool[i].text = coolNumbers[i].ToString();
         }
     }
 
@@ -954,8 +953,8 @@ public class RouletteMiniGA : MonoBehaviour
             messageData.AddField("betPoint", totalBet);
             string MessageToSend= messageData.ToString();
             
-            string TO =MessageToSend.Replace("\"[", "[").Replace("]\"", "]");
-            JSONObject j =new JSONObject(TO);
+            string message =MessageToSend.Replace("\"[", "[").Replace("]\"", "]");
+            JSONObject j =new JSONObject(message);
             TestSocketIO.Instance.SendData("placeBetRoulette", j);
             
         }
@@ -1441,8 +1440,8 @@ public class RouletteMiniGA : MonoBehaviour
         if (!WithoutTimer)
         {
             string[] TimeArray = System.DateTime.Now.ToString().Split(' ');
-            RoundHistory.transform.GetChild(5).GetComponent<Text>().text = TimeArray[0].ToString();
-            RoundHistory.transform.GetChild(6).GetComponent<Text>().text = TimeArray[1].ToString();
+            RoundHistory.transform.GetChild(5).GetComponent<Text>().text = TimeArray[0];
+            RoundHistory.transform.GetChild(6).GetComponent<Text>().text = TimeArray[1];
         }
     }
 
