@@ -637,8 +637,8 @@ public class BetButtons : MonoBehaviour , IPointerEnterHandler, IPointerExitHand
                 }
                 DecideCoinImage();
             }
-            TopTest();
-            LoaderAmount();
+            ShowBetAmount();
+            ShowPossibleWin();
             DecideCoinImage();
 
 
@@ -1139,14 +1139,14 @@ public class BetButtons : MonoBehaviour , IPointerEnterHandler, IPointerExitHand
 
     }
 
-    public void TopTest()
+    public void ShowBetAmount()
     {
         PoistionObj.transform.GetChild(1).transform.GetChild(0).gameObject.GetComponent<Text>().text = Amount.ToString();
 
     }
 
 
-    public void LoaderAmount()
+    public void ShowPossibleWin()
     {
         if (IsZerobutton)
         {

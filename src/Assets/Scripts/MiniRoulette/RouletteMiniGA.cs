@@ -877,8 +877,8 @@ public class RouletteMiniGA : MonoBehaviour
 
             NumberOfBetCoins[i].Current.GetComponent<BetButtons>().Amount = NumberOfBetCoins[i].AmountofCoin;
             NumberOfBetCoins[i].Current.GetComponent<BetButtons>().DecideCoinImage();
-            NumberOfBetCoins[i].Current.GetComponent<BetButtons>().LoaderAmount();
-            NumberOfBetCoins[i].Current.GetComponent<BetButtons>().TopTest();
+            NumberOfBetCoins[i].Current.GetComponent<BetButtons>().ShowPossibleWin();
+            NumberOfBetCoins[i].Current.GetComponent<BetButtons>().ShowBetAmount();
 
             ScoreText.text = DataManager.Instance.creditPoint.ToString("F2");
         }
