@@ -8,9 +8,9 @@ using UnityEngine.SceneManagement;
 
 public class SocketResponse : MonoBehaviour
 {
-	private string Numbers;
+	private string positionText;
 
-	private int[] NumberArrayTest;
+	private int[] positionNumbers;
 
 
 
@@ -94,22 +94,22 @@ public class SocketResponse : MonoBehaviour
 						{
 							RouletteMiniGA.Instance.StoreDataQuitTime[totalBets].CoinPostionName = data.GetField("gameData")[i].GetField("position")[j].keys[0];
 							string amount = data.GetField("gameData")[i].GetField("position")[j].GetField("amount").ToString();
-							Numbers = data.GetField("gameData")[i].GetField("position")[j].GetField(data.GetField("gameData")[i].GetField("position")[j].keys[0]).ToString();
+							positionText = data.GetField("gameData")[i].GetField("position")[j].GetField(data.GetField("gameData")[i].GetField("position")[j].keys[0]).ToString();
 							RouletteMiniGA.Instance.StoreDataQuitTime[totalBets].Amount = int.Parse(amount);
 							RouletteMiniGA.Instance.TotalBetsGets++;
 
 
-							Numbers = Numbers.Replace("[", "").Replace("]", "").Replace("\"", "");
-							NumberArrayTest = Array.ConvertAll(Numbers.Split(','), int.Parse);
+							positionText = positionText.Replace("[", "").Replace("]", "").Replace("\"", "");
+							positionNumbers = Array.ConvertAll(positionText.Split(','), int.Parse);
 
 
 
-							RouletteMiniGA.Instance.StoreDataQuitTime[totalBets].CoinPostionPlace1 = NumberArrayTest[0];
+							RouletteMiniGA.Instance.StoreDataQuitTime[totalBets].CoinPostionPlace1 = positionNumbers[0];
 
 
 							if (data.GetField("gameData")[i].GetField("position")[j].keys[0] == "Split" || data.GetField("gameData")[i].GetField("position")[j].keys[0] == "Tiro")
 							{
-								RouletteMiniGA.Instance.StoreDataQuitTime[totalBets].CoinPostionPlace2 = NumberArrayTest[1];
+								RouletteMiniGA.Instance.StoreDataQuitTime[totalBets].CoinPostionPlace2 = positionNumbers[1];
 							}
 
 
@@ -153,22 +153,22 @@ public class SocketResponse : MonoBehaviour
 						{
 							RouletteMiniGA.Instance.StoreDataQuitTime[totalBets].CoinPostionName = data.GetField("gameData")[i].GetField("position")[j].keys[0];
 							string amount = data.GetField("gameData")[i].GetField("position")[j].GetField("amount").ToString();
-							Numbers = data.GetField("gameData")[i].GetField("position")[j].GetField(data.GetField("gameData")[i].GetField("position")[j].keys[0]).ToString();
+							positionText = data.GetField("gameData")[i].GetField("position")[j].GetField(data.GetField("gameData")[i].GetField("position")[j].keys[0]).ToString();
 							RouletteMiniGA.Instance.StoreDataQuitTime[totalBets].Amount = int.Parse(amount);
 							RouletteMiniGA.Instance.TotalBetsGets++;
 
 
-							Numbers = Numbers.Replace("[", "").Replace("]", "").Replace("\"", "");
-							NumberArrayTest = Array.ConvertAll(Numbers.Split(','), int.Parse);
+							positionText = positionText.Replace("[", "").Replace("]", "").Replace("\"", "");
+							positionNumbers = Array.ConvertAll(positionText.Split(','), int.Parse);
 
 
 
-							RouletteMiniGA.Instance.StoreDataQuitTime[totalBets].CoinPostionPlace1 = NumberArrayTest[0];
+							RouletteMiniGA.Instance.StoreDataQuitTime[totalBets].CoinPostionPlace1 = positionNumbers[0];
 
 
 							if (data.GetField("gameData")[i].GetField("position")[j].keys[0] == "Split" || data.GetField("gameData")[i].GetField("position")[j].keys[0] == "Tiro")
 							{
-								RouletteMiniGA.Instance.StoreDataQuitTime[totalBets].CoinPostionPlace2 = NumberArrayTest[1];
+								RouletteMiniGA.Instance.StoreDataQuitTime[totalBets].CoinPostionPlace2 = positionNumbers[1];
 							}
 
 
