@@ -315,7 +315,7 @@ public class RouletteMiniGA : MonoBehaviour
 
     
 
-    IEnumerator AnimationSpeed()
+    IEnumerator SlowDownBall()
     {
         TargetPointAnimation.speed = 1;
         while(TargetPointAnimation.speed>0.13f)
@@ -328,7 +328,7 @@ public class RouletteMiniGA : MonoBehaviour
        
     }
 
-    IEnumerator Animation2Speed()
+    IEnumerator SlowDownWheel()
     {
         WheelAni.speed = 3;
         while (WheelAni.speed > .6f)
@@ -425,8 +425,8 @@ public class RouletteMiniGA : MonoBehaviour
             if (CurrentTime < 0)
             {
                 isFastShow = false;
-                StartCoroutine(AnimationSpeed());
-                StartCoroutine(Animation2Speed());
+                StartCoroutine(SlowDownBall());
+                StartCoroutine(SlowDownWheel());
                 RotationWheel.SetActive(true);
                 RotationWheelBall.SetActive(true);
                 ballClipIndex = Random.Range(0, 3);
@@ -494,8 +494,8 @@ public class RouletteMiniGA : MonoBehaviour
         WinTextGameObject.SetActive(false);
         LastNumberShow.SetActive(false);
 
-        StartCoroutine(AnimationSpeed());
-        StartCoroutine(Animation2Speed());
+        StartCoroutine(SlowDownBall());
+        StartCoroutine(SlowDownWheel());
         RotateStart = true;
         BallRotation();
         StopBetting = true;
