@@ -315,7 +315,7 @@ public class RouletteMiniGA : MonoBehaviour
 
     
 
-    IEnumerator AnimationSpeed()
+    IEnumerator SlowDownBall()
     {
         TargetPointAnimation.speed = 1;
         while(TargetPointAnimation.speed>0.13f)
@@ -328,7 +328,7 @@ public class RouletteMiniGA : MonoBehaviour
        
     }
 
-    IEnumerator Animation2Speed()
+    IEnumerator SlowDownWheel()
     {
         WheelAni.speed = 3;
         while (WheelAni.speed > .6f)
@@ -340,7 +340,7 @@ public class RouletteMiniGA : MonoBehaviour
     }
 
     float noMoreBetTime;
-    int CounterClicker;
+    int ballClipIndex;
 
 
 
@@ -364,8 +364,7 @@ public class RouletteMiniGA : MonoBehaviour
             timer += Time.deltaTime;         
             CurrentTime = time - timer;
            
-            float angle = CurrentTime / time;
-            timerImage.fillAmount = angle;
+            timerImage.fillAmount = CurrentTime / time;
             if (!isTimerColor)
             {
                 TimerText.text = ((int)CurrentTime).ToString("00");
@@ -426,20 +425,20 @@ public class RouletteMiniGA : MonoBehaviour
             if (CurrentTime < 0)
             {
                 isFastShow = false;
-                StartCoroutine(AnimationSpeed());
-                StartCoroutine(Animation2Speed());
+                StartCoroutine(SlowDownBall());
+                StartCoroutine(SlowDownWheel());
                 RotationWheel.SetActive(true);
                 RotationWheelBall.SetActive(true);
-                CounterClicker = Random.Range(0, 3);
-                if (CounterClicker == 0)
+                ballClipIndex = Random.Range(0, 3);
+                if (ballClipIndex == 0)
                 {
                     RotationWheelBall.GetComponent<Animator>().Play("Ball");
                 }
-                else if (CounterClicker == 1)
+                else if (ballClipIndex == 1)
                 {
                     RotationWheelBall.GetComponent<Animator>().Play("Ball1");
                 }
-                else if (CounterClicker == 2)
+                else if (ballClipIndex == 2)
                 {
                     RotationWheelBall.GetComponent<Animator>().Play("Ball2");
                 }
@@ -479,24 +478,24 @@ public class RouletteMiniGA : MonoBehaviour
         RotationWheel.SetActive(true);
         RotationWheelBall.SetActive(true);
         Instance.AutoPanel.SetActive(true);
-        CounterClicker = Random.Range(0, 3);
-        if (CounterClicker == 0)
+        ballClipIndex = Random.Range(0, 3);
+        if (ballClipIndex == 0)
         {
             RotationWheelBall.GetComponent<Animator>().Play("Ball");
         }
-        else if (CounterClicker == 1)
+        else if (ballClipIndex == 1)
         {
             RotationWheelBall.GetComponent<Animator>().Play("Ball1");
         }
-        else if (CounterClicker == 2)
+        else if (ballClipIndex == 2)
         {
             RotationWheelBall.GetComponent<Animator>().Play("Ball2");
         }
         WinTextGameObject.SetActive(false);
         LastNumberShow.SetActive(false);
 
-        StartCoroutine(AnimationSpeed());
-        StartCoroutine(Animation2Speed());
+        StartCoroutine(SlowDownBall());
+        StartCoroutine(SlowDownWheel());
         RotateStart = true;
         BallRotation();
         StopBetting = true;
@@ -613,29 +612,28 @@ public class RouletteMiniGA : MonoBehaviour
                     AllReplaceBetCoins[i].Prefeb = NumberOfBetCoins[i].Prefeb;
                     AllReplaceBetCoins[i].Amount = NumberOfBetCoins[i].AmountofCoin;
                     ReplaceBetCoins.Add(AllReplaceBetCoins[i]);
-                    Numbe += "[";
+                    betNumbers += "[";
                     for (int j = 0; j < NumberOfBetCoins[i].BetOnNumber.Length; j++)
                     {
-                        int Temp = NumberOfBetCoins[i].BetOnNumber[j];
-                        Numbe += Temp.ToString();
+                        betNumbers += NumberOfBetCoins[i].BetOnNumber[j].ToString();
                         if (j != (NumberOfBetCoins[i].BetOnNumber.Length) - 1)
                         {
-                            Numbe += ",";
+                            betNumbers += ",";
                         }
                     }
-                    Numbe += "]";
+                    betNumbers += "]";
                     totalBet = totalBet + NumberOfBetCoins[i].AmountofCoin;
-                    TotalBet.AddField(NumberOfBetCoins[i].BetSetName.ToString(), Numbe);
+                    TotalBet.AddField(NumberOfBetCoins[i].BetSetName.ToString(), betNumbers);
                     TotalBet.AddField("amount", NumberOfBetCoins[i].AmountofCoin);
-                    string Tempp = TotalBet.ToString();
-                    Tempp=Tempp.Replace("\"[", "[").Replace("]\"", "]");
-                    if (LastString != null)
+                    string betPosition = TotalBet.ToString();
+                    betPosition=betPosition.Replace("\"[", "[").Replace("]\"", "]");
+                    if (betPositions != null)
                     {
-                        LastString += ",";
+                        betPositions += ",";
                     }
-                    LastString += Tempp;
+                    betPositions += betPosition;
                     TotalBet.Clear();
-                    Numbe = null;
+                    betNumbers = null;
                 }
             }
 
@@ -643,8 +641,8 @@ public class RouletteMiniGA : MonoBehaviour
 
         yield return new WaitForSeconds(.3f);
 
-        TotalAmountInpreBet = System.Convert.ToInt32(totalBet);
-        string LastValue = "[" + LastString + "]";
+        TotalAmountInpreBet = totalBet;
+        string LastValue = "[" + betPositions + "]";
         if (LastValue != "null")
         {
             JSONObject messageData = new JSONObject();
@@ -661,12 +659,12 @@ public class RouletteMiniGA : MonoBehaviour
             messageData.AddField("betPoint", totalBet);
             string MessageToSend= messageData.ToString();
             
-            string TO =MessageToSend.Replace("\"[", "[").Replace("]\"", "]");
-            JSONObject j =new JSONObject(TO);
+            string message =MessageToSend.Replace("\"[", "[").Replace("]\"", "]");
+            JSONObject j =new JSONObject(message);
 
             TestSocketIO.Instance.SendData("placeBet", j);
         }
-        LastString = null;
+        betPositions = null;
         totalBet = 0;
 
         if (HomeButtonClickEvent)
@@ -705,19 +703,19 @@ public class RouletteMiniGA : MonoBehaviour
         }
     }
 
-    private int[] NumberArrayTest = new int[15];
-    private int[] hotArrayTest = new int[5];
-    private int[] coolArrayTest = new int[5];
+    private int[] pastNumbers = new int[15];
+    private int[] hotNumbers = new int[5];
+    private int[] coolNumbers = new int[5];
 
     public void SetNextNumber(int Number)
     {
         GetNumberToStop = Number;
     }
 
-    public void SetCurrentTime(float TimeLeft, string Numbers, bool IS60Scend, string hot, string cool)
+    public void SetCurrentTime(float TimeLeft, string Numbers, bool is40Seconds, string hot, string cool)
     {
         Debug.Log("CurrentTime = "+TimeLeft.ToString());
-        if (IS60Scend == true)
+        if (is40Seconds == true)
         {
             time = 40;
             noMoreBetTime = 5;
@@ -778,26 +776,26 @@ public class RouletteMiniGA : MonoBehaviour
             }
         }
         Numbers = Numbers.Replace("[", "").Replace("]", "").Replace("\"", "");
-        NumberArrayTest = System.Array.ConvertAll(Numbers.Split(','), int.Parse);
-        System.Array.Reverse(NumberArrayTest);
+        pastNumbers = System.Array.ConvertAll(Numbers.Split(','), int.Parse);
+        System.Array.Reverse(pastNumbers);
 
-        for (int i = 0; i < NumberArrayTest.Length; i++)
+        for (int i = 0; i < pastNumbers.Length; i++)
         {
-            Last15Numbers[i] = NumberArrayTest[i];
+            Last15Numbers[i] = pastNumbers[i];
         }
 
         Last15NumberAddFunction();
         hots = hot.Replace("[", "").Replace("]", "").Replace("\"", "");
         cools = cool.Replace("[", "").Replace("]", "").Replace("\"", "");
-        hotArrayTest = System.Array.ConvertAll(hots.Split(','), int.Parse);
-        coolArrayTest = System.Array.ConvertAll(cools.Split(','), int.Parse);
+        hotNumbers = System.Array.ConvertAll(hots.Split(','), int.Parse);
+        coolNumbers = System.Array.ConvertAll(cools.Split(','), int.Parse);
         for (int i = 0; i < Hot.Length; i++)
         {
-            Hot[i].text = hotArrayTest[i].ToString();
+            Hot[i].text = hotNumbers[i].ToString();
         }
         for (int i = 0; i < Cool.Length; i++)
         {
-            Cool[i].text = coolArrayTest[i].ToString();
+            Cool[i].text = coolNumbers[i].ToString();
         }
     }
 
@@ -879,8 +877,8 @@ public class RouletteMiniGA : MonoBehaviour
 
             NumberOfBetCoins[i].Current.GetComponent<BetButtons>().Amount = NumberOfBetCoins[i].AmountofCoin;
             NumberOfBetCoins[i].Current.GetComponent<BetButtons>().DecideCoinImage();
-            NumberOfBetCoins[i].Current.GetComponent<BetButtons>().LoaderAmount();
-            NumberOfBetCoins[i].Current.GetComponent<BetButtons>().TopTest();
+            NumberOfBetCoins[i].Current.GetComponent<BetButtons>().ShowPossibleWin();
+            NumberOfBetCoins[i].Current.GetComponent<BetButtons>().ShowBetAmount();
 
             ScoreText.text = DataManager.Instance.creditPoint.ToString("F2");
         }
@@ -916,37 +914,36 @@ public class RouletteMiniGA : MonoBehaviour
             AllReplaceBetCoins[i].Prefeb = NumberOfBetCoins[i].Prefeb;
             AllReplaceBetCoins[i].Amount = NumberOfBetCoins[i].AmountofCoin;
             ReplaceBetCoins.Add(AllReplaceBetCoins[i]);
-            Numbe += "[";
+            betNumbers += "[";
             for (int j = 0; j < NumberOfBetCoins[i].BetOnNumber.Length; j++)
             {
-                int Temp = NumberOfBetCoins[i].BetOnNumber[j];
-                Numbe += Temp.ToString();
+                betNumbers += NumberOfBetCoins[i].BetOnNumber[j].ToString();
                 if (j != (NumberOfBetCoins[i].BetOnNumber.Length) - 1)
                 {
-                    Numbe += ",";
+                    betNumbers += ",";
                 }
             }
-            Numbe += "]";
+            betNumbers += "]";
             totalBet = totalBet + NumberOfBetCoins[i].AmountofCoin;
-            TotalBet.AddField(NumberOfBetCoins[i].BetSetName.ToString(), Numbe);
+            TotalBet.AddField(NumberOfBetCoins[i].BetSetName.ToString(), betNumbers);
             TotalBet.AddField("amount", NumberOfBetCoins[i].AmountofCoin);
-            string Tempp = TotalBet.ToString();
-            Tempp = Tempp.Replace("\"[", "[").Replace("]\"", "]");
-            LastString += Tempp;
+            string betPosition = TotalBet.ToString();
+            betPosition = betPosition.Replace("\"[", "[").Replace("]\"", "]");
+            betPositions += betPosition;
             if (i != NumberOfBetCoins.Count - 1)
             {
-                LastString += ",";
+                betPositions += ",";
             }
 
 
 
             TotalBet.Clear();
-            Numbe = null;
+            betNumbers = null;
         }
 
         yield return new WaitForSeconds(.3f);
-        string LastValue = "[" + LastString + "]";
-        TotalAmountInpreBet = System.Convert.ToInt32(totalBet);
+        string LastValue = "[" + betPositions + "]";
+        TotalAmountInpreBet = totalBet;
         if (LastValue != "null")
         {
             JSONObject messageData = new JSONObject();
@@ -956,12 +953,12 @@ public class RouletteMiniGA : MonoBehaviour
             messageData.AddField("betPoint", totalBet);
             string MessageToSend= messageData.ToString();
             
-            string TO =MessageToSend.Replace("\"[", "[").Replace("]\"", "]");
-            JSONObject j =new JSONObject(TO);
+            string message =MessageToSend.Replace("\"[", "[").Replace("]\"", "]");
+            JSONObject j =new JSONObject(message);
             TestSocketIO.Instance.SendData("placeBetRoulette", j);
             
         }
-        LastString = null;
+        betPositions = null;
         totalBet = 0;
     }
 
@@ -1443,8 +1440,8 @@ public class RouletteMiniGA : MonoBehaviour
         if (!WithoutTimer)
         {
             string[] TimeArray = System.DateTime.Now.ToString().Split(' ');
-            RoundHistory.transform.GetChild(5).GetComponent<Text>().text = TimeArray[0].ToString();
-            RoundHistory.transform.GetChild(6).GetComponent<Text>().text = TimeArray[1].ToString();
+            RoundHistory.transform.GetChild(5).GetComponent<Text>().text = TimeArray[0];
+            RoundHistory.transform.GetChild(6).GetComponent<Text>().text = TimeArray[1];
         }
     }
 
@@ -1521,7 +1518,7 @@ public class RouletteMiniGA : MonoBehaviour
 
     public Text winText;
 
-    string Numbe, LastString;
+    string betNumbers, betPositions;
 
     int totalBet;
 
