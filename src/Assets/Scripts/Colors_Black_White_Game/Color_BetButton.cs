@@ -27,8 +27,6 @@ public class Color_BetButton : MonoBehaviour
         if (Color_GameManager.Instance.OKBETCLICK)
             return;
 
-        float _BetAmount = ButtonBetAmount;
-        float _CurrentCoin = Color_BetSystem.Instance.CurrentCointAmount;
         if (Color_BetSystem.Instance.CurrentCointAmount > DataManager.Instance.creditPoint)
         {
             Color_GameManager.Instance.SetErrorText("Not Enough Credit Points !!");

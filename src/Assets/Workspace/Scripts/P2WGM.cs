@@ -354,7 +354,6 @@ public class P2WGM : MonoBehaviour
             data.AddField("gameName", gameName);
             data.AddField("position", jsonString.Trim());
             data.AddField("betPoint", totalBet);
-            data.ToString();
             string jstr = data.ToString().Replace("\"{", "{").Replace("}\"", "}");
             Debug.Log(jstr);
             JSONObject obj = new JSONObject(jstr);
@@ -411,7 +410,6 @@ public class P2WGM : MonoBehaviour
             data.AddField("gameName", gameName);
             data.AddField("position", jsonString.Trim());
             data.AddField("betPoint", totalBet);
-            data.ToString();
             string jstr = data.ToString().Replace("\"{", "{").Replace("}\"", "}").Replace("\"[", "[").Replace("]\"", "]");
             Debug.Log(jstr);
             JSONObject obj = new JSONObject(jstr);
@@ -661,7 +659,7 @@ public class P2WGM : MonoBehaviour
     public string handId;
     public void LoadNewHistory(float TotalAmount, float TotalWin, float LastPostion)
     {
-        GameObject _newRow = Instantiate(HistoryPrefeb) as GameObject;
+        GameObject _newRow = Instantiate(HistoryPrefeb);
         _newRow.transform.parent = PositionHistory.transform;
         _newRow.transform.SetAsFirstSibling();
         _newRow.transform.localScale = new Vector3(1, 1, 1);

@@ -53,8 +53,7 @@ public class P2WSocketResponse : MonoBehaviour
 
     private void JoinFunction()
     {
-        float EX_CP = float.Parse(data.GetField("creditPoint").ToString(), CultureInfo.InvariantCulture);
-        DataManager.Instance.creditPoint = EX_CP;
+        DataManager.Instance.creditPoint = float.Parse(data.GetField("creditPoint").ToString(), CultureInfo.InvariantCulture);
         P2WGM.Instance.CreditText.text = DataManager.Instance.creditPoint.ToString("F2");
         if (SceneManager.GetActiveScene().name == "PLay2WInSpin")
         {

@@ -252,7 +252,6 @@ public class Color_GameManager : MonoBehaviour
             json.AddField("gameName", gameName);
             json.AddField("position", _Data.Trim());
             json.AddField("betPoint", totalBet);
-            json.ToString();
             JSONObject json2 = new JSONObject(json.ToString().Replace("\"{", "{").Replace("}\"", "}"));
             Debug.Log(json2);
             TestSocketIO.Instance.SendData("placeBet", json2);
