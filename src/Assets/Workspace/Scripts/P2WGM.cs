@@ -221,7 +221,7 @@ public class P2WGM : MonoBehaviour
         Wheel.transform.rotation = Quaternion.Euler(0f, 0f, 0);
         Position = new Vector3(0f, 0f, 2520f + WheelPostions[GetNumberToStop]);
         CenterAni = true;
-        StartCoroutine(StartTimer());
+        StartCoroutine(CenterAnimation());
         if (glowCoroutine != null)
             StopCoroutine(glowCoroutine);
         if (WheelTween != null)
@@ -233,7 +233,7 @@ public class P2WGM : MonoBehaviour
             OKBETCLICK = false;
             CenterImage.sprite = CenterSpr[CenterAmount];
             QuitButton.gameObject.SetActive(true);
-            StopCoroutine(StartTimer());
+            StopCoroutine(CenterAnimation());
             glowCoroutine = StartCoroutine(BGGlow());
             WinAmountText.text = WinAmount.ToString();
 
@@ -260,7 +260,7 @@ public class P2WGM : MonoBehaviour
         }
     }
     // Play sprite animation using center image
-    internal IEnumerator StartTimer()
+    internal IEnumerator CenterAnimation()
     {
         int i = 0;
         float LoaderTimer = .15f;
@@ -384,25 +384,25 @@ public class P2WGM : MonoBehaviour
             OKBETCLICK = true;
         }
     }
-    string Numbe;
+    string positions;
     IEnumerator BetPlaceManual()
     {
         totalBet = 0;
-        Numbe = "";
+        positions = "";
         for (int i = 0; i < 10; i++)
         {
             float amount = P2WBetsystemPW.Instance.numberButtons[i].ButtonBetAmount;
             BetNumbers.AddField(i.ToString(), amount);
-            Numbe += BetNumbers?.ToString();
+            positions += BetNumbers?.ToString();
             if (i != 9)
-                Numbe += ",";
+                positions += ",";
             totalBet += amount;
             BetNumbers.Clear();
             ReplacAmount[i] = P2WBetsystemPW.Instance.numberButtons[i].ButtonBetAmount;
         }
         yield return new WaitForSeconds(.3f);
 
-        string jsonString = "[" + Numbe + "]";
+        string jsonString = "[" + positions + "]";
         if (jsonString != "null")
         {
             JSONObject data = new JSONObject();
