@@ -575,9 +575,9 @@ public class Color_GameManager : MonoBehaviour
         errorAnimator.Play("ErrorLoad");
     }
 
-    internal void SetErrorText(string errorType)
+    internal void SetErrorText(string message)
     {
-        errorTxt.text = errorType;
+        errorTxt.text = message;
         errorTextAnimator.Play("ErrorLoad");
     }
 
