@@ -252,7 +252,6 @@ public class Color_GameManager : MonoBehaviour
             json.AddField("gameName", gameName);
             json.AddField("position", _Data.Trim());
             json.AddField("betPoint", totalBet);
-            json.ToString();
             JSONObject json2 = new JSONObject(json.ToString().Replace("\"{", "{").Replace("}\"", "}"));
             Debug.Log(json2);
             TestSocketIO.Instance.SendData("placeBet", json2);
@@ -576,9 +575,9 @@ public class Color_GameManager : MonoBehaviour
         errorAnimator.Play("ErrorLoad");
     }
 
-    internal void SetErrorText(string errorType)
+    internal void SetErrorText(string message)
     {
-        errorTxt.text = errorType;
+        errorTxt.text = message;
         errorTextAnimator.Play("ErrorLoad");
     }
 
