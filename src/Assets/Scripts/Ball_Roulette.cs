@@ -74,10 +74,10 @@ namespace RoulletGreen
             {
                 RouletteGM.Instance.TableAnimation.Play("CameraZoomOut");
             }
-            JSONObject response = new JSONObject();
-            response.AddField("token", "Bearer " + DataManager.Instance.token);
-            response.AddField("gameName", DataManager.Instance.roulette);
-            TestSocketIO.Instance.SendData("join", response);
+            JSONObject sendData = new JSONObject();
+            sendData.AddField("token", "Bearer " + DataManager.Instance.token);
+            sendData.AddField("gameName", DataManager.Instance.roulette);
+            TestSocketIO.Instance.SendData("join", sendData);
         }
     }
 }
