@@ -25,7 +25,7 @@ namespace RoulletGreen
             Instance = this;
         }
 
-        internal void ResuletAAnimatoinClose()
+        internal void ResultAnimationClose()
         {
             foreach (var item in SelectObjectAnimation)
             {

@@ -71,11 +71,11 @@ namespace RoulletGreen
         Coroutine wheelAnimation;
         public bool OKBETCLICK;
         public bool closeBetTime;
-        private int[] NumberArrayTest = new int[15];
+        private int[] numberArray = new int[15];
         private int lastNumber;
         public BetCoinsR[] NumberOfBetCoins;
-        private string Numbe;
-        private string LastString;
+        private string betOnNumbers;
+        private string betPositions;
         private float totalBet;
         private float Speed = 0.1f;
 
@@ -176,15 +176,15 @@ namespace RoulletGreen
 
                     currentHandId = data.GetField("gameData")[0].GetField("_id").ToString().Replace("\"", "");
 
-                    int var = int.Parse(data.GetField("gameData")[0].GetField("won").ToString());
+                    int won = int.Parse(data.GetField("gameData")[0].GetField("won").ToString());
 
-                    if (var > 0)
+                    if (won > 0)
                     {
                         TakeAniStart = true;
                         TakeAnimationPlay();
                         closeBetTime = true;
-                        WinAmount = var;
-                        TotalWinAmount = var;
+                        WinAmount = won;
+                        TotalWinAmount = won;
                         WinAmountUpdate();
                         CreditError.text = HintManager.Instance.takeMsg;
                     }
@@ -309,7 +309,7 @@ namespace RoulletGreen
 
                         if (!BetsystemR.Instance.isResetAnimation)
                         {
-                            BetsystemR.Instance.ResuletAAnimatoinClose();
+                            BetsystemR.Instance.ResultAnimationClose();
                         }
                     }
                    
@@ -425,7 +425,7 @@ namespace RoulletGreen
             NumberOfBetCoins = FindObjectsOfType<BetCoinsR>();
             ReplaceBetCoins = new GameObject[NumberOfBetCoins.Length];
 
-            string TotalBetAmount;
+            string betPositionsJson;
 
             for (int i = 0; i < NumberOfBetCoins.Length; i++)
             {
@@ -434,22 +434,21 @@ namespace RoulletGreen
                 ReplaceObject.GetComponent<ReplaceBetStore>().Prefeb = NumberOfBetCoins[i].Prefeb;
                 ReplaceObject.GetComponent<ReplaceBetStore>().Amount = NumberOfBetCoins[i].AmountofCoin;
                 ReplaceBetCoins[i] = ReplaceObject;
-                Numbe += "[";
+                betOnNumbers += "[";
 
                 for (int k = 0; k < NumberOfBetCoins[i].BetOnNumber.Length; k++)
                 {
-                    int NumbersHere = NumberOfBetCoins[i].BetOnNumber[k];
-                    Numbe += NumbersHere;
+                    betOnNumbers += NumberOfBetCoins[i].BetOnNumber[k];
                     if (k != NumberOfBetCoins[i].BetOnNumber.Length - 1)
                     {
-                        Numbe += ",";
+                        betOnNumbers += ",";
                     }
                 }
-                Numbe += "]";
+                betOnNumbers += "]";
 
 
                 totalBet += NumberOfBetCoins[i].AmountofCoin;
-                TotalBet.AddField(NumberOfBetCoins[i].BetSetName.ToString(), Numbe);
+                TotalBet.AddField(NumberOfBetCoins[i].BetSetName.ToString(), betOnNumbers);
                 TotalBet.AddField("amount", NumberOfBetCoins[i].AmountofCoin);
 
                 string replaceData = TotalBet.ToString();
@@ -458,39 +457,38 @@ namespace RoulletGreen
 
 
 
-                LastString += replaceData;
+                betPositions += replaceData;
                 if (i != NumberOfBetCoins.Length - 1)
                 {
-                    LastString += ",";
+                    betPositions += ",";
                 }
 
                 TotalBet.Clear();
 
 
-                Numbe = null;
+                betOnNumbers = null;
 
             }
 
             yield return new WaitForSeconds(0.3f);
-            TotalBetAmount = "[" + LastString + "]";
+            betPositionsJson = "[" + betPositions + "]";
 
-            if (TotalBetAmount != "null")
+            if (betPositionsJson != "null")
             {
                 JSONObject sendData = new JSONObject();
                 sendData.AddField("playerId", DataManager.Instance.id);
                 sendData.AddField("gameName", DataManager.Instance.roulette);
-                sendData.AddField("position", TotalBetAmount);
+                sendData.AddField("position", betPositionsJson);
                 sendData.AddField("betPoint", totalBet);
 
-                string toString = sendData.ToString();
-                string replaceData = toString.Replace("\"[", "[");
+                string replaceData = sendData.ToString().Replace("\"[", "[");
                 replaceData = replaceData.Replace("]\"", "]");
 
                 Debug.Log(replaceData);
                 JSONObject passData = new JSONObject(replaceData);
                 TestSocketIO.Instance.SendData("placeBet", passData);
             }
-            LastString = null;
+            betPositions = null;
             totalBet = 0;
         }
 
@@ -579,28 +577,28 @@ namespace RoulletGreen
             Numbers = Numbers.Replace("]", "");
             Numbers = Numbers.Replace("\"", "");
 
-            NumberArrayTest = Array.ConvertAll(Numbers.Split(','), int.Parse);
+            numberArray = Array.ConvertAll(Numbers.Split(','), int.Parse);
 
-            System.Array.Reverse(NumberArrayTest);
-            for (int i = 0; i < NumberArrayTest.Length; i++)
+            System.Array.Reverse(numberArray);
+            for (int i = 0; i < numberArray.Length; i++)
             {
-                Last15Numbers[i] = NumberArrayTest[i];
+                Last15Numbers[i] = numberArray[i];
             }
             Last15NumberAddFunction();
-            Debug.Log("NumberArrayTest[14] => " + NumberArrayTest[14]);
+            Debug.Log("numberArray[14] => " + numberArray[14]);
             Debug.Log("GetNumberToStop => " + GetNumberToStop);
 
             if (isStart)
             {
-                SetWheelMovemet(NumberArrayTest[14]);
-                GetNumberToStop = NumberArrayTest[14];
+                SetWheelMovemet(numberArray[14]);
+                GetNumberToStop = numberArray[14];
             }
             else
             {
-                if (GetNumberToStop != NumberArrayTest[14])
+                if (GetNumberToStop != numberArray[14])
                 {
-                    SetWheelMovemet(NumberArrayTest[14]);
-                    GetNumberToStop = NumberArrayTest[14];
+                    SetWheelMovemet(numberArray[14]);
+                    GetNumberToStop = numberArray[14];
                 }
 
             }

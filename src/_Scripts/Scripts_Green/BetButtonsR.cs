@@ -84,7 +84,7 @@ namespace RoulletGreen
                 {
                     if(!BetsystemR.Instance.isResetAnimation)
                     {
-                        BetsystemR.Instance.ResuletAAnimatoinClose();
+                        BetsystemR.Instance.ResultAnimationClose();
                     }
                     Amount = 0.0f;
                     GameObject coin = Instantiate(betsystem.CurrentCoinSelect, gameObject.transform.position, Quaternion.identity);
