@@ -53,7 +53,7 @@ public class FunTargetGM : MonoBehaviour
     public bool BetAddInTable;
     public bool RestoreButtonAnimation;
     float[] ReplacAmount = new float[10];
-    int[] NumberArrayTest;
+    int[] numberArray;
     Coroutine takeCoroution, takeAnimation, okAniamtoinCoroutine, resetAnimation;
 
     private void Awake()
@@ -94,13 +94,13 @@ public class FunTargetGM : MonoBehaviour
                 currentHandId = data.GetField("gameData")[0].GetField("_id").ToString().Replace("\"", "");
                 HandIdText.text = currentHandId;
 
-                int var = int.Parse(data.GetField("gameData")[0].GetField("won").ToString());
-                if (var > 0)
+                int won = int.Parse(data.GetField("gameData")[0].GetField("won").ToString());
+                if (won > 0)
                 {
                     TakeAniStart = true;
                     TakeAnimationPlay();
-                    WinAmounts = var;
-                    TotalWinAmount = var;
+                    WinAmounts = won;
+                    TotalWinAmount = won;
                     WinText.text = WinAmounts.ToString();
                     CreditError.text = HintManager.Instance.takeMsg;
                 }
@@ -120,12 +120,12 @@ public class FunTargetGM : MonoBehaviour
         BetTimeClose = OKBETCLICK || TimeLeft > time - 10;
 
         Numbers = Numbers.Replace("[", "").Replace("]", "").Replace("\"", "");
-        NumberArrayTest = Array.ConvertAll(Numbers.Split(','), int.Parse);
+        numberArray = Array.ConvertAll(Numbers.Split(','), int.Parse);
         for (int i = 0; i < LastDataStore.Length; i++)
         {
-            LastDataStore[i].text = NumberArrayTest[i].ToString();
+            LastDataStore[i].text = numberArray[i].ToString();
         }
-        GetNumberToStop = NumberArrayTest[ind];
+        GetNumberToStop = numberArray[ind];
         SetWheelMovemet(GetNumberToStop);
     }
 

@@ -54,9 +54,7 @@ public class FTSocketResponse : MonoBehaviour
 
         float time = float.Parse(data.GetField("time").ToString(), CultureInfo.InvariantCulture);
         string numbers = data.GetField("numbers").ToString();
-        var ind = 0;
-        float balance =  float.Parse(data.GetField("creditPoint").ToString(), CultureInfo.InvariantCulture);
-        DataManager.Instance.creditPoint = balance;
+        DataManager.Instance.creditPoint = float.Parse(data.GetField("creditPoint").ToString(), CultureInfo.InvariantCulture);
         if (FunTargetGM.Instance != null)
         {
             if (FunTargetGM.Instance.TotalWinAmount == 0)
@@ -64,12 +62,12 @@ public class FTSocketResponse : MonoBehaviour
                 FunTargetGM.Instance.PriceText.text = DataManager.Instance.creditPoint.ToString("0.00");
                 
             }
-            FunTargetGM.Instance.SetCurrentTime(time, numbers, ind);
+            FunTargetGM.Instance.SetCurrentTime(time, numbers, 0);
         }
         else
         {
             TestSocketIO.Instance.JSonGamedata = data;
-            TestSocketIO.Instance.SetCurrentTime(time, numbers, ind);
+            TestSocketIO.Instance.SetCurrentTime(time, numbers, 0);
             if (JSSceneLoader.Instance != null)
                 JSSceneLoader.Instance.LoadScene("games", "FunTarget");
             else
