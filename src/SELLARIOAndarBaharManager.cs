@@ -436,7 +436,7 @@ public class SELLARIOAndarBaharManager : MonoBehaviour
 
     public void LoadNewHistory(string TotalAmount, string TotalWin, string handId)
     {
-        GameObject obj = Instantiate(HistoryPrefeb) as GameObject;
+        GameObject obj = Instantiate(HistoryPrefeb);
         obj.transform.parent = PositionHistory.transform;
         obj.transform.SetAsFirstSibling();
         obj.transform.localScale = new Vector3(1, 1, 1);
