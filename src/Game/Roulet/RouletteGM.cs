@@ -71,10 +71,10 @@ namespace RoulletGreen
         Coroutine wheelAnimation;
         public bool OKBETCLICK;
         public bool closeBetTime;
-        private int[] numberArray = new int[15];
+        private int[] pastNumbers = new int[15];
         private int lastNumber;
         public BetCoinsR[] NumberOfBetCoins;
-        private string betOnNumbers;
+        private string betNumbers;
         private string betPositions;
         private float totalBet;
         private float Speed = 0.1f;
@@ -434,21 +434,21 @@ namespace RoulletGreen
                 ReplaceObject.GetComponent<ReplaceBetStore>().Prefeb = NumberOfBetCoins[i].Prefeb;
                 ReplaceObject.GetComponent<ReplaceBetStore>().Amount = NumberOfBetCoins[i].AmountofCoin;
                 ReplaceBetCoins[i] = ReplaceObject;
-                betOnNumbers += "[";
+                betNumbers += "[";
 
                 for (int k = 0; k < NumberOfBetCoins[i].BetOnNumber.Length; k++)
                 {
-                    betOnNumbers += NumberOfBetCoins[i].BetOnNumber[k];
+                    betNumbers += NumberOfBetCoins[i].BetOnNumber[k];
                     if (k != NumberOfBetCoins[i].BetOnNumber.Length - 1)
                     {
-                        betOnNumbers += ",";
+                        betNumbers += ",";
                     }
                 }
-                betOnNumbers += "]";
+                betNumbers += "]";
 
 
                 totalBet += NumberOfBetCoins[i].AmountofCoin;
-                TotalBet.AddField(NumberOfBetCoins[i].BetSetName.ToString(), betOnNumbers);
+                TotalBet.AddField(NumberOfBetCoins[i].BetSetName.ToString(), betNumbers);
                 TotalBet.AddField("amount", NumberOfBetCoins[i].AmountofCoin);
 
                 string replaceData = TotalBet.ToString();
@@ -466,7 +466,7 @@ namespace RoulletGreen
                 TotalBet.Clear();
 
 
-                betOnNumbers = null;
+                betNumbers = null;
 
             }
 
@@ -577,28 +577,28 @@ namespace RoulletGreen
             Numbers = Numbers.Replace("]", "");
             Numbers = Numbers.Replace("\"", "");
 
-            numberArray = Array.ConvertAll(Numbers.Split(','), int.Parse);
+            pastNumbers = Array.ConvertAll(Numbers.Split(','), int.Parse);
 
-            System.Array.Reverse(numberArray);
-            for (int i = 0; i < numberArray.Length; i++)
+            System.Array.Reverse(pastNumbers);
+            for (int i = 0; i < pastNumbers.Length; i++)
             {
-                Last15Numbers[i] = numberArray[i];
+                Last15Numbers[i] = pastNumbers[i];
             }
             Last15NumberAddFunction();
-            Debug.Log("numberArray[14] => " + numberArray[14]);
+            Debug.Log("pastNumbers[14] => " + pastNumbers[14]);
             Debug.Log("GetNumberToStop => " + GetNumberToStop);
 
             if (isStart)
             {
-                SetWheelMovemet(numberArray[14]);
-                GetNumberToStop = numberArray[14];
+                SetWheelMovemet(pastNumbers[14]);
+                GetNumberToStop = pastNumbers[14];
             }
             else
             {
-                if (GetNumberToStop != numberArray[14])
+                if (GetNumberToStop != pastNumbers[14])
                 {
-                    SetWheelMovemet(numberArray[14]);
-                    GetNumberToStop = numberArray[14];
+                    SetWheelMovemet(pastNumbers[14]);
+                    GetNumberToStop = pastNumbers[14];
                 }
 
             }

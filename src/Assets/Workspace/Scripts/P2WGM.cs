@@ -384,25 +384,25 @@ public class P2WGM : MonoBehaviour
             OKBETCLICK = true;
         }
     }
-    string positions;
+    string betPositions;
     IEnumerator BetPlaceManual()
     {
         totalBet = 0;
-        positions = "";
+        betPositions = "";
         for (int i = 0; i < 10; i++)
         {
             float amount = P2WBetsystemPW.Instance.numberButtons[i].ButtonBetAmount;
             BetNumbers.AddField(i.ToString(), amount);
-            positions += BetNumbers?.ToString();
+            betPositions += BetNumbers?.ToString();
             if (i != 9)
-                positions += ",";
+                betPositions += ",";
             totalBet += amount;
             BetNumbers.Clear();
             ReplacAmount[i] = P2WBetsystemPW.Instance.numberButtons[i].ButtonBetAmount;
         }
         yield return new WaitForSeconds(.3f);
 
-        string jsonString = "[" + positions + "]";
+        string jsonString = "[" + betPositions + "]";
         if (jsonString != "null")
         {
             JSONObject data = new JSONObject();
@@ -537,8 +537,8 @@ public class P2WGM : MonoBehaviour
     public float[] WheelPostions;
     bool IsStart;
     float NextMin, NextSec, NextHour;
-    int[] NumberArrayTest = new int[15];
-    int[] xHistArrayTest = new int[15];
+    int[] pastNumbers = new int[15];
+    int[] pastMultipliers = new int[15];
     int[] Hot = new int[5];
     int[] Cold = new int[5];
     public void DataLoaderCall(float CurrentTime, string LastNumber, string LastX, string hot, string cold)
@@ -563,16 +563,16 @@ public class P2WGM : MonoBehaviour
             LastX = LastX.Replace("[", "").Replace("]", "").Replace("\"", "");
             hot = hot.Replace("[", "").Replace("]", "").Replace("\"", "");
             cold = cold.Replace("[", "").Replace("]", "").Replace("\"", "");
-            NumberArrayTest = Array.ConvertAll(LastNumber.Split(','), int.Parse);
-            xHistArrayTest = Array.ConvertAll(LastX.Split(','), int.Parse);
+            pastNumbers = Array.ConvertAll(LastNumber.Split(','), int.Parse);
+            pastMultipliers = Array.ConvertAll(LastX.Split(','), int.Parse);
             Hot = Array.ConvertAll(hot.Split(','), int.Parse);
             Cold = Array.ConvertAll(cold.Split(','), int.Parse);
             Debug.Log("Numebr -- " + LastNumber.ToString());
             Debug.Log("Xhist -- " + LastX.ToString());
             for (int i = 0; i < LastNumbers.Length; i++)
             {
-                LastNumbers[i] = NumberArrayTest[i];
-                LastMiltis[i] = xHistArrayTest[i] - 1;
+                LastNumbers[i] = pastNumbers[i];
+                LastMiltis[i] = pastMultipliers[i] - 1;
             }
             Wheel.transform.localRotation = Quaternion.Euler(0f, 0f, WheelPostions[LastNumbers[0]]);
             for (int i = 0; i < 4; i++)

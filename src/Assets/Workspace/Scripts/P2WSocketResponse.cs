@@ -9,7 +9,7 @@ using Random = UnityEngine.Random;
 public class P2WSocketResponse : MonoBehaviour
 {
     string Numbers;
-    int[] NumberArrayTest;
+    int[] pastNumbers;
     JSONObject data;
     float RemaningTime;
     string numbers, x, hot, cold;

@@ -53,7 +53,7 @@ public class FunTargetGM : MonoBehaviour
     public bool BetAddInTable;
     public bool RestoreButtonAnimation;
     float[] ReplacAmount = new float[10];
-    int[] numberArray;
+    int[] pastNumbers;
     Coroutine takeCoroution, takeAnimation, okAniamtoinCoroutine, resetAnimation;
 
     private void Awake()
@@ -120,12 +120,12 @@ public class FunTargetGM : MonoBehaviour
         BetTimeClose = OKBETCLICK || TimeLeft > time - 10;
 
         Numbers = Numbers.Replace("[", "").Replace("]", "").Replace("\"", "");
-        numberArray = Array.ConvertAll(Numbers.Split(','), int.Parse);
+        pastNumbers = Array.ConvertAll(Numbers.Split(','), int.Parse);
         for (int i = 0; i < LastDataStore.Length; i++)
         {
-            LastDataStore[i].text = numberArray[i].ToString();
+            LastDataStore[i].text = pastNumbers[i].ToString();
         }
-        GetNumberToStop = numberArray[ind];
+        GetNumberToStop = pastNumbers[ind];
         SetWheelMovemet(GetNumberToStop);
     }
 
